@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace AggregationAdsSDK
+{
+	public class AggregationVideoAdAndroid : MonoBehaviour
+	{
+	}
+}

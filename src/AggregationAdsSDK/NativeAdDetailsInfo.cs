@@ -1,0 +1,14 @@
+using UnityEngine;
+
+namespace AggregationAdsSDK
+{
+	public class NativeAdDetailsInfo
+	{
+		public bool isGame 
+		{
+			get;
+			set;
+		}
+
+	}
+}

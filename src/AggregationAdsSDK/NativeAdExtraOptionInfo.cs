@@ -1,0 +1,17 @@
+using UnityEngine;
+
+namespace AggregationAdsSDK
+{
+    public class NativeAdExtraOptionInfo
+    {
+
+        public NativeLogoLocation logoLocation 
+		{
+			get;
+			set;
+		}
+
+	}
+
+
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DebugEquipment : MonoBehaviour 
+{
+	public void SetLevelEquipment(int destLevel)
+	{
+		EquipmentDataManager.Instance.AddAllEquipmentHasCount(destLevel);
+	}
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Glide : MonoBehaviour, InterfaceSkill
+{
+    const string skillName = "滑翔";
+    const string skillExplain = "跳跃后上划屏幕可以滑行";
+    void Awake()
+    {
+
+    }
+    public string GetSkillName()
+    {
+        return skillName;
+    }
+    public string GetSkillExplain()
+    {
+        return skillExplain;
+    }
+    public void SetSkillFlagOn()
+    {
+        Debug.Log("滑翔:可以使用");
+        NekoParameter nekoParam = EquipmentManager.instance.NekoParam;
+        nekoParam.SetValidStateSkill(NSkillAndParameter.SKILL_LIST.SKILL_GLIDE, true);
+    }
+}

@@ -1,0 +1,71 @@
+using UnityEngine;
+
+public class JumpScoreEffect : MakeNumModule,IEffect
+{	
+	[SerializeField]
+	private string seName = "13_cut_in";
+
+	public void Destroy (int duration)
+	{	
+	}
+
+	public void PlayBGM()
+	{
+	
+	}
+
+	public void PlaySE()
+	{
+		AudioManager.instance.PlaySE(seName);
+	}
+	
+	public void StopBGM()
+	{
+	
+	}
+
+	public void StopSE()
+	{
+		
+	}
+
+	protected override void CreateSpriteObject ()
+	{	
+		//位の数
+		int count = scoreDigit + 1;
+		
+		int halfNum = count;
+		
+		for (int i = 0; i < count; i++)
+		{
+			float s = 0;
+			
+			if (halfNum % 2 == 0)
+			{
+				s = halfNum / 2 - 0.5f;
+			}
+			else
+			{
+				s = halfNum / 2;
+			}
+			
+			GameObject num = new GameObject ("number" + i);
+			SpriteRenderer sr = num.AddComponent<SpriteRenderer> ();
+			sr.sortingLayerName = "Front";
+			num.transform.SetParent (transform);
+			num.transform.localScale = Vector3.one;
+			num.transform.localPosition = new Vector3 (- displayBetweenX * ((i % count) - s), 0.0f);
+			
+			if (i != scoreDigit)
+			{
+				sr.sprite = numberSprite [scoreValueOneDegit [i]];
+			}
+			else
+			{
+				sr.sprite = numberSprite [10];
+			}
+			
+			renderers.Add(sr);
+		}
+	}
+}

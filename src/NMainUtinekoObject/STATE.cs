@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace NMainUtinekoObject
+{
+    // 猫のステート
+    public enum STATE
+    {
+        SIT,        // 座る
+        SLEEP,      // 寝る
+    }
+}

@@ -1,0 +1,39 @@
+using UnityEngine;
+
+//装備データ(寄せ専用)
+public class OverrideEquipmentData : EquipmentData {
+
+	[Header("Override")]
+	[SerializeField]
+	private string overrideLocalKey = string.Empty;
+
+	//装備の寄せ対策(Save情報の入れ替え)
+	public override string LocalKey {
+		get {
+			
+			//対象のネコの情報を取得
+			int key = SaveManager.Instance.GetInt("Neko[" + (int)id + "]" + localKey , -1);
+
+			//state : remove
+			if( key != -1 ) {	//何かのデータが保存されている状態
+
+				if(overrideLocalKey == string.Empty) {
+					return localKey;
+				}
+
+				//state : move
+				//値はそのままで保存キーを入れ替える
+				SaveManager.Instance.SetInt ( "Neko[" +  (int)id + "]" + overrideLocalKey,key);
+				SaveManager.Instance.DeleteKey( "Neko[" +  (int)id + "]" + localKey );
+
+				string strID = NekoDataManager.Instance.GetNekoData( id ).strNekoId;
+				string src = strID + localKey;
+				string overrideStr = strID + overrideLocalKey;
+				EquipmentDataManager.Instance.AddOverrideDic(src,overrideStr);
+			}
+
+			return overrideLocalKey;
+			
+		}
+	}
+}

@@ -1,0 +1,43 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class StaminaGauge : MonoBehaviour {
+    private Text text;
+
+    private void Awake () {
+        text = GetComponentInChildren<Text>();
+        CheckStamina();
+    }
+
+    // Update is called once per frame
+    void Update() {
+        if(StaminaManager.instance.staminaCount < 5)
+        {
+            float time = 0;
+            time = (float)(StaminaManager.instance.recoverTime - System.DateTime.Now).TotalSeconds + 1f;
+            text.text    = Utility.FloatToTimeText(time);
+        }
+        else if(StaminaManager.instance.staminaCount > 5)
+        {
+            int overtime = StaminaManager.instance.staminaCount - 5;
+            text.text    = "+" + overtime;
+        }
+        else
+        {
+            text.text    = "0";
+        }
+    }
+
+    public void CheckStamina()
+    {
+        Transform parent = this.transform;
+        for (int i = 0; i < 5; i++)
+        {
+            //指定回数分繰り返す
+            //スタミナの回数以下かを確かめる
+            bool flag = (i < StaminaManager.instance.staminaCount) ? true : false;
+            //子要素分true,falseを繰り返す
+            parent.GetChild(i).gameObject.SetActive(flag);
+        }
+    }
+}

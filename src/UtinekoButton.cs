@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class UtinekoButton : MonoBehaviour {
+    public int _utunekoNo;
+    [SerializeField]
+    string _nametextObjPoint;
+    GameObject obj;
+   
+    public void PushButton()
+    {
+        this.SetUtinekoNo();
+        MainSceneManager main = GameObject.FindObjectOfType<MainSceneManager>();
+        main.ChangeMainState(new SelectUtinekoEquipmentState());
+        UtinekoButtonMaker maker = GameObject.FindObjectOfType<UtinekoButtonMaker>();   
+        maker.ChangeNekoSprite(this.gameObject);
+        NowUtinekoInfoChanger nowUtinekoInfo = GameObject.FindObjectOfType<NowUtinekoInfoChanger>();
+        nowUtinekoInfo.ChangeSprite();
+        nowUtinekoInfo.ChangeClothNameText(string.Empty);
+        obj = GameObject.Find(_nametextObjPoint);
+        obj.SetActive(false);
+    }
+
+    private void SetUtinekoNo()
+    {   
+        PlayerDataManager.Instance.SetUtinekoNo(_utunekoNo);           
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Welletec.Singleton
+{
+	public interface ISingleton
+	{
+		void OnSingletonInit();
+	}
+}

@@ -1,0 +1,33 @@
+using Welletec8;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class WelletecPrice : MonoBehaviour
+{
+    public List<Text> ll;
+    public List<string> kk;
+
+    public static Welletec8MapData lyl = null;
+
+    // Use this for initialization
+    void Start()
+    {
+        if (lyl != null && lyl.maplist != null)
+        {
+            for (int i = 0; i < kk.Count; i++)
+            {
+                foreach (Welletec8MapData.PairData xx in lyl.maplist)
+                {
+                    if (xx.key == kk[i])
+                    {
+                        ll[i].text = "￥" + xx.value;
+                        break;
+                    }
+                }
+
+            }
+        }
+    }
+
+}

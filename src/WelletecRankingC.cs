@@ -1,0 +1,73 @@
+using SNS;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class WelletecRankingC : MonoBehaviour
+{
+    public List<GameObject> ranking;
+
+    // Use this for initialization
+    void Start()
+    {
+        for (int i = 0; i < 10; i++)
+        {
+            Transform rank = ranking[i].transform.GetChild(0);
+            Transform name = ranking[i].transform.GetChild(1);
+            Transform score = ranking[i].transform.GetChild(2);
+            Transform sprite = ranking[i].transform.GetChild(3);
+            List<string> list = WelletecRanking.catran.data;
+            if (list != null && i < WelletecRanking.catran.data.Count)
+            {
+                CatData cdd = JsonUtility.FromJson<CatData>(list[i]);
+                if (cdd.name == null)
+                {
+                    cdd.name = string.Empty;
+                }
+                int n = cdd.name.Length;
+                if(n > 10)
+                {
+                    n = 10;
+                }
+                name.GetComponent<Text>().text = cdd.name.Substring(0, n);
+                score.GetComponent<Text>().text = cdd.score +" 分";
+                sprite.GetComponent<Image>().sprite = EquipmentDataManager.Instance.GetEquipmentData(cdd.EquipDat).GetRunSprite();
+                sprite.GetComponent<Image>().color = new Color(1, 1, 1, 1);
+            }
+            else
+            {
+                name.GetComponent<Text>().text = string.Empty;
+                score.GetComponent<Text>().text = string.Empty;
+                sprite.GetComponent<Image>().color = new Color(0, 0, 0, 0);
+            }
+        }
+
+        for (int i = 10; i < 20; i++)
+        {
+            Transform rank = ranking[i].transform.GetChild(0);
+            Transform name = ranking[i].transform.GetChild(1);
+            Transform score = ranking[i].transform.GetChild(2);
+            List<string> list = WelletecRanking.catran.data;
+            if (list != null && i < WelletecRanking.catran.data.Count)
+            {
+                CatData cdd = JsonUtility.FromJson<CatData>(list[i]);
+                if (cdd.name == null)
+                {
+                    cdd.name = string.Empty;
+                }
+                int n = cdd.name.Length;
+                if (n > 10)
+                {
+                    n = 10;
+                }
+                name.GetComponent<Text>().text = cdd.name.Substring(0, n);
+                score.GetComponent<Text>().text = cdd.score + " 分";
+            }
+            else
+            {
+                name.GetComponent<Text>().text = string.Empty;
+                score.GetComponent<Text>().text = string.Empty;
+            }
+        }
+    }
+}
