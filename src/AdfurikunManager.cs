@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Welletec.Singleton;
-using Welletec8;
 
 public class AdfurikunManager : MonoBehaviour
 {

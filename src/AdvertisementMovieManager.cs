@@ -1,7 +1,5 @@
 using UnityEngine;
-using MaioUnityPluginNamespace;
 using Welletec.Singleton;
-using Welletec8;
 
 public class AdvertisementMovieManager : MonoBehaviour
 {

@@ -116,7 +116,7 @@ public class AudioManager : MonoBehaviour
 	/// </summary>  
 	/// <param name="name">音效名称</param>  
 	/// <param name="isLoop">是否循环</param>  
-	public void PlaySE (string name, bool isLoop)  
+	public void PlaySE (string name, bool isLoop = false)  
 	{  
 		AudioSource audioSource = audioDicSE [name]; 
 		if(audioSource == null){

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Capsule;
 using UnityEngine.UI;
-using DG.Tweening;
 
 
 public class CapsuleManager : MonoBehaviour

@@ -21,7 +21,7 @@ public class CautionMain : MonoBehaviour
        
 
         //プライバシー表示前なら広告オブジェクトを作成する
-        if (!Welletec8CoreModel.ShowPrivacy())
+        if (Welletec8CoreModel.ShowPrivacy())
         {
             Welletec.Singleton.SingletonMono<Welletec8ADS>.Instance.DoPRADS();
         }

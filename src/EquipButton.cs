@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using NekoData;
 
 public class EquipButton : MonoBehaviour 
 {

@@ -50,7 +50,7 @@ public class InitMain : MonoBehaviour
     private void CheckMoveScene()
     {
         //初回ならオープニングへ飛ぶ
-        if (GameManager.instance.tutorialState == GameManager.TutorialState.FirstTime) {
+        if (GameManager.instance.tutorialState == GameManager.TUTORIAL_STATE.FIRST_TIME) {
             GameManager.instance.LoadScene("Opening", 0.6f);
         }
         else if(PlayerDataManager.Instance.isTodayLoginFirst) 

@@ -3,7 +3,6 @@ using System.Collections;
 using UnityEngine.SceneManagement;
 #if UNITY_WEBGL || UNITY_SWITCH || UNITY_PS4 || UNITY_XBOX_ONE
 #else
-using UnityEngine.Purchasing;
 #endif
 
 public class Neko : MonoBehaviour

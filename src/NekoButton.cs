@@ -1,11 +1,10 @@
 using UnityEngine;
-using NekoData;
 
 public class NekoButton : MonoBehaviour 
 {
 	RunReadyManager runReadyManager;
 	MainSceneManager mainSceneManager;
-	public NekoId nekoId;
+	public NekoData.NekoId nekoId;
 	void Awake()
 	{
 		runReadyManager = FindObjectOfType<RunReadyManager>();

@@ -1,5 +1,3 @@
-using Welletec8;
-using SNS;
 using System;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using Welletec8;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using SNS;
-using Welletec8;
 using Welletec.Singleton;
 
 public class WelletecRanking : MonoBehaviour
@@ -43,7 +41,7 @@ public class WelletecRanking : MonoBehaviour
             List<string> list = r.data;
             if (list != null && list.Count >= 1)
             {
-                CatData cdd = JsonUtility.FromJson<CatData>(list[0]);
+                SNS.CatData cdd = JsonUtility.FromJson<SNS.CatData>(list[0]);
                 score.text = (cdd.score + " 分");
             }
 

@@ -1,4 +1,3 @@
-using SNS;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -19,7 +18,7 @@ public class WelletecRankingC : MonoBehaviour
             List<string> list = WelletecRanking.catran.data;
             if (list != null && i < WelletecRanking.catran.data.Count)
             {
-                CatData cdd = JsonUtility.FromJson<CatData>(list[i]);
+                SNS.CatData cdd = JsonUtility.FromJson<SNS.CatData>(list[i]);
                 if (cdd.name == null)
                 {
                     cdd.name = string.Empty;
@@ -50,7 +49,7 @@ public class WelletecRankingC : MonoBehaviour
             List<string> list = WelletecRanking.catran.data;
             if (list != null && i < WelletecRanking.catran.data.Count)
             {
-                CatData cdd = JsonUtility.FromJson<CatData>(list[i]);
+                SNS.CatData cdd = JsonUtility.FromJson<SNS.CatData>(list[i]);
                 if (cdd.name == null)
                 {
                     cdd.name = string.Empty;

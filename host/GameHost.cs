@@ -1,0 +1,165 @@
+// ゲームの起動と操作. 設定 (保存フォルダ, サーバーの場所) を決め, シーンの代役を登録して最初のシーン
+// "Caution" を読み込み, 1/60 秒ずつフレームを回す. 打ち込まれたコマンド (wait, click, tap, swipe, key,
+// show, quit) を実行し, Debug.Log, シーンの読み込み, 鳴った音, 開いた URL, ネイティブ呼び出しを表示する.
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class GameHost
+{
+    readonly TextWriter output;
+    public bool running { get; private set; }
+
+    public GameHost(string dataDir, string serverUrl, TextWriter output)
+    {
+        this.output = output;
+        Player.Reset();
+        Application.persistentDataPath = dataDir;
+        PlayerPrefs.Unload();
+        Input.ResetInternal();
+        AndroidJavaObject.calls.Clear();
+        Application.openedUrls.Clear();
+        Application.quitRequested = false;
+        AssetBundleUtility.serverUrl = serverUrl;
+        Scenes.SceneList.RegisterAll();
+    }
+
+    // stubs/server をこの機械のファイルとして指す URL
+    public static string DefaultServerUrl()
+    {
+        for (var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
+        {
+            var server = Path.Combine(dir.FullName, "stubs", "server");
+            if (Directory.Exists(server)) return new Uri(server + "/").AbsoluteUri;
+        }
+        throw new DirectoryNotFoundException("stubs/server");
+    }
+
+    public void Start()
+    {
+        Application.logMessageReceived += OnLog;
+        SceneManager.sceneLoaded += OnSceneLoaded;
+        Application.urlOpened += OnUrl;
+        AndroidJavaObject.called += OnNative;
+        running = true;
+        Player.LoadSceneNow("Caution", LoadSceneMode.Single);
+    }
+
+    public void Stop()
+    {
+        if (running)
+        {
+            Player.Broadcast("OnApplicationQuit", null);
+            PlayerPrefs.Save();
+        }
+        running = false;
+        Application.logMessageReceived -= OnLog;
+        SceneManager.sceneLoaded -= OnSceneLoaded;
+        Application.urlOpened -= OnUrl;
+        AndroidJavaObject.called -= OnNative;
+    }
+
+    void OnLog(string text, string stack, LogType type)
+    {
+        output.WriteLine((type == LogType.Log ? "log" : type.ToString().ToLowerInvariant()) + ": " + text);
+    }
+    void OnSceneLoaded(Scene scene, LoadSceneMode mode) { output.WriteLine("scene: " + scene.name + (mode == LoadSceneMode.Additive ? " (additive)" : "")); }
+    void OnUrl(string url) { output.WriteLine("url: " + url); }
+    void OnNative(string call) { output.WriteLine("native: " + call); }
+
+    public void Frames(int count)
+    {
+        for (int i = 0; i < count && running; i++)
+        {
+            Player.Frame();
+            if (Application.quitRequested) { output.WriteLine("quit"); Stop(); }
+        }
+    }
+
+    public void Wait(float seconds) { Frames(Mathf.Max(1, Mathf.RoundToInt(seconds / Time.frameStep))); }
+
+    // 1 行のコマンドを実行する. 終了したら false
+    public bool Execute(string line)
+    {
+        var parts = line.Trim().Split(new[] { ' ' }, 2);
+        var arg = parts.Length > 1 ? parts[1].Trim() : "";
+        switch (parts[0])
+        {
+            case "": break;
+            case "wait":
+                float s;
+                if (float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out s)) Wait(s);
+                else output.WriteLine("usage: wait <seconds>");
+                break;
+            case "click": Click(arg); break;
+            case "tap":
+                Input.Press(new Vector2(Screen.width / 2f, Screen.height / 2f));
+                Frames(1);
+                Input.Release();
+                Frames(1);
+                break;
+            case "swipe": Swipe(arg); break;
+            case "key":
+                if (arg != "escape") { output.WriteLine("usage: key escape"); break; }
+                Input.KeyPress(KeyCode.Escape);
+                Frames(1);
+                Input.KeyRelease(KeyCode.Escape);
+                Frames(1);
+                break;
+            case "show": Show(); break;
+            case "quit": Stop(); break;
+            default: output.WriteLine("commands: wait <seconds>, click <name or path>, tap, swipe up|down|left|right, key escape, show, quit"); break;
+        }
+        return running;
+    }
+
+    void Click(string target)
+    {
+        var go = GameObject.Find(target);
+        var button = go != null ? go.GetComponent<Button>() : null;
+        if (button == null) { output.WriteLine("click: no button " + target); return; }
+        if (!button.Press()) { output.WriteLine("click: " + target + " is not interactable"); return; }
+        Frames(1);
+    }
+
+    void Swipe(string direction)
+    {
+        var d = direction == "up" ? Vector2.up : direction == "down" ? Vector2.down : direction == "left" ? Vector2.left : direction == "right" ? Vector2.right : Vector2.zero;
+        if (d == Vector2.zero) { output.WriteLine("usage: swipe up|down|left|right"); return; }
+        var start = new Vector2(Screen.width / 2f, Screen.height / 2f);
+        Input.Press(start);
+        Frames(1);
+        for (int i = 1; i <= 3; i++) { Input.Move(start + d * (100f * i)); Frames(1); }
+        Input.Release();
+        Frames(1);
+    }
+
+    static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
+
+    void Show()
+    {
+        output.WriteLine("scene: " + SceneManager.GetActiveScene().name);
+        foreach (var text in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.isActiveAndEnabled))
+            output.WriteLine("  text " + PathOf(text.transform) + ": " + text.text);
+        foreach (var b in UnityEngine.Object.FindObjectsOfType<Button>().Where(b => b.isActiveAndEnabled))
+            output.WriteLine("  button " + PathOf(b.transform) + (b.interactable ? "" : " (disabled)"));
+    }
+
+    public static int Main(string[] args)
+    {
+        Console.OutputEncoding = new System.Text.UTF8Encoding(false);
+        string data = args.Length > 0 ? args[0] : Path.Combine(Environment.CurrentDirectory, "save");
+        string server = args.Length > 1 ? args[1] : DefaultServerUrl();
+        var host = new GameHost(data, server, Console.Out);
+        host.Start();
+        string line;
+        while (host.running && (line = Console.ReadLine()) != null)
+            host.Execute(line);
+        host.Stop();
+        return 0;
+    }
+}

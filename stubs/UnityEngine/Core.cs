@@ -1,0 +1,232 @@
+// Unity エンジンの代役: Time, Debug, Application, PlayerPrefs, Resources, Screen, 属性.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+
+namespace UnityEngine
+{
+    // 固定ステップの時間. ホストは 1 フレームを 1/60 秒として進める.
+    public static class Time
+    {
+        public static float frameStep = 1f / 60f;
+        static float now, realNow;
+        internal static float levelLoadTime;
+        public static float timeScale = 1f;
+        public static float deltaTime { get; private set; }
+        public static float unscaledDeltaTime { get { return frameStep; } }
+        public static float time { get { return now; } }
+        public static float unscaledTime { get { return realNow; } }
+        public static float realtimeSinceStartup { get { return realNow; } }
+        public static float timeSinceLevelLoad { get { return now - levelLoadTime; } }
+        public static float fixedDeltaTime { get { return frameStep; } set { } }
+        public static float fixedTime { get { return now; } }
+        public static int frameCount { get; private set; }
+
+        internal static void Advance()
+        {
+            deltaTime = frameStep * timeScale;
+            now += deltaTime;
+            realNow += frameStep;
+            frameCount++;
+        }
+        internal static void ResetInternal()
+        {
+            now = realNow = levelLoadTime = 0f; deltaTime = 0f; frameCount = 0; timeScale = 1f;
+        }
+    }
+
+    public enum LogType { Error, Assert, Warning, Log, Exception }
+
+    public static class Debug
+    {
+        public static bool isDebugBuild { get { return true; } }
+        public static void Log(object message) { Application.Write(LogType.Log, message); }
+        public static void Log(object message, Object context) { Log(message); }
+        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
+        public static void LogWarning(object message) { Application.Write(LogType.Warning, message); }
+        public static void LogWarning(object message, Object context) { LogWarning(message); }
+        public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(format, args)); }
+        public static void LogError(object message) { Application.Write(LogType.Error, message); }
+        public static void LogError(object message, Object context) { LogError(message); }
+        public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
+        public static void LogException(Exception exception) { Application.Write(LogType.Exception, exception); }
+        public static void LogException(Exception exception, Object context) { LogException(exception); }
+        public static void Assert(bool condition) { if (!condition) Application.Write(LogType.Assert, "Assertion failed"); }
+        public static void Assert(bool condition, object message) { if (!condition) Application.Write(LogType.Assert, message); }
+        public static void DrawLine(Vector3 start, Vector3 end) { }
+        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
+        public static void Break() { }
+    }
+
+    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17 }
+    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum SystemLanguage { Japanese = 22, English = 10, Chinese = 6, Unknown = 43 }
+
+    public static class Application
+    {
+        public delegate void LogCallback(string condition, string stackTrace, LogType type);
+        public static event LogCallback logMessageReceived;
+
+        // ホストが設定する値
+        public static string persistentDataPath = Path.Combine(Path.GetTempPath(), "game-data");
+        public static string dataPath = AppDomain.CurrentDomain.BaseDirectory;
+        public static string streamingAssetsPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "StreamingAssets");
+        public static string temporaryCachePath { get { return Path.Combine(persistentDataPath, "cache"); } }
+        public static string version = "1.0";
+        public static string unityVersion { get { return "2018.4.0f1"; } }
+        public static string identifier { get { return "com.example.game"; } }
+        public static RuntimePlatform platform = RuntimePlatform.Android;
+        public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        public static SystemLanguage systemLanguage = SystemLanguage.Japanese;
+        public static bool isPlaying { get { return true; } }
+        public static bool isEditor { get { return false; } }
+        public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
+        public static int targetFrameRate = 60;
+        public static bool runInBackground;
+
+        // 開かれた URL と終了要求 (ホストが表示する)
+        public static readonly List<string> openedUrls = new List<string>();
+        public static bool quitRequested { get; internal set; }
+        public static event Action<string> urlOpened;
+
+        [Obsolete("Use SceneManager.GetActiveScene().name")]
+        public static string loadedLevelName { get { return SceneManagement.SceneManager.GetActiveScene().name; } }
+
+        public static void OpenURL(string url)
+        {
+            openedUrls.Add(url);
+            if (urlOpened != null) urlOpened(url);
+        }
+
+        public static void Quit()
+        {
+            quitRequested = true;
+        }
+
+        internal static void Write(LogType type, object message)
+        {
+            string text = message == null ? "Null" : message.ToString();
+            string stack = type == LogType.Exception && message is Exception ? ((Exception)message).StackTrace ?? "" : "";
+            if (type == LogType.Exception && message is Exception) text = message.GetType().Name + ": " + ((Exception)message).Message;
+            if (logMessageReceived != null) logMessageReceived(text, stack, type);
+        }
+    }
+
+    // PlayerPrefs: persistentDataPath の下のファイル 1 つに保存する
+    public static class PlayerPrefs
+    {
+        static Dictionary<string, object> values;
+        static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"); } }
+
+        static Dictionary<string, object> Values
+        {
+            get
+            {
+                if (values != null) return values;
+                values = new Dictionary<string, object>();
+                if (!File.Exists(FilePath)) return values;
+                foreach (var line in File.ReadAllLines(FilePath, Encoding.UTF8))
+                {
+                    var parts = line.Split('\t');
+                    if (parts.Length != 3) continue;
+                    string key = Unescape(parts[1]), v = Unescape(parts[2]);
+                    switch (parts[0])
+                    {
+                        case "i": values[key] = int.Parse(v); break;
+                        case "f": values[key] = float.Parse(v, System.Globalization.CultureInfo.InvariantCulture); break;
+                        default: values[key] = v; break;
+                    }
+                }
+                return values;
+            }
+        }
+
+        static string Escape(string s) { return s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r"); }
+        static string Unescape(string s)
+        {
+            var sb = new StringBuilder();
+            for (int i = 0; i < s.Length; i++)
+            {
+                if (s[i] != '\\' || i + 1 >= s.Length) { sb.Append(s[i]); continue; }
+                char c = s[++i];
+                sb.Append(c == 't' ? '\t' : c == 'n' ? '\n' : c == 'r' ? '\r' : c);
+            }
+            return sb.ToString();
+        }
+
+        public static void SetInt(string key, int value) { Values[key] = value; }
+        public static void SetFloat(string key, float value) { Values[key] = value; }
+        public static void SetString(string key, string value) { Values[key] = value ?? ""; }
+        public static int GetInt(string key) { return GetInt(key, 0); }
+        public static int GetInt(string key, int defaultValue) { object v; return Values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
+        public static float GetFloat(string key) { return GetFloat(key, 0f); }
+        public static float GetFloat(string key, float defaultValue) { object v; return Values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue; }
+        public static string GetString(string key) { return GetString(key, ""); }
+        public static string GetString(string key, string defaultValue) { object v; return Values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
+        public static bool HasKey(string key) { return Values.ContainsKey(key); }
+        public static void DeleteKey(string key) { Values.Remove(key); }
+        public static void DeleteAll() { Values.Clear(); }
+
+        public static void Save()
+        {
+            Directory.CreateDirectory(Application.persistentDataPath);
+            var lines = Values.Select(p => (p.Value is int ? "i" : p.Value is float ? "f" : "s") + "\t" + Escape(p.Key) + "\t" +
+                Escape(p.Value is float ? ((float)p.Value).ToString("R", System.Globalization.CultureInfo.InvariantCulture) : p.Value.ToString()));
+            File.WriteAllLines(FilePath, lines.ToArray(), Encoding.UTF8);
+        }
+
+        // 保存していない値を捨てる (アプリの強制終了と同じ)
+        internal static void Unload() { values = null; }
+    }
+
+    public static class Resources
+    {
+        public static Object Load(string path) { return Player.LoadResource(path); }
+        public static T Load<T>(string path) where T : Object { return Player.LoadResource(path) as T; }
+        public static Object Load(string path, Type type) { var o = Player.LoadResource(path); return o != null && type.IsInstanceOfType(o) ? o : null; }
+        public static AsyncOperation UnloadUnusedAssets()
+        {
+            var op = new AsyncOperation();
+            op.Complete();
+            return op;
+        }
+    }
+
+    public static class Screen
+    {
+        public static int width = 1080;
+        public static int height = 1920;
+        public static float dpi = 320f;
+        public static bool fullScreen = true;
+        public static int sleepTimeout;
+        public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
+    }
+
+    public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
+
+    // ---- 属性 ----
+    [AttributeUsage(AttributeTargets.All, AllowMultiple = false)]
+    public sealed class SerializeField : Attribute { }
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class HideInInspector : Attribute { }
+    public class PropertyAttribute : Attribute { }
+    public sealed class HeaderAttribute : PropertyAttribute { public readonly string header; public HeaderAttribute(string header) { this.header = header; } }
+    public sealed class SpaceAttribute : PropertyAttribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
+    public sealed class RangeAttribute : PropertyAttribute { public RangeAttribute(float min, float max) { } }
+    public sealed class MultilineAttribute : PropertyAttribute { public MultilineAttribute() { } public MultilineAttribute(int lines) { } }
+    public sealed class TooltipAttribute : PropertyAttribute { public TooltipAttribute(string tooltip) { } }
+    public sealed class TextAreaAttribute : PropertyAttribute { public TextAreaAttribute() { } public TextAreaAttribute(int min, int max) { } }
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public sealed class RequireComponent : Attribute { public RequireComponent(Type type) { } }
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class DisallowMultipleComponent : Attribute { }
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class ExecuteInEditMode : Attribute { }
+    public sealed class ContextMenu : Attribute { public ContextMenu(string name) { } }
+    public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
+    public sealed class CreateAssetMenuAttribute : Attribute { public string fileName { get; set; } public string menuName { get; set; } public int order { get; set; } }
+    public sealed class RuntimeInitializeOnLoadMethodAttribute : Attribute { }
+}

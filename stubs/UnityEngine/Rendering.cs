@@ -1,0 +1,144 @@
+// Unity エンジンの代役: 描画まわり. 何も描かない. 絵は名前だけの空のプレースホルダー.
+using System;
+using System.Text;
+
+namespace UnityEngine
+{
+    public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+
+    public class Texture : Object
+    {
+        public virtual int width { get; set; }
+        public virtual int height { get; set; }
+    }
+
+    public sealed class Texture2D : Texture
+    {
+        byte[] png;
+        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
+
+        // 画像データはそのまま持つ (描画はしない)
+        public bool LoadImage(byte[] data)
+        {
+            png = data;
+            if (data != null && data.Length > 24 && data[1] == 'P' && data[2] == 'N' && data[3] == 'G')
+            {
+                width = (data[16] << 24) | (data[17] << 16) | (data[18] << 8) | data[19];
+                height = (data[20] << 24) | (data[21] << 16) | (data[22] << 8) | data[23];
+            }
+            return data != null;
+        }
+        public byte[] EncodeToPNG() { return png ?? new byte[0]; }
+        public void Apply() { }
+        public void ReadPixels(Rect source, int destX, int destY) { }
+    }
+
+    public sealed class Sprite : Object
+    {
+        public Texture2D texture { get; private set; }
+        public Rect rect { get; private set; }
+        public Vector2 pivot { get; private set; }
+        public float pixelsPerUnit { get; private set; }
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return Create(texture, rect, pivot, 100f); }
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
+        {
+            return new Sprite { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit, name = texture != null ? texture.name : "" };
+        }
+        // シーンの代役が使う空のスプライト
+        public static Sprite Placeholder(string name)
+        {
+            var tex = new Texture2D(4, 4) { name = name };
+            var s = Create(tex, new Rect(0, 0, 4, 4), new Vector2(0.5f, 0.5f));
+            s.name = name;
+            return s;
+        }
+    }
+
+    public class TextAsset : Object
+    {
+        readonly string content;
+        readonly byte[] data;
+        public TextAsset() : this("") { }
+        public TextAsset(string text) { content = text; data = Encoding.UTF8.GetBytes(text); }
+        internal TextAsset(byte[] bytes) { data = bytes; content = Encoding.UTF8.GetString(bytes); }
+        public string text { get { return content; } }
+        public byte[] bytes { get { return data; } }
+    }
+
+    public class Material : Object
+    {
+        public Color color = Color.white;
+        public Material() { }
+        public Material(Material source) { color = source.color; }
+    }
+
+    public class Renderer : Component
+    {
+        public bool enabled = true;
+        public Material material = new Material();
+        public Material sharedMaterial { get { return material; } set { material = value; } }
+        public Material[] materials { get { return new[] { material }; } set { if (value.Length > 0) material = value[0]; } }
+        public string sortingLayerName = "Default";
+        public int sortingOrder;
+        public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
+    }
+
+    public sealed class SpriteRenderer : Renderer
+    {
+        public Sprite sprite;
+        public Color color = Color.white;
+        public bool flipX, flipY;
+    }
+
+    public sealed class Camera : Behaviour
+    {
+        public Rect rect = new Rect(0, 0, 1, 1);
+        public float orthographicSize = 5f;
+        public bool orthographic = true;
+        public Color backgroundColor = Color.black;
+        public float depth;
+        public static Camera main
+        {
+            get
+            {
+                foreach (var c in FindObjectsOfType<Camera>()) if (c.enabled && c.CompareTag("MainCamera")) return c;
+                return null;
+            }
+        }
+        float HalfWidth { get { return orthographicSize * Screen.width / Screen.height; } }
+        public Vector3 ViewportToWorldPoint(Vector3 p)
+        {
+            var c = transform.position;
+            return new Vector3(c.x + (p.x * 2f - 1f) * HalfWidth, c.y + (p.y * 2f - 1f) * orthographicSize, c.z + p.z);
+        }
+        public Vector3 WorldToViewportPoint(Vector3 p)
+        {
+            var c = transform.position;
+            return new Vector3((p.x - c.x) / HalfWidth * 0.5f + 0.5f, (p.y - c.y) / orthographicSize * 0.5f + 0.5f, p.z - c.z);
+        }
+        public Vector3 ScreenToWorldPoint(Vector3 p) { return ViewportToWorldPoint(new Vector3(p.x / Screen.width, p.y / Screen.height, p.z)); }
+        public Vector3 WorldToScreenPoint(Vector3 p) { var v = WorldToViewportPoint(p); return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z); }
+    }
+
+    // OnGUI は何も描かない
+    public sealed class GUIStyle
+    {
+        public static GUIStyle none { get { return new GUIStyle(); } }
+    }
+
+    public static class GUI
+    {
+        public static Color color = Color.white;
+        public static int depth;
+        public static void DrawTexture(Rect position, Texture image) { }
+        public static bool Button(Rect position, string text) { return false; }
+        public static bool Button(Rect position, string text, GUIStyle style) { return false; }
+        public static void Label(Rect position, string text) { }
+    }
+
+    public static class ScreenCapture
+    {
+        public static void CaptureScreenshot(string filename) { }
+    }
+}

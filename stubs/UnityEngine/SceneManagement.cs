@@ -1,0 +1,125 @@
+// Unity エンジンの代役: UnityEngine.SceneManagement と UnityEngine.Events.
+// シーンの中身はシーンの代役 (stubs/Scenes) が Player.RegisterScene で登録した組み立て関数が作る.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine.SceneManagement
+{
+    public enum LoadSceneMode { Single, Additive }
+
+    public struct Scene
+    {
+        readonly int h;
+        readonly string n;
+        internal Scene(int handle, string name) { h = handle; n = name; }
+        public int handle { get { return h; } }
+        public string name { get { return n; } }
+        public bool IsValid() { return h > 0; }
+        public bool isLoaded { get { return h > 0; } }
+        public GameObject[] GetRootGameObjects()
+        {
+            var self = this;
+            return GameObject.live.Where(g => !g.destroyed && g.scene.handle == self.h && g.transform.parent == null).ToArray();
+        }
+        public static bool operator ==(Scene a, Scene b) { return a.h == b.h; }
+        public static bool operator !=(Scene a, Scene b) { return a.h != b.h; }
+        public override bool Equals(object o) { return o is Scene && ((Scene)o).h == h; }
+        public override int GetHashCode() { return h; }
+    }
+
+    public static class SceneManager
+    {
+        internal static readonly Scene dontDestroyOnLoadScene = new Scene(1, "DontDestroyOnLoad");
+        internal static Scene activeSceneInternal = new Scene(2, "");
+        static int nextHandle = 3;
+        static readonly List<Scene> loaded = new List<Scene>();
+
+        public static event Action<Scene, LoadSceneMode> sceneLoaded;
+        public static event Action<Scene> sceneUnloaded;
+
+        public static Scene GetActiveScene() { return activeSceneInternal; }
+        public static int sceneCount { get { return loaded.Count; } }
+        public static Scene GetSceneAt(int i) { return loaded[i]; }
+
+        public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
+        public static void LoadScene(string sceneName, LoadSceneMode mode) { Player.QueueLoad(sceneName, mode, null); }
+        public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
+        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
+        {
+            var op = new AsyncOperation();
+            Player.QueueLoad(sceneName, mode, op);
+            return op;
+        }
+
+        internal static Scene CreateScene(string name, bool single)
+        {
+            if (single)
+            {
+                foreach (var s in loaded) if (sceneUnloaded != null) sceneUnloaded(s);
+                loaded.Clear();
+            }
+            var scene = new Scene(nextHandle++, name);
+            loaded.Add(scene);
+            return scene;
+        }
+
+        internal static void RaiseLoaded(Scene scene, LoadSceneMode mode)
+        {
+            if (sceneLoaded != null) sceneLoaded(scene, mode);
+        }
+
+        internal static void ResetInternal()
+        {
+            loaded.Clear();
+            activeSceneInternal = new Scene(2, "");
+            nextHandle = 3;
+        }
+    }
+}
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    public class UnityEventBase
+    {
+        public void RemoveAllListeners() { Clear(); }
+        internal virtual void Clear() { }
+    }
+
+    [Serializable]
+    public class UnityEvent : UnityEventBase
+    {
+        readonly List<UnityAction> listeners = new List<UnityAction>();
+        public void AddListener(UnityAction call) { listeners.Add(call); }
+        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
+        internal override void Clear() { listeners.Clear(); }
+        public void Invoke()
+        {
+            foreach (var l in listeners.ToArray())
+            {
+                try { l(); }
+                catch (Exception ex) { Debug.LogException(ex); }
+            }
+        }
+    }
+
+    [Serializable]
+    public class UnityEvent<T0> : UnityEventBase
+    {
+        readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
+        public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
+        public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
+        internal override void Clear() { listeners.Clear(); }
+        public void Invoke(T0 arg0)
+        {
+            foreach (var l in listeners.ToArray())
+            {
+                try { l(arg0); }
+                catch (Exception ex) { Debug.LogException(ex); }
+            }
+        }
+    }
+}

@@ -1,0 +1,41 @@
+// テストの土台: 新しい保存フォルダでホストを起動し, コマンドを実行して出力を集める.
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public sealed class Play : IDisposable
+{
+    public readonly string dataDir;
+    readonly StringWriter output = new StringWriter();
+    public GameHost host { get; private set; }
+
+    public Play(string serverUrl = null, string dataDir = null)
+    {
+        this.dataDir = dataDir ?? Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+        host = new GameHost(this.dataDir, serverUrl ?? GameHost.DefaultServerUrl(), output);
+        host.Start();
+    }
+
+    // 同じ保存フォルダでアプリを起動し直す
+    public Play Restart()
+    {
+        host.Stop();
+        return new Play(null, dataDir);
+    }
+
+    public string Output { get { return output.ToString(); } }
+
+    public Play Run(params string[] commands)
+    {
+        foreach (var c in commands) host.Execute(c);
+        return this;
+    }
+
+    public static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
+
+    public void Dispose() { host.Stop(); }
+}
