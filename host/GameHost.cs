@@ -45,6 +45,7 @@ public class GameHost
         SceneManager.sceneLoaded += OnSceneLoaded;
         Application.urlOpened += OnUrl;
         AndroidJavaObject.called += OnNative;
+        AudioSource.played += OnSound;
         running = true;
         Player.LoadSceneNow("Caution", LoadSceneMode.Single);
     }
@@ -61,15 +62,18 @@ public class GameHost
         SceneManager.sceneLoaded -= OnSceneLoaded;
         Application.urlOpened -= OnUrl;
         AndroidJavaObject.called -= OnNative;
+        AudioSource.played -= OnSound;
     }
 
     void OnLog(string text, string stack, LogType type)
     {
         output.WriteLine((type == LogType.Log ? "log" : type.ToString().ToLowerInvariant()) + ": " + text);
+        if (type == LogType.Exception) output.WriteLine(stack);
     }
     void OnSceneLoaded(Scene scene, LoadSceneMode mode) { output.WriteLine("scene: " + scene.name + (mode == LoadSceneMode.Additive ? " (additive)" : "")); }
     void OnUrl(string url) { output.WriteLine("url: " + url); }
     void OnNative(string call) { output.WriteLine("native: " + call); }
+    void OnSound(string clip) { output.WriteLine("sound: " + clip); }
 
     public void Frames(int count)
     {

@@ -35,6 +35,14 @@ public sealed class Play : IDisposable
         return this;
     }
 
+    // そのシーンが読み込まれるまでフレームを進める (最大 20 秒)
+    public Play UntilScene(string name)
+    {
+        for (int i = 0; i < 1200 && UnityEngine.SceneManagement.SceneManager.GetActiveScene().name != name; i++) host.Frames(1);
+        Assert.True(UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == name, "not in " + name + ":\n" + Output);
+        return this;
+    }
+
     public static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
 
     public void Dispose() { host.Stop(); }

@@ -9,6 +9,13 @@ namespace Scenes
         {
             Player.RegisterScene("Caution", Caution.Scene);
             Player.RegisterResource("ErrorCanvas", Caution.ErrorCanvas);
+            Player.RegisterScene("Start", Start.Scene);
+            Start.RegisterAssets();
+            Player.RegisterScene("Init", Init.Scene);
+            // Init の行き先. 中身はそれぞれの課題で作る
+            Player.RegisterScene("Opening", () => { });
+            Player.RegisterScene("LoginBonus", () => { });
+            Player.RegisterScene("Main", () => { });
         }
     }
 }

@@ -1,6 +1,6 @@
 // Unity エンジンの代役: AndroidJavaClass / AndroidJavaObject. ネイティブ SDK の無い電話として答える:
-// 呼ばれたメソッドは記録して知らせるだけで, 広告は読み込まれず (false), 文字列は返らない (null).
-// ネイティブからの返事は UnitySendMessage と同じく GameObject.SendMessage で届ける (SendToUnity).
+// 呼ばれたメソッドは記録して知らせる. 広告は読み込まれず (false), SDK の情報は既定のまま ("{}"),
+// ストアは購入も価格表も失敗と答える. その返事は UnitySendMessage と同じく次のフレームで届く.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,6 +14,39 @@ namespace UnityEngine
         public static event Action<string> called;
 
         readonly string className;
+        static readonly List<Action> replies = new List<Action>();
+
+        static AndroidJavaObject()
+        {
+            Player.lateFrameHook += DeliverReplies;
+            Player.resetHook += replies.Clear;
+        }
+
+        static void DeliverReplies()
+        {
+            var now = replies.ToArray();
+            replies.Clear();
+            foreach (var r in now) r();
+        }
+
+        // ネイティブ SDK の無い電話の答え
+        static object Native(string methodName, object[] args)
+        {
+            const string pay = "welletec8androidtounitypay";
+            switch (methodName)
+            {
+                case "getWelletec8Info": return "{}";
+                case "doPurchase":
+                    var product = JsonUtility.FromJson<Product>((string)args[0]);
+                    replies.Add(() => SendToUnity(pay, "SendToAndroidBuyMessage", "{\"success\":\"false\",\"message\":\"no store\",\"produceid\":\"" + product.purchaseID + "\"}"));
+                    return null;
+                case "getPriceTable":
+                    replies.Add(() => SendToUnity(pay, "SendToAndroidPriceMessage", "{\"success\":false,\"pujiatype\":\"\",\"errors\":\"no store\",\"value\":\"\"}"));
+                    return null;
+            }
+            return null;
+        }
+        [Serializable] class Product { public string purchaseID = ""; }
 
         public AndroidJavaObject(string className, params object[] args) { this.className = className; }
 
@@ -30,8 +63,8 @@ namespace UnityEngine
             if (called != null) called(line);
         }
 
-        public void Call(string methodName, params object[] args) { Record(methodName, args); }
-        public T Call<T>(string methodName, params object[] args) { Record(methodName, args); return (T)Answer(typeof(T)); }
+        public void Call(string methodName, params object[] args) { Record(methodName, args); Native(methodName, args); }
+        public T Call<T>(string methodName, params object[] args) { Record(methodName, args); return (T)(Native(methodName, args) ?? Answer(typeof(T))); }
         public void CallStatic(string methodName, params object[] args) { Record(methodName, args); }
         public T CallStatic<T>(string methodName, params object[] args) { Record(methodName, args); return (T)Answer(typeof(T)); }
         public T Get<T>(string fieldName) { return GetStatic<T>(fieldName); }

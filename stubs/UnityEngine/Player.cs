@@ -58,10 +58,14 @@ namespace UnityEngine
         // すべてを初期状態に戻す (テストやホストの再起動用)
         public static void Reset()
         {
-            foreach (var go in GameObject.live.ToArray()) go.destroyed = true;
+            foreach (var go in GameObject.live.ToArray())
+            {
+                foreach (var c in go.components) c.destroyed = true;
+                go.destroyed = true;
+            }
             GameObject.live.Clear();
             pendingActivation.Clear(); coroutines.Clear(); destroyQueue.Clear(); invokes.Clear();
-            pendingLoads.Clear(); pendingModes.Clear(); resources.Clear();
+            pendingLoads.Clear(); pendingModes.Clear(); resources.Clear(); AssetBundle.loaded.Clear();
             loading = false; assetDepth = 0;
             SceneManager.ResetInternal();
             Time.ResetInternal();
@@ -350,8 +354,7 @@ namespace UnityEngine
             Call("LateUpdate");
             if (lateFrameHook != null) lateFrameHook();
             RunCoroutines(true);
-            foreach (var d in destroyQueue.ToArray())
-                if (Time.time >= d.Value) { destroyQueue.Remove(d); DestroyNow(d.Key); }
+            FlushDestroyed();
             var loads = pendingLoads.ToArray();
             var modes = pendingModes.ToArray();
             pendingLoads.Clear(); pendingModes.Clear();
@@ -360,6 +363,14 @@ namespace UnityEngine
                 LoadSceneNow(loads[i].Key, modes[i]);
                 if (loads[i].Value != null) loads[i].Value.Complete();
             }
+            // 読み込んだシーンの Awake で破棄されたもの (重複したマネージャーなど) は Start を迎えない
+            FlushDestroyed();
+        }
+
+        static void FlushDestroyed()
+        {
+            foreach (var d in destroyQueue.ToArray())
+                if (Time.time >= d.Value) { destroyQueue.Remove(d); DestroyNow(d.Key); }
         }
 
         static IEnumerable<MonoBehaviour> Behaviours()

@@ -142,3 +142,10 @@ namespace UnityEngine
         public static void CaptureScreenshot(string filename) { }
     }
 }
+
+namespace UnityEngine
+{
+    // アニメーションのコントローラー (アセット). 再生は Animator が受け持つ.
+    public class RuntimeAnimatorController : Object { }
+    public sealed class AnimatorOverrideController : RuntimeAnimatorController { }
+}
