@@ -69,7 +69,7 @@ public class DailyMissionData
     {
         switch(rewardCategory)
         {
-            case DailyMission.REWARD_CATEGORY.MISSION_GET_FISH:
+            case DailyMission.REWARD_CATEGORY.REWARD_FISH:
                 return "鱼";
         }
 
@@ -82,7 +82,7 @@ public class DailyMissionData
 
         switch(rewardCategory)
         {
-			case DailyMission.REWARD_CATEGORY.MISSION_GET_FISH:
+			case DailyMission.REWARD_CATEGORY.REWARD_FISH:
 				temp.category = PresentData.CATEGORY.PRESENT_FISH;
 				break;
             default:

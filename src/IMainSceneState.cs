@@ -21,4 +21,5 @@ public interface IMainSceneState {
 	void RightBottomSmallButtonListener();
 
 	void SetReturnMainMode();
+	int GetImageId();	//フッターのボタン画像の番号
 }

@@ -132,7 +132,7 @@ public class ItemTrader : MonoBehaviour
         }
 
         //何かを支払う
-        if ( tradeData.require != TradeData.RequireCategory.Require_Nothing)
+        if ( tradeData.require != TradeData.RequireCategory.Require_NoCategory)
         {
             switch (tradeData.require)
             {

@@ -243,7 +243,7 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        [NonSerialized] internal bool enabledInternal = true;
+        internal bool enabledInternal = true;
         public bool enabled
         {
             get { return enabledInternal; }

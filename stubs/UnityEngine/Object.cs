@@ -154,6 +154,8 @@ namespace UnityEngine
                 return map.TryGetValue(v, out mapped) ? mapped : v;
             var t = v.GetType();
             if (t.IsPrimitive || t.IsEnum || v is string || t.IsValueType && !HasObjectFields(t)) return v;
+            var ev = v as Events.UnityEventBase;
+            if (ev != null) return ev.CloneRemapped(o => map.TryGetValue(o, out mapped) ? mapped : o);
             if (v is Array)
             {
                 var a = (Array)v;

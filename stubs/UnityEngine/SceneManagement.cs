@@ -87,6 +87,14 @@ namespace UnityEngine.Events
     {
         public void RemoveAllListeners() { Clear(); }
         internal virtual void Clear() { }
+        // Instantiate の複製: 木の中のオブジェクトを指すリスナーは複製先を指すようにする
+        internal virtual UnityEventBase CloneRemapped(Func<object, object> remap) { return this; }
+        internal static T Remap<T>(T listener, Func<object, object> remap) where T : class
+        {
+            var d = (Delegate)(object)listener;
+            var target = d.Target == null ? null : remap(d.Target);
+            return target == d.Target ? listener : (T)(object)Delegate.CreateDelegate(d.GetType(), target, d.Method);
+        }
     }
 
     [Serializable]
@@ -96,6 +104,12 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction call) { listeners.Add(call); }
         public void RemoveListener(UnityAction call) { listeners.Remove(call); }
         internal override void Clear() { listeners.Clear(); }
+        internal override UnityEventBase CloneRemapped(Func<object, object> remap)
+        {
+            var copy = (UnityEvent)Activator.CreateInstance(GetType(), true);
+            foreach (var l in listeners) copy.listeners.Add(Remap(l, remap));
+            return copy;
+        }
         public void Invoke()
         {
             foreach (var l in listeners.ToArray())
@@ -113,6 +127,12 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
         public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
         internal override void Clear() { listeners.Clear(); }
+        internal override UnityEventBase CloneRemapped(Func<object, object> remap)
+        {
+            var copy = (UnityEvent<T0>)Activator.CreateInstance(GetType(), true);
+            foreach (var l in listeners) copy.listeners.Add(Remap(l, remap));
+            return copy;
+        }
         public void Invoke(T0 arg0)
         {
             foreach (var l in listeners.ToArray())
