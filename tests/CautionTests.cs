@@ -59,6 +59,10 @@ public class CautionTests
         Assert.Equal(1234, SaveManager.Instance.GetInt("fish", 0));
         Assert.Equal("たま", SaveManager.Instance.GetString("name", ""));
         Assert.Equal(7, SaveManager.Instance.GetInt("missing", 7));
+        // 消えた値はバックアップから読む
+        SaveManager.Instance.DeleteKey("name");
+        Assert.Equal("たま", SaveManager.Instance.GetString("name", "", true));
+        Assert.Equal("", SaveManager.Instance.GetString("name", ""));
         play.Dispose();
     }
 

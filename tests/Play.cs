@@ -45,5 +45,9 @@ public sealed class Play : IDisposable
 
     public static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
 
-    public void Dispose() { host.Stop(); }
+    public void Dispose()
+    {
+        host.Stop();
+        if (Directory.Exists(dataDir)) Directory.Delete(dataDir, true);
+    }
 }
