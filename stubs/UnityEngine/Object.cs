@@ -77,7 +77,8 @@ namespace UnityEngine
             clone.transform.SetParent(parent, false);
             if (position.HasValue) clone.transform.position = position.Value;
             if (rotation.HasValue) clone.transform.rotation = rotation.Value;
-            clone.sceneInternal = parent != null ? parent.gameObject.scene : SceneManagement.SceneManager.activeSceneInternal;
+            // プレハブを組み立てる途中の複製 (handle -1) はアセットのまま
+            if (clone.scene.handle == 0) clone.sceneInternal = parent != null ? parent.gameObject.scene : SceneManagement.SceneManager.activeSceneInternal;
             GameObject.Register(clone);
             Player.Activate(clone);
             if (original is Component) return (Object)map[original];

@@ -333,6 +333,7 @@ namespace UnityEngine
             pendingActivation.Clear();
             foreach (var go in pending) Activate(go);
             SceneManager.RaiseLoaded(scene, mode);
+            if (mode == LoadSceneMode.Single) Broadcast("OnLevelWasLoaded", scene.handle);
             return true;
         }
 
