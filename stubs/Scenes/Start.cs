@@ -51,7 +51,7 @@ namespace Scenes
         static void Sources(GameObject group, string[] clips)
         {
             foreach (var name in clips)
-                Add<AudioSource>(Obj(name, group), "clip", AudioClip.Placeholder(name), "playOnAwake", false);
+                Add<AudioSource>(Obj(name, group), "clip", AudioClip.Placeholder(name));
         }
     }
 }

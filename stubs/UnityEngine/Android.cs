@@ -65,9 +65,6 @@ namespace UnityEngine
 
         public void Call(string methodName, params object[] args) { Record(methodName, args); Native(methodName, args); }
         public T Call<T>(string methodName, params object[] args) { Record(methodName, args); return (T)(Native(methodName, args) ?? Answer(typeof(T))); }
-        public void CallStatic(string methodName, params object[] args) { Record(methodName, args); }
-        public T CallStatic<T>(string methodName, params object[] args) { Record(methodName, args); return (T)Answer(typeof(T)); }
-        public T Get<T>(string fieldName) { return GetStatic<T>(fieldName); }
         public T GetStatic<T>(string fieldName)
         {
             if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject(fieldName);

@@ -5,7 +5,6 @@ namespace UnityEngine
 {
     public sealed class AudioClip : Object
     {
-        public float length = 1f;
         // シーンの代役が使う空のクリップ
         public static AudioClip Placeholder(string name) { return new AudioClip { name = name }; }
     }
@@ -17,9 +16,6 @@ namespace UnityEngine
         public AudioClip clip;
         public bool loop;
         public float volume = 1f;
-        public float pitch = 1f;
-        public bool mute;
-        public bool playOnAwake = true;
         [NonSerialized] bool playing;
 
         public bool isPlaying { get { return playing; } }
@@ -28,8 +24,6 @@ namespace UnityEngine
 
         public void Play() { playing = true; Notify(clip); }
         public void Stop() { playing = false; }
-        public void Pause() { playing = false; }
-        public void PlayOneShot(AudioClip c) { Notify(c); }
         public void PlayOneShot(AudioClip c, float volumeScale) { Notify(c); }
     }
 }

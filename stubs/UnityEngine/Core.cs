@@ -10,30 +10,24 @@ namespace UnityEngine
     // 固定ステップの時間. ホストは 1 フレームを 1/60 秒として進める.
     public static class Time
     {
-        public static float frameStep = 1f / 60f;
-        static float now, realNow;
+        public const float frameStep = 1f / 60f;
+        static float now;
         internal static float levelLoadTime;
-        public static float timeScale = 1f;
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get { return frameStep; } }
         public static float time { get { return now; } }
-        public static float unscaledTime { get { return realNow; } }
-        public static float realtimeSinceStartup { get { return realNow; } }
+        public static float realtimeSinceStartup { get { return now; } }
         public static float timeSinceLevelLoad { get { return now - levelLoadTime; } }
-        public static float fixedDeltaTime { get { return frameStep; } set { } }
-        public static float fixedTime { get { return now; } }
         public static int frameCount { get; private set; }
 
         internal static void Advance()
         {
-            deltaTime = frameStep * timeScale;
+            deltaTime = frameStep;
             now += deltaTime;
-            realNow += frameStep;
             frameCount++;
         }
         internal static void ResetInternal()
         {
-            now = realNow = levelLoadTime = 0f; deltaTime = 0f; frameCount = 0; timeScale = 1f;
+            now = levelLoadTime = 0f; deltaTime = 0f; frameCount = 0;
         }
     }
 
@@ -41,29 +35,19 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static bool isDebugBuild { get { return true; } }
         public static void Log(object message) { Application.Write(LogType.Log, message); }
         public static void Log(object message, Object context) { Log(message); }
         public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
         public static void LogWarning(object message) { Application.Write(LogType.Warning, message); }
         public static void LogWarning(object message, Object context) { LogWarning(message); }
-        public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(format, args)); }
         public static void LogError(object message) { Application.Write(LogType.Error, message); }
         public static void LogError(object message, Object context) { LogError(message); }
-        public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
         public static void LogException(Exception exception) { Application.Write(LogType.Exception, exception); }
         public static void LogException(Exception exception, Object context) { LogException(exception); }
-        public static void Assert(bool condition) { if (!condition) Application.Write(LogType.Assert, "Assertion failed"); }
-        public static void Assert(bool condition, object message) { if (!condition) Application.Write(LogType.Assert, message); }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void Break() { }
     }
 
     public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17 }
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-    public enum SystemLanguage { Japanese = 22, English = 10, Chinese = 6, Unknown = 43 }
 
     public static class Application
     {
@@ -72,20 +56,11 @@ namespace UnityEngine
 
         // ホストが設定する値
         public static string persistentDataPath = Path.Combine(Path.GetTempPath(), "game-data");
-        public static string dataPath = AppDomain.CurrentDomain.BaseDirectory;
-        public static string streamingAssetsPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "StreamingAssets");
         public static string temporaryCachePath { get { return Path.Combine(persistentDataPath, "cache"); } }
         public static string version = "1.0";
         public static string unityVersion { get { return "2018.4.0f1"; } }
-        public static string identifier { get { return "com.example.game"; } }
         public static RuntimePlatform platform = RuntimePlatform.Android;
         public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static SystemLanguage systemLanguage = SystemLanguage.Japanese;
-        public static bool isPlaying { get { return true; } }
-        public static bool isEditor { get { return false; } }
-        public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
-        public static int targetFrameRate = 60;
-        public static bool runInBackground;
 
         // 開かれた URL と終了要求 (ホストが表示する)
         public static readonly List<string> openedUrls = new List<string>();
@@ -168,7 +143,6 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue) { object v; return Values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
         public static void DeleteKey(string key) { Values.Remove(key); }
-        public static void DeleteAll() { Values.Clear(); }
 
         public static void Save()
         {
@@ -199,13 +173,7 @@ namespace UnityEngine
     {
         public static int width = 1080;
         public static int height = 1920;
-        public static float dpi = 320f;
-        public static bool fullScreen = true;
-        public static int sleepTimeout;
-        public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
     }
-
-    public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 
     // ---- 属性 ----
     [AttributeUsage(AttributeTargets.All, AllowMultiple = false)]
@@ -217,16 +185,4 @@ namespace UnityEngine
     public sealed class SpaceAttribute : PropertyAttribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
     public sealed class RangeAttribute : PropertyAttribute { public RangeAttribute(float min, float max) { } }
     public sealed class MultilineAttribute : PropertyAttribute { public MultilineAttribute() { } public MultilineAttribute(int lines) { } }
-    public sealed class TooltipAttribute : PropertyAttribute { public TooltipAttribute(string tooltip) { } }
-    public sealed class TextAreaAttribute : PropertyAttribute { public TextAreaAttribute() { } public TextAreaAttribute(int min, int max) { } }
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-    public sealed class RequireComponent : Attribute { public RequireComponent(Type type) { } }
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class DisallowMultipleComponent : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class ExecuteInEditMode : Attribute { }
-    public sealed class ContextMenu : Attribute { public ContextMenu(string name) { } }
-    public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
-    public sealed class CreateAssetMenuAttribute : Attribute { public string fileName { get; set; } public string menuName { get; set; } public int order { get; set; } }
-    public sealed class RuntimeInitializeOnLoadMethodAttribute : Attribute { }
 }

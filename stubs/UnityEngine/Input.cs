@@ -4,16 +4,13 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, Mouse0 = 323, Mouse1 = 324 }
+    public enum KeyCode { None = 0, Escape = 27, Mouse0 = 323 }
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
-        public Vector2 deltaPosition;
         public TouchPhase phase;
-        public int tapCount;
     }
 
     public static class Input
@@ -26,7 +23,6 @@ namespace UnityEngine
         static Vector3 lastPointer;
         static bool touching;
 
-        public static bool multiTouchEnabled = true;
         public static Vector3 mousePosition { get { return pointer; } }
 
         // 次のフレームで読まれる入力 (フレームの前に呼ぶ)
@@ -46,19 +42,14 @@ namespace UnityEngine
         public static bool GetKey(KeyCode key) { return held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return Fresh && down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return Fresh && up.Contains(key); }
-        public static bool GetMouseButton(int button) { return button == 0 && held.Contains(KeyCode.Mouse0); }
-        public static bool GetMouseButtonDown(int button) { return button == 0 && GetKeyDown(KeyCode.Mouse0); }
-        public static bool GetMouseButtonUp(int button) { return button == 0 && GetKeyUp(KeyCode.Mouse0); }
         public static bool GetButtonDown(string buttonName) { return buttonName == "Fire1" && GetKeyDown(KeyCode.Mouse0); }
-        public static bool GetButton(string buttonName) { return buttonName == "Fire1" && GetKey(KeyCode.Mouse0); }
-        public static bool GetButtonUp(string buttonName) { return buttonName == "Fire1" && GetKeyUp(KeyCode.Mouse0); }
 
         public static int touchCount { get { return touching || (Fresh && up.Contains(KeyCode.Mouse0)) ? 1 : 0; } }
         public static Touch GetTouch(int index)
         {
             var phase = GetKeyDown(KeyCode.Mouse0) ? TouchPhase.Began : GetKeyUp(KeyCode.Mouse0) ? TouchPhase.Ended
                 : pointer != lastPointer ? TouchPhase.Moved : TouchPhase.Stationary;
-            return new Touch { position = pointer, deltaPosition = pointer - lastPointer, phase = phase, tapCount = 1 };
+            return new Touch { position = pointer, phase = phase };
         }
     }
 }

@@ -15,7 +15,6 @@ namespace UnityEngine
     {
         internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
         public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value ?? "")); }
-        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
         public byte[] data
         {
             get { return Encoding.UTF8.GetBytes(string.Join("&", fields.Select(f => Uri.EscapeDataString(f.Key) + "=" + Uri.EscapeDataString(f.Value)).ToArray())); }
@@ -42,10 +41,9 @@ namespace UnityEngine
         }
 
         // 通信を最後まで行い, (データ, エラー) を返す
-        internal static byte[] Fetch(string url, byte[] postData, Dictionary<string, string> headers, out string error, out Dictionary<string, string> responseHeaders)
+        internal static byte[] Fetch(string url, byte[] postData, Dictionary<string, string> headers, out string error)
         {
             error = null;
-            responseHeaders = new Dictionary<string, string>();
             var mapped = Map(url);
             if (requested != null) requested(postData == null ? "GET" : "POST", mapped);
             Uri uri;
@@ -72,7 +70,6 @@ namespace UnityEngine
                 using (var ms = new MemoryStream())
                 {
                     s.CopyTo(ms);
-                    foreach (string k in resp.Headers.AllKeys) responseHeaders[k.ToUpperInvariant()] = resp.Headers[k];
                     return ms.ToArray();
                 }
             }
@@ -94,13 +91,10 @@ namespace UnityEngine
 
         public WWW(string url) : this(url, null, null) { }
         public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
-        public WWW(string url, byte[] postData) : this(url, postData, null) { }
-        public WWW(string url, byte[] postData, Dictionary<string, string> headers)
+        WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
             this.url = url;
-            Dictionary<string, string> rh;
-            data = WebRequests.Fetch(url, postData, headers, out err, out rh);
-            responseHeaders = rh;
+            data = WebRequests.Fetch(url, postData, headers, out err);
         }
 
         WWW(string url, Hash128 hash)
@@ -109,23 +103,17 @@ namespace UnityEngine
             cacheHash = hash;
             var path = Caching.PathFor(url, hash);
             if (File.Exists(path)) { data = File.ReadAllBytes(path); return; }
-            Dictionary<string, string> rh;
-            data = WebRequests.Fetch(url, null, null, out err, out rh);
-            responseHeaders = rh;
+            data = WebRequests.Fetch(url, null, null, out err);
             if (err == null) { Directory.CreateDirectory(Path.GetDirectoryName(path)); File.WriteAllBytes(path, data); }
         }
 
         public static WWW LoadFromCacheOrDownload(string url, Hash128 hash) { return new WWW(url, hash); }
-        public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url, new Hash128(0, 0, 0, (uint)version)); }
 
         public string url { get; private set; }
         public bool isDone { get { return true; } }
         public float progress { get { return 1f; } }
-        public float uploadProgress { get { return 1f; } }
         public string error { get { return err; } }
-        public byte[] bytes { get { return data; } }
         public string text { get { return Encoding.UTF8.GetString(data); } }
-        public Dictionary<string, string> responseHeaders { get; private set; }
         public override bool keepWaiting { get { return false; } }
 
         public AssetBundle assetBundle
@@ -136,12 +124,6 @@ namespace UnityEngine
                 return bundle;
             }
         }
-        public Texture2D texture
-        {
-            get { var t = new Texture2D(2, 2); t.LoadImage(data); return t; }
-        }
-
-        public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
         public void Dispose() { }
     }
 
@@ -181,7 +163,6 @@ namespace UnityEngine
                 dependencies[parts[0]] = parts.Skip(2).ToArray();
             }
         }
-        public string[] GetAllAssetBundles() { return hashes.Keys.ToArray(); }
         public Hash128 GetAssetBundleHash(string assetBundleName) { Hash128 h; return hashes.TryGetValue(assetBundleName, out h) ? h : default(Hash128); }
         public string[] GetAllDependencies(string assetBundleName)
         {
@@ -196,7 +177,7 @@ namespace UnityEngine
             }
             return result.ToArray();
         }
-        public string[] GetDirectDependencies(string assetBundleName) { string[] d; return dependencies.TryGetValue(assetBundleName, out d) ? d : new string[0]; }
+        string[] GetDirectDependencies(string assetBundleName) { string[] d; return dependencies.TryGetValue(assetBundleName, out d) ? d : new string[0]; }
     }
 
     public sealed class AssetBundle : Object
@@ -222,7 +203,6 @@ namespace UnityEngine
             }
         }
 
-        public static AssetBundle LoadFromMemory(byte[] binary) { return LoadFromMemory(binary, "bundle"); }
         internal static AssetBundle LoadFromMemory(byte[] binary, string bundleName)
         {
             if (loaded.ContainsKey(bundleName))
@@ -237,12 +217,8 @@ namespace UnityEngine
             return b;
         }
 
-        public bool Contains(string assetName) { return entries.ContainsKey(assetName); }
-        public string[] GetAllAssetNames() { return entries.Keys.ToArray(); }
-
         public Object LoadAsset(string assetName) { return LoadAsset(assetName, typeof(Object)); }
-        public T LoadAsset<T>(string assetName) where T : Object { return (T)LoadAsset(assetName, typeof(T)); }
-        public Object LoadAsset(string assetName, Type type)
+        Object LoadAsset(string assetName, Type type)
         {
             if (destroyed) return null;
             KeyValuePair<string, string> e;
@@ -280,8 +256,6 @@ namespace UnityEngine
             return o;
         }
 
-        public AssetBundleRequest LoadAssetAsync(string assetName) { return LoadAssetAsync(assetName, typeof(Object)); }
-        public AssetBundleRequest LoadAssetAsync<T>(string assetName) { return LoadAssetAsync(assetName, typeof(T)); }
         public AssetBundleRequest LoadAssetAsync(string assetName, Type type)
         {
             var r = new AssetBundleRequest { asset = LoadAsset(assetName, type) };
@@ -295,7 +269,6 @@ namespace UnityEngine
             loaded.Remove(name);
             destroyed = true;
         }
-        public static void UnloadAllAssetBundles(bool unloadAllObjects) { foreach (var b in loaded.Values.ToArray()) b.Unload(unloadAllObjects); }
     }
 
     // JsonUtility: Unity と同じくシリアライズされるフィールド (public か [SerializeField]) を JSON にする
@@ -320,50 +293,22 @@ namespace UnityEngine
             ObjectCreationHandling = Newtonsoft.Json.ObjectCreationHandling.Replace,
         };
 
-        public static string ToJson(object obj) { return ToJson(obj, false); }
-        public static string ToJson(object obj, bool prettyPrint)
+        public static string ToJson(object obj)
         {
             if (obj == null) return "";
-            return Newtonsoft.Json.JsonConvert.SerializeObject(obj, prettyPrint ? Newtonsoft.Json.Formatting.Indented : Newtonsoft.Json.Formatting.None, settings);
+            return Newtonsoft.Json.JsonConvert.SerializeObject(obj, settings);
         }
-        public static T FromJson<T>(string json) { return (T)FromJson(json, typeof(T)); }
-        public static object FromJson(string json, Type type)
+        public static T FromJson<T>(string json)
         {
             if (json == null) throw new ArgumentNullException("json");
-            if (json.Trim() == "") return type.IsValueType ? Activator.CreateInstance(type) : null;
-            return Newtonsoft.Json.JsonConvert.DeserializeObject(json, type, settings);
-        }
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            Newtonsoft.Json.JsonConvert.PopulateObject(json, objectToOverwrite, settings);
+            if (json.Trim() == "") return default(T);
+            return Newtonsoft.Json.JsonConvert.DeserializeObject<T>(json, settings);
         }
     }
 }
 
 namespace UnityEngine.Networking
 {
-    // VersionCheck が using している名前空間. WWW と同じ通信を行う.
-    public class UnityWebRequest : System.IDisposable
-    {
-        readonly string url;
-        readonly byte[] postData;
-        public UnityWebRequest(string url, byte[] postData) { this.url = url; this.postData = postData; }
-        public static UnityWebRequest Get(string uri) { return new UnityWebRequest(uri, null); }
-        public static UnityWebRequest Post(string uri, WWWForm form) { return new UnityWebRequest(uri, form.data); }
-        public string error { get; private set; }
-        public bool isDone { get; private set; }
-        public string text { get; private set; }
-        public AsyncOperation SendWebRequest()
-        {
-            string err;
-            System.Collections.Generic.Dictionary<string, string> headers;
-            text = System.Text.Encoding.UTF8.GetString(WebRequests.Fetch(url, postData, null, out err, out headers));
-            error = err;
-            isDone = true;
-            var op = new AsyncOperation();
-            op.Complete();
-            return op;
-        }
-        public void Dispose() { }
-    }
+    // VersionCheck が using している名前空間. スクリプトは UnityWebRequest を呼ばず, WWW を使う.
+    public class UnityWebRequest { }
 }

@@ -235,10 +235,6 @@ namespace UnityEngine
         {
             invokes.RemoveAll(i => i.owner == mb && (method == null || i.method == method));
         }
-        internal static bool IsInvoking(MonoBehaviour mb, string method)
-        {
-            return invokes.Any(i => i.owner == mb && (method == null || i.method == method));
-        }
         static void RunInvokes()
         {
             foreach (var i in invokes.ToArray())
@@ -318,7 +314,7 @@ namespace UnityEngine
                     if (!go.destroyed && go.scene.handle != SceneManager.dontDestroyOnLoadScene.handle && go.transform.parent == null)
                         DestroyNow(go);
             }
-            var scene = SceneManager.CreateScene(name, mode == LoadSceneMode.Single);
+            var scene = SceneManager.CreateScene(name);
             var previous = SceneManager.activeSceneInternal;
             SceneManager.activeSceneInternal = scene;
             loading = true;

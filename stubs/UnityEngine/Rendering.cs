@@ -30,8 +30,6 @@ namespace UnityEngine
             return data != null;
         }
         public byte[] EncodeToPNG() { return png ?? new byte[0]; }
-        public void Apply() { }
-        public void ReadPixels(Rect source, int destX, int destY) { }
     }
 
     public sealed class Sprite : Object
@@ -58,51 +56,39 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         readonly string content;
-        readonly byte[] data;
-        public TextAsset() : this("") { }
-        public TextAsset(string text) { content = text; data = Encoding.UTF8.GetBytes(text); }
-        internal TextAsset(byte[] bytes) { data = bytes; content = Encoding.UTF8.GetString(bytes); }
+        public TextAsset(string text) { content = text; }
         public string text { get { return content; } }
-        public byte[] bytes { get { return data; } }
     }
 
     public class Material : Object
     {
         public Color color = Color.white;
-        public Material() { }
-        public Material(Material source) { color = source.color; }
     }
 
     public class Renderer : Component
     {
         public bool enabled = true;
         public Material material = new Material();
-        public Material sharedMaterial { get { return material; } set { material = value; } }
         public Material[] materials { get { return new[] { material }; } set { if (value.Length > 0) material = value[0]; } }
         public string sortingLayerName = "Default";
         public int sortingOrder;
-        public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
     }
 
     public sealed class SpriteRenderer : Renderer
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX, flipY;
     }
 
     public sealed class Camera : Behaviour
     {
         public Rect rect = new Rect(0, 0, 1, 1);
         public float orthographicSize = 5f;
-        public bool orthographic = true;
-        public Color backgroundColor = Color.black;
-        public float depth;
         public static Camera main
         {
             get
             {
-                foreach (var c in FindObjectsOfType<Camera>()) if (c.enabled && c.CompareTag("MainCamera")) return c;
+                foreach (var c in FindObjectsOfType<Camera>()) if (c.enabled && c.tag == "MainCamera") return c;
                 return null;
             }
         }
@@ -117,8 +103,6 @@ namespace UnityEngine
             var c = transform.position;
             return new Vector3((p.x - c.x) / HalfWidth * 0.5f + 0.5f, (p.y - c.y) / orthographicSize * 0.5f + 0.5f, p.z - c.z);
         }
-        public Vector3 ScreenToWorldPoint(Vector3 p) { return ViewportToWorldPoint(new Vector3(p.x / Screen.width, p.y / Screen.height, p.z)); }
-        public Vector3 WorldToScreenPoint(Vector3 p) { var v = WorldToViewportPoint(p); return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z); }
     }
 
     // OnGUI は何も描かない
@@ -130,11 +114,8 @@ namespace UnityEngine
     public static class GUI
     {
         public static Color color = Color.white;
-        public static int depth;
         public static void DrawTexture(Rect position, Texture image) { }
-        public static bool Button(Rect position, string text) { return false; }
         public static bool Button(Rect position, string text, GUIStyle style) { return false; }
-        public static void Label(Rect position, string text) { }
     }
 
     public static class ScreenCapture

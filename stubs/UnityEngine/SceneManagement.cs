@@ -15,13 +15,6 @@ namespace UnityEngine.SceneManagement
         internal Scene(int handle, string name) { h = handle; n = name; }
         public int handle { get { return h; } }
         public string name { get { return n; } }
-        public bool IsValid() { return h > 0; }
-        public bool isLoaded { get { return h > 0; } }
-        public GameObject[] GetRootGameObjects()
-        {
-            var self = this;
-            return GameObject.live.Where(g => !g.destroyed && g.scene.handle == self.h && g.transform.parent == null).ToArray();
-        }
         public static bool operator ==(Scene a, Scene b) { return a.h == b.h; }
         public static bool operator !=(Scene a, Scene b) { return a.h != b.h; }
         public override bool Equals(object o) { return o is Scene && ((Scene)o).h == h; }
@@ -33,18 +26,13 @@ namespace UnityEngine.SceneManagement
         internal static readonly Scene dontDestroyOnLoadScene = new Scene(1, "DontDestroyOnLoad");
         internal static Scene activeSceneInternal = new Scene(2, "");
         static int nextHandle = 3;
-        static readonly List<Scene> loaded = new List<Scene>();
 
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
-        public static event Action<Scene> sceneUnloaded;
 
         public static Scene GetActiveScene() { return activeSceneInternal; }
-        public static int sceneCount { get { return loaded.Count; } }
-        public static Scene GetSceneAt(int i) { return loaded[i]; }
 
         public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
         public static void LoadScene(string sceneName, LoadSceneMode mode) { Player.QueueLoad(sceneName, mode, null); }
-        public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
         {
             var op = new AsyncOperation();
@@ -52,16 +40,9 @@ namespace UnityEngine.SceneManagement
             return op;
         }
 
-        internal static Scene CreateScene(string name, bool single)
+        internal static Scene CreateScene(string name)
         {
-            if (single)
-            {
-                foreach (var s in loaded) if (sceneUnloaded != null) sceneUnloaded(s);
-                loaded.Clear();
-            }
-            var scene = new Scene(nextHandle++, name);
-            loaded.Add(scene);
-            return scene;
+            return new Scene(nextHandle++, name);
         }
 
         internal static void RaiseLoaded(Scene scene, LoadSceneMode mode)
@@ -71,7 +52,6 @@ namespace UnityEngine.SceneManagement
 
         internal static void ResetInternal()
         {
-            loaded.Clear();
             activeSceneInternal = new Scene(2, "");
             nextHandle = 3;
         }
