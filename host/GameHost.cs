@@ -22,7 +22,6 @@ public class GameHost
         PlayerPrefs.Unload();
         Input.ResetInternal();
         AndroidJavaObject.calls.Clear();
-        Application.openedUrls.Clear();
         Application.quitRequested = false;
         AssetBundleUtility.serverUrl = serverUrl;
         Scenes.SceneList.RegisterAll();

@@ -63,7 +63,6 @@ namespace UnityEngine
         public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 
         // 開かれた URL と終了要求 (ホストが表示する)
-        public static readonly List<string> openedUrls = new List<string>();
         public static bool quitRequested { get; internal set; }
         public static event Action<string> urlOpened;
 
@@ -72,7 +71,6 @@ namespace UnityEngine
 
         public static void OpenURL(string url)
         {
-            openedUrls.Add(url);
             if (urlOpened != null) urlOpened(url);
         }
 

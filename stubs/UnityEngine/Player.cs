@@ -24,16 +24,14 @@ namespace UnityEngine
         internal static readonly List<KeyValuePair<string, AsyncOperation>> pendingLoads = new List<KeyValuePair<string, AsyncOperation>>();
         static readonly List<LoadSceneMode> pendingModes = new List<LoadSceneMode>();
 
-        // フレームの途中で呼ばれる拡張 (物理やアニメーターが登録する)
-        public static event Action fixedUpdateHook;
-        public static event Action lateFrameHook;
-        public static event Action resetHook;
+        // フレームの終わりとリセットで呼ばれる拡張 (ネイティブ側の返事が使う)
+        internal static event Action lateFrameHook;
+        internal static event Action resetHook;
 
         class InvokeEntry { public MonoBehaviour owner; public string method; public float time; public float repeat; }
 
         // ---- 登録 ----
         public static void RegisterScene(string name, Action build) { sceneBuilders[name] = build; }
-        public static bool HasScene(string name) { return sceneBuilders.ContainsKey(name); }
         public static void RegisterResource(string path, Func<Object> build) { resourceBuilders[path] = build; }
 
         // シーンに属さないアセット (プレハブなど) を組み立てる
@@ -344,7 +342,6 @@ namespace UnityEngine
                     CallMessage(mb, "Start", null);
                 }
             Call("FixedUpdate");
-            if (fixedUpdateHook != null) fixedUpdateHook();
             Call("Update");
             RunCoroutines(false);
             RunInvokes();
