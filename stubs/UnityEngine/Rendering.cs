@@ -66,8 +66,10 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled = true;
-        public Material material = new Material();
-        public Material[] materials { get { return new[] { material }; } set { if (value.Length > 0) material = value[0]; } }
+        // material はこのレンダラーだけの複製 (Unity と同じく最初に触ったときに作る)
+        [NonSerialized] Material own;
+        public Material material { get { return own ?? (own = new Material()); } set { own = value; } }
+        public Material[] materials { get { return new[] { material }; } }
         public string sortingLayerName = "Default";
         public int sortingOrder;
     }
