@@ -21,13 +21,13 @@ namespace UnityEngine
         static readonly Dictionary<string, Action> sceneBuilders = new Dictionary<string, Action>();
         static readonly Dictionary<string, Func<Object>> resourceBuilders = new Dictionary<string, Func<Object>>();
         internal static readonly Dictionary<string, Object> resources = new Dictionary<string, Object>();
-        internal static readonly List<KeyValuePair<string, AsyncOperation>> pendingLoads = new List<KeyValuePair<string, AsyncOperation>>();
-        static readonly List<LoadSceneMode> pendingModes = new List<LoadSceneMode>();
+        static readonly List<LoadRequest> pendingLoads = new List<LoadRequest>();
 
         // フレームの終わりとリセットで呼ばれる拡張 (ネイティブ側の返事が使う)
         internal static event Action lateFrameHook;
         internal static event Action resetHook;
 
+        class LoadRequest { public string name; public LoadSceneMode mode; public AsyncOperation op; }
         class InvokeEntry { public MonoBehaviour owner; public string method; public float time; public float repeat; }
 
         // ---- 登録 ----
@@ -63,7 +63,7 @@ namespace UnityEngine
             }
             GameObject.live.Clear();
             pendingActivation.Clear(); coroutines.Clear(); destroyQueue.Clear(); invokes.Clear();
-            pendingLoads.Clear(); pendingModes.Clear(); resources.Clear(); AssetBundle.loaded.Clear();
+            pendingLoads.Clear(); resources.Clear(); AssetBundle.loaded.Clear();
             loading = false; assetDepth = 0;
             SceneManager.ResetInternal();
             Time.ResetInternal();
@@ -293,8 +293,7 @@ namespace UnityEngine
         // ---- シーン ----
         internal static void QueueLoad(string name, LoadSceneMode mode, AsyncOperation op)
         {
-            pendingLoads.Add(new KeyValuePair<string, AsyncOperation>(name, op));
-            pendingModes.Add(mode);
+            pendingLoads.Add(new LoadRequest { name = name, mode = mode, op = op });
         }
 
         // シーンを今すぐ組み立てる (ホストの起動時とフレーム末の読み込みで使う)
@@ -350,12 +349,11 @@ namespace UnityEngine
             RunCoroutines(true);
             FlushDestroyed();
             var loads = pendingLoads.ToArray();
-            var modes = pendingModes.ToArray();
-            pendingLoads.Clear(); pendingModes.Clear();
-            for (int i = 0; i < loads.Length; i++)
+            pendingLoads.Clear();
+            foreach (var load in loads)
             {
-                LoadSceneNow(loads[i].Key, modes[i]);
-                if (loads[i].Value != null) loads[i].Value.Complete();
+                LoadSceneNow(load.name, load.mode);
+                if (load.op != null) load.op.Complete();
             }
             // 読み込んだシーンの Awake で破棄されたもの (重複したマネージャーなど) は Start を迎えない
             FlushDestroyed();
