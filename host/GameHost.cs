@@ -143,12 +143,30 @@ public class GameHost
 
     static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
 
+    // RectMask2D の矩形の外にあるものは見えない
+    static bool Masked(Transform t)
+    {
+        var offset = Vector3.zero;
+        for (; t.parent != null; t = t.parent)
+        {
+            offset += t.localPosition;
+            var mask = t.parent.GetComponent<RectMask2D>();
+            var size = mask != null ? t.parent.GetComponent<RectTransform>().sizeDelta : Vector2.zero;
+            if (mask != null && (Mathf.Abs(offset.x) > size.x / 2f || Mathf.Abs(offset.y) > size.y / 2f)) return true;
+        }
+        return false;
+    }
+
     void Show()
     {
         output.WriteLine("scene: " + SceneManager.GetActiveScene().name);
-        foreach (var text in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.isActiveAndEnabled))
+        foreach (var text in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.isActiveAndEnabled && !Masked(t.transform)))
             output.WriteLine("  text " + PathOf(text.transform) + ": " + text.text);
-        foreach (var b in UnityEngine.Object.FindObjectsOfType<Button>().Where(b => b.isActiveAndEnabled))
+        // 数字の絵は左から読む
+        foreach (var number in UnityEngine.Object.FindObjectsOfType<MakeNumModule>())
+            output.WriteLine("  number " + PathOf(number.transform) + ": " + string.Concat(number.GetComponentsInChildren<Image>()
+                .OrderBy(i => i.transform.position.x).Select(i => i.sprite != null ? i.sprite.name : "")));
+        foreach (var b in UnityEngine.Object.FindObjectsOfType<Button>().Where(b => b.isActiveAndEnabled && !Masked(b.transform)))
             output.WriteLine("  button " + PathOf(b.transform) + (b.interactable ? "" : " (disabled)"));
     }
 

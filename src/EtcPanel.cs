@@ -128,7 +128,7 @@ public class EtcPanel : MonoBehaviour {
 		AssetBundleManager.instance.UnloadAllAssetBundle();
 		Caching.ClearCache();
 		Debug.Log("缓存已删除");
-		GameManager.instance.LoadScene("Coution", 0.6f);
+		GameManager.instance.LoadScene("Caution", 0.6f);
 	}
 
 

@@ -98,7 +98,7 @@ public class MainModeChangeButton : MonoBehaviour
     {
         // スマホの画面回転時に_moveUtinekoMakeSceneButtonが非アクティブとなってするため、即時使用
         _moveUtinekoMakeSceneButton = GameObject.Find("FooterCanvas/SmallButton").GetComponent<Button>();
-        GameObject obj = GameObject.Find("FooterCanvas/SmallButton/ImageTicketNum");
+        GameObject obj = GameObject.Find("FooterCanvas/SmallButton").transform.Find("ImageTicketNum").gameObject;
 
         // 猫と道具の商店 - 猫： ウチネコボタンを再び使用可能にする
         if (setImageId == 0 && _moveUtinekoMakeSceneButton.enabled == false)

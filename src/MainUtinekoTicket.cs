@@ -31,7 +31,7 @@ public class MainUtinekoTicket : MonoBehaviour
         // Both objects are found by hierarchy path on every refresh, which replaces the serialized
         // button reference.
         _moveUtinekoMakeSceneButton = GameObject.Find("FooterCanvas/SmallButton").GetComponent<Button>();
-        GameObject ticketNumber = GameObject.Find("FooterCanvas/SmallButton/ImageTicketNum");
+        GameObject ticketNumber = GameObject.Find("FooterCanvas/SmallButton").transform.Find("ImageTicketNum").gameObject;
         // With no current state nothing is changed, so the ticket image keeps its previous
         // visibility.
         if (mainSceneManager._nowState == null) { return; }

@@ -13,7 +13,7 @@ public class MoveUtinekoPanel : MonoBehaviour {
 	{
 		if( UtinekoManager.Instance.UtinekoStockCount > 0 )
 		{
-			GameObject obj = GameObject.Find("FooterCanvas/SmallButton/ImageTicketNum");
+			GameObject obj = GameObject.Find("FooterCanvas/SmallButton").transform.Find("ImageTicketNum").gameObject;
 			obj.SetActive(true);
 			MainSceneManager mainSceneManager = GameObject.FindObjectOfType<MainSceneManager>();
 			mainSceneManager.ChangeMainState( new SelectUtinekoState() );

@@ -56,13 +56,13 @@ public class TutorialButton : MonoBehaviour {
             case GameManager.TUTORIAL_STATE.MAIN_PRESENT:
                 this.DestroyTutorialPanel();
                 panelManager = GameObject.FindObjectOfType<PanelManager>();
-                panelManager.MakeNoticePanel(GameObject.FindObjectOfType<MainMenuManager>().tutorialPanel7Prefab);
+                panelManager.MakeNoticePanel(GameObject.FindObjectOfType<MainSceneManager>().tutorialPanel7Prefab);
                 break;
 
             case GameManager.TUTORIAL_STATE.EQUIPMENT:
                 this.DestroyTutorialPanel();
                 panelManager = GameObject.FindObjectOfType<PanelManager>();
-                panelManager.MakeNoticePanel(GameObject.FindObjectOfType<MainMenuManager>().tutorialEquipmentPanelPrefab6_7);
+                panelManager.MakeNoticePanel(GameObject.FindObjectOfType<MainSceneManager>().tutorialEquipmentPanelPrefab6_7);
                 break;
         }
     }
@@ -78,13 +78,13 @@ public class TutorialButton : MonoBehaviour {
         {
             case 0:
                 panelManager = GameObject.FindObjectOfType<PanelManager>();
-                panelManager.MakeNoticePanel(GameObject.FindObjectOfType<MainMenuManager>().tutorialEquipmentPanelPrefab5);
+                panelManager.MakeNoticePanel(GameObject.FindObjectOfType<MainSceneManager>().tutorialEquipmentPanelPrefab5);
                 rightBottomButtonCount++;
                 break;
 
             case 1:
                 panelManager = GameObject.FindObjectOfType<PanelManager>();
-                panelManager.MakeNoticePanel(GameObject.FindObjectOfType<MainMenuManager>().tutorialEquipmentPanelPrefab6_7);
+                panelManager.MakeNoticePanel(GameObject.FindObjectOfType<MainSceneManager>().tutorialEquipmentPanelPrefab6_7);
                 rightBottomButtonCount++;
                 break;
 
@@ -101,7 +101,7 @@ public class TutorialButton : MonoBehaviour {
             return;
         }
         this.DestroyTutorialPanel();
-        GameObject.FindObjectOfType<MainMenuManager>().MakeTutorialNorticePanel(GameObject.FindObjectOfType<MainMenuManager>().tutorialPanel9Prefab);
+        GameObject.FindObjectOfType<MainSceneManager>().MakeTutorialNorticePanel(GameObject.FindObjectOfType<MainSceneManager>().tutorialPanel9Prefab);
     }
     public void TutorialEquipmentButtonPush()
     {
@@ -111,7 +111,7 @@ public class TutorialButton : MonoBehaviour {
         }
         this.DestroyTutorialPanel();
         panelManager = GameObject.FindObjectOfType<PanelManager>();
-        panelManager.MakeNoticePanel(GameObject.FindObjectOfType<MainMenuManager>().tutorialEquipmentPanelPrefab3);
+        panelManager.MakeNoticePanel(GameObject.FindObjectOfType<MainSceneManager>().tutorialEquipmentPanelPrefab3);
     }
 
     public void TutorialPresentButtonPush()
@@ -122,7 +122,7 @@ public class TutorialButton : MonoBehaviour {
         }
 
         GameObject obj = GameObject.Find("MainSceneManager");
-        MainMenuManager main = obj.GetComponent<MainMenuManager>();
+        MainSceneManager main = obj.GetComponent<MainSceneManager>();
     }
 
     public void SetTutorialState()

@@ -21,12 +21,7 @@ public class InitTests
         save.SetInt("Neko[0]301", 4);
         save.SetInt("Item:Glide", 2);
         save.SetInt("OtherItem:ImageTicket", 1);
-        save.SetInt("utinekoCount", 1);
-        string[] parts = { "color02_s01", "pattern01_s01", "mouth02", "eye01" };
-        string[] keys = { "utinekoColor0", "utinekoPattern0", "utinekoMouth0", "utinekoEye0" };
-        for (int i = 0; i < 4; i++) PlayerPrefs.SetString(keys[i], parts[i]);
-        PlayerPrefs.SetString("utinekoName0", "こむぎ");
-        PlayerPrefs.SetString("utinekoSe0", "mew02");
+        Play.SaveOneUtineko(save);
         save.Save();
 
         play = ToInit(play.Restart()).Run("wait 0.1");
@@ -49,7 +44,7 @@ public class InitTests
         Assert.Equal(1, UtinekoManager.Instance.UtinekoStockCount);
         var cat = UtinekoManager.Instance.GetUtinekoData(0);
         Assert.Equal("こむぎ", cat._name);
-        for (int i = 0; i < 4; i++) Assert.Same(UtinekoDataManager.Instance.GetUtinekoSpriteData(parts[i]), cat._parts[i]);
+        for (int i = 0; i < 4; i++) Assert.Same(UtinekoDataManager.Instance.GetUtinekoSpriteData(Play.UtinekoParts[i]), cat._parts[i]);
         Assert.Equal("mew02", UtinekoDataManager.Instance.GetUtinekoVoiceData(cat._mewSoundFile).VoiceName);
         Assert.Equal("uti000", EquipmentDataManager.Instance.GetNowUtinekoEquipmentData(0).name);
         Assert.DoesNotContain("exception:", play.Output);

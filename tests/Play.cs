@@ -43,6 +43,37 @@ public sealed class Play : IDisposable
         return this;
     }
 
+    // チュートリアルを終え, 今日のログインボーナスとミッションを済ませた保存から Main に入る.
+    // before は保存の後, Init のマネージャーが揃ったところで呼ばれる
+    public static Play ToMain(Action<SaveManager> save = null, Action before = null)
+    {
+        var play = new Play();
+        var s = SaveManager.Instance;
+        s.SetInt("TutorialState", 1);
+        PlayerPrefs.SetString("LOGINDAY", DateTime.Today.ToString());
+        for (int i = 0; i < 3; i++)
+        {
+            s.SetInt("Mission:[" + i + "]MissonID", i);
+            s.SetInt("Mission:[" + i + "]Difficulty", i);
+        }
+        if (save != null) save(s);
+        s.Save();
+        play = play.Restart().UntilScene("Start").Run("wait 1", "click Canvas/StartButton").UntilScene("Init");
+        if (before != null) before();
+        return play.UntilScene("Main").Run("wait 1");
+    }
+
+    // ウチネコが 1 匹いる保存
+    public static readonly string[] UtinekoParts = { "color02_s01", "pattern01_s01", "mouth02", "eye01" };
+    public static void SaveOneUtineko(SaveManager s)
+    {
+        s.SetInt("utinekoCount", 1);
+        string[] keys = { "utinekoColor0", "utinekoPattern0", "utinekoMouth0", "utinekoEye0" };
+        for (int i = 0; i < 4; i++) PlayerPrefs.SetString(keys[i], UtinekoParts[i]);
+        PlayerPrefs.SetString("utinekoName0", "こむぎ");
+        PlayerPrefs.SetString("utinekoSe0", "mew02");
+    }
+
     public static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
 
     public void Dispose()

@@ -23,6 +23,8 @@ namespace Scenes
             GameData.UtinekoParts(parts);
             Add<UtinekoManager>(Obj("UtinekoManager"), "_utinekoHasMax", 3, "_makeRequireDonyatubou", 500);
             Add<PlayerDataManager>(Obj("PlayerDataManager"));
+            Add<EquipmentManager>(Obj("EquipmentManager"));
+            Add<FriendNekoManager>(Obj("FriendNekoManager"), "_comingPercent", 30);
 
             var mission = Obj("DailyMissionManager");
             Add<DailyMissionFactory>(mission, "missionData", GameData.Missions());

@@ -15,7 +15,10 @@ namespace Scenes
             // Init の行き先. 中身はそれぞれの課題で作る
             Player.RegisterScene("Opening", () => { });
             Player.RegisterScene("LoginBonus", () => { });
-            Player.RegisterScene("Main", () => { });
+            Player.RegisterScene("Main", Main.Scene);
+            // Main のボタンの行き先. 中身はそれぞれの課題で作る
+            foreach (var name in new[] { "FreeRun", "CapsuleToy", "Gallery", "ClothShop", "UtinekoMake" })
+                Player.RegisterScene(name, () => { });
         }
     }
 }

@@ -10,7 +10,8 @@ namespace Scenes
     public static class Start
     {
         // サーバーからダウンロードするアセットバンドル
-        public static readonly string[] Bundles = { "music", "text", "effect", "stageobject", "item", "kyotsu" };
+        public static readonly string[] Bundles = { "music", "text", "effect", "stageobject", "item", "kyotsu",
+            "tama", "miko", "lucy", "tora", "mona", "kanpa", "uti", "una", "titi", "bube", "hoi", "utineko" };
 
         public static void Scene()
         {

@@ -122,6 +122,8 @@ namespace UnityEngine
         {
             if (type == typeof(RectTransform) || type == typeof(Transform))
                 return type == typeof(RectTransform) ? ReplaceTransform(true) : transform;
+            // UI の絵は RectTransform が要る
+            if (typeof(UI.Graphic).IsAssignableFrom(type) && !(transform is RectTransform)) ReplaceTransform(true);
             var c = (Component)CreateInstanceOf(type);
             Attach(c);
             if (scene.handle > 0 && live.Contains(this)) Player.ActivateComponent(c);

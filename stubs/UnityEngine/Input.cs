@@ -32,9 +32,9 @@ namespace UnityEngine
         }
         public static void KeyPress(KeyCode key) { Begin(); held.Add(key); down.Add(key); }
         public static void KeyRelease(KeyCode key) { Begin(); if (held.Remove(key)) up.Add(key); }
-        public static void Press(Vector2 position) { lastPointer = pointer = position; touching = true; KeyPress(KeyCode.Mouse0); }
+        public static void Press(Vector2 position) { lastPointer = pointer = position; touching = true; KeyPress(KeyCode.Mouse0); EventSystems.EventTrigger.Press(); }
         public static void Move(Vector2 position) { Begin(); lastPointer = pointer; pointer = position; }
-        public static void Release() { touching = false; KeyRelease(KeyCode.Mouse0); }
+        public static void Release() { touching = false; KeyRelease(KeyCode.Mouse0); EventSystems.EventTrigger.Release(); }
         internal static void ResetInternal() { held.Clear(); down.Clear(); up.Clear(); touching = false; }
 
         // 入れたフレームの次のフレームの間だけ "押された/離された" が見える

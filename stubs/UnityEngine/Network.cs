@@ -240,7 +240,8 @@ namespace UnityEngine
             switch (kind)
             {
                 case "manifest": o = new AssetBundleManifest(body); break;
-                case "sprite": case "texture": o = Sprite.Placeholder(assetName); break;
+                case "sprite": o = Sprite.Placeholder(assetName); break;
+                case "texture": o = Sprite.Placeholder(assetName).texture; break;
                 case "text": o = new TextAsset(body); break;
                 default:
                     Func<Object> build;

@@ -28,7 +28,7 @@ namespace UnityEngine
         internal static event Action resetHook;
 
         class LoadRequest { public string name; public LoadSceneMode mode; public AsyncOperation op; }
-        class InvokeEntry { public MonoBehaviour owner; public string method; public float time; public float repeat; }
+        class InvokeEntry { public MonoBehaviour owner; public string method; public float time; public float repeat; public Action action; }
 
         // ---- 登録 ----
         public static void RegisterScene(string name, Action build) { sceneBuilders[name] = build; }
@@ -229,6 +229,11 @@ namespace UnityEngine
         {
             invokes.Add(new InvokeEntry { owner = mb, method = method, time = Time.time + time, repeat = repeat });
         }
+        // 時間が来たら一度だけ呼ぶ (アニメーションのイベント)
+        internal static void AddTimer(float time, Action action)
+        {
+            invokes.Add(new InvokeEntry { action = action, time = Time.time + time });
+        }
         internal static void CancelInvoke(MonoBehaviour mb, string method)
         {
             invokes.RemoveAll(i => i.owner == mb && (method == null || i.method == method));
@@ -237,8 +242,9 @@ namespace UnityEngine
         {
             foreach (var i in invokes.ToArray())
             {
-                if (i.owner.destroyed) { invokes.Remove(i); continue; }
+                if (i.owner != null && i.owner.destroyed) { invokes.Remove(i); continue; }
                 if (Time.time < i.time || !invokes.Contains(i)) continue;
+                if (i.action != null) { invokes.Remove(i); i.action(); continue; }
                 if (i.repeat > 0f) i.time += i.repeat; else invokes.Remove(i);
                 CallMessage(i.owner, i.method, null);
             }

@@ -17,6 +17,24 @@ namespace UnityEngine.EventSystems
         public bool IsPointerOverGameObject() { return pointerOverUI; }
         public bool IsPointerOverGameObject(int pointerId) { return pointerOverUI; }
     }
+
+    // 押したとき・離したときのイベント (シーンの代役が付ける). タッチは一番手前 (最後に作られた) 有効なものに届く
+    public class EventTrigger : MonoBehaviour
+    {
+        public UnityEvent pointerDown = new UnityEvent(), pointerUp = new UnityEvent();
+        static EventTrigger pressed;
+
+        internal static void Press()
+        {
+            pressed = FindObjectsOfType<EventTrigger>().LastOrDefault(t => t.isActiveAndEnabled && EventSystem.current != null && EventSystem.current.enabled);
+            if (pressed != null) pressed.pointerDown.Invoke();
+        }
+        internal static void Release()
+        {
+            if (pressed != null && pressed.isActiveAndEnabled) pressed.pointerUp.Invoke();
+            pressed = null;
+        }
+    }
 }
 
 namespace UnityEngine.UI
@@ -70,7 +88,7 @@ namespace UnityEngine.UI
         // 押されたときと同じ処理 (ホストの click から呼ぶ)
         public bool Press()
         {
-            if (!interactable || !isActiveAndEnabled) return false;
+            if (!interactable || !isActiveAndEnabled || EventSystem.current != null && !EventSystem.current.enabled) return false;
             onClick.Invoke();
             return true;
         }
