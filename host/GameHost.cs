@@ -120,10 +120,13 @@ public class GameHost
         return running;
     }
 
+    // 同じパスのものが並ぶときは "パス#n" で n 番目 (1 から)
     void Click(string target)
     {
-        var go = GameObject.Find(target);
-        var button = go != null ? go.GetComponent<Button>() : null;
+        var at = target.LastIndexOf('#');
+        int n = 1;
+        var path = at > 0 && int.TryParse(target.Substring(at + 1), out n) ? target.Substring(0, at) : target;
+        var button = UnityEngine.Object.FindObjectsOfType<Button>().Where(b => PathOf(b.transform) == path).Skip(Math.Max(n, 1) - 1).FirstOrDefault();
         if (button == null) { output.WriteLine("click: no button " + target); return; }
         if (!button.Press()) { output.WriteLine("click: " + target + " is not interactable"); return; }
         Frames(1);
@@ -150,9 +153,10 @@ public class GameHost
         for (; t.parent != null; t = t.parent)
         {
             offset += t.localPosition;
-            var mask = t.parent.GetComponent<RectMask2D>();
-            var size = mask != null ? t.parent.GetComponent<RectTransform>().sizeDelta : Vector2.zero;
-            if (mask != null && (Mathf.Abs(offset.x) > size.x / 2f || Mathf.Abs(offset.y) > size.y / 2f)) return true;
+            if (t.parent.GetComponent<RectMask2D>() == null) continue;
+            var rect = t.parent.GetComponent<RectTransform>();
+            var min = new Vector2(-rect.sizeDelta.x * rect.pivot.x, -rect.sizeDelta.y * rect.pivot.y);
+            if (offset.x < min.x || offset.y < min.y || offset.x > min.x + rect.sizeDelta.x || offset.y > min.y + rect.sizeDelta.y) return true;
         }
         return false;
     }
@@ -160,14 +164,29 @@ public class GameHost
     void Show()
     {
         output.WriteLine("scene: " + SceneManager.GetActiveScene().name);
+        var seen = new System.Collections.Generic.Dictionary<string, int>();
+        Func<Transform, string> name = t =>
+        {
+            var path = PathOf(t);
+            int n;
+            seen[path] = n = seen.TryGetValue(path, out n) ? n + 1 : 1;
+            return n > 1 ? path + "#" + n : path;
+        };
         foreach (var text in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.isActiveAndEnabled && !Masked(t.transform)))
-            output.WriteLine("  text " + PathOf(text.transform) + ": " + text.text);
+            output.WriteLine("  text " + name(text.transform) + ": " + text.text);
         // 数字の絵は左から読む
         foreach (var number in UnityEngine.Object.FindObjectsOfType<MakeNumModule>())
             output.WriteLine("  number " + PathOf(number.transform) + ": " + string.Concat(number.GetComponentsInChildren<Image>()
                 .OrderBy(i => i.transform.position.x).Select(i => i.sprite != null ? i.sprite.name : "")));
-        foreach (var b in UnityEngine.Object.FindObjectsOfType<Button>().Where(b => b.isActiveAndEnabled && !Masked(b.transform)))
-            output.WriteLine("  button " + PathOf(b.transform) + (b.interactable ? "" : " (disabled)"));
+        // ボタンは見えている絵の名前も出す
+        seen.Clear();
+        foreach (var b in UnityEngine.Object.FindObjectsOfType<Button>())
+        {
+            var label = name(b.transform);
+            var image = b.GetComponent<Image>();
+            if (!Masked(b.transform))
+                output.WriteLine("  button " + label + (image != null && image.sprite != null ? ": " + image.sprite.name : "") + (b.interactable && b.enabled ? "" : " (disabled)"));
+        }
     }
 
     public static int Main(string[] args)

@@ -82,7 +82,7 @@ public class CapsuleListTextMaker : MonoBehaviour {
             }
             MakeNekoNameText(EquipmentNameList[i], new Vector3(x, y, 0), EquipmentTextSize, TextAnchor.MiddleLeft);
             
-            if(i % 2 == 1)
+            if(i % 2 == 1 || i + 1 == EquipmentNameList.Length)
             {
                 if(i + 1 == EquipmentNameList.Length)
                 {

@@ -17,6 +17,7 @@ public class CheckBuyDonyatsuPanel : MonoBehaviour
         PurchaseKey = purchaseKey;
 
         DonyatsuCountText.text = donyatsuCount.ToString();
+        RequireYenText.text = "￥" + requireYen.ToString();
 
         if (lyl != null && lyl.maplist != null)
         {

@@ -39,6 +39,8 @@ public abstract class ClothShopStateBase : IMainSceneState, IClothShopSceneAnimC
 
     public virtual void SetReturnMainMode() { }
 
+    public virtual int GetImageId() { return 0; }
+
     protected bool CheckMenuPanel()
     {
         PanelManager panelManager = GameObject.FindObjectOfType<PanelManager>();

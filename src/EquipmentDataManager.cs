@@ -124,7 +124,7 @@ public class EquipmentDataManager : MonoBehaviour {
 	public string GetEquipmentDataKey( NekoData.NekoId nekoId , int equipId ) {
 		var nekoKind = NekoDataManager.Instance.GetNekoData( nekoId ).strNekoId;
 
-		var key = nekoKind + equipId;
+		var key = nekoKind + equipId.ToString("000");
 
 		if( !dat.ContainsKey( key ) ) {
 			return null;
@@ -132,7 +132,7 @@ public class EquipmentDataManager : MonoBehaviour {
 
 		foreach(var eq in equipDataAsNekoKind[ nekoId ]) {
 
-			if(eq.LocalKey.Equals( equipId.ToString() ) ) {
+			if(eq.LocalKey.Equals( equipId.ToString("000") ) ) {
 				return eq.gameObject.name;
 			}
 		}

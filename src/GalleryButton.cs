@@ -51,7 +51,7 @@ public class GalleryButton : MonoBehaviour
             case 1: //滑空
                 anim.SetBool("IsDead",false);
                 anim.SetBool("IsGlide",true);
-                anim.Play("Tmanojou@Glide");
+                anim.Play("Tamanojou@Glide");
                 break;
             case 2: //死亡
                 anim.SetBool("IsDead",true);

@@ -37,7 +37,6 @@ public class GalleryNekoButton : MonoBehaviour {
 
         GalleryEquipButtonMaker equipMaker = FindObjectOfType<GalleryEquipButtonMaker>();
         equipMaker.Reload();
-        listIconMaker.Destroy();
     }
 
     public void SetButtonID()

@@ -16,6 +16,8 @@ public class ItemData : MonoBehaviour {
 		ITEM_FISH_UP = 5,
 		ITEM_GUARD,
 		ITEM_ALL,
+		ITEM_MIKETU_MAX = ITEM_ALL,				//アイテムの種類の数
+		ITEM_EQUIPMENT_KIND_MAX = ITEM_GUARD,	//ここから先は服のスキルに無いアイテム
 	};
 
 	private int count;

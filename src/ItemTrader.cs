@@ -111,13 +111,13 @@ public class ItemTrader : MonoBehaviour
             case TradeData.ItemCategory.Item_Item:
 
                 Debug.Log("道具增加");
-
+                ItemDataManager.Instance.AddItemData(tradeData.itemKind, tradeData.giveItemNum, true);
                 break;
 
             //猫
             case TradeData.ItemCategory.Item_Neko:
                 Debug.Log("解锁猫");
-
+                NekoDataManager.Instance.SetNekoUnlock(tradeData.nekoId);
                 break;
 
             //甜喵棒

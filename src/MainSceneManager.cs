@@ -22,9 +22,10 @@ public class MainSceneManager : MonoBehaviour
     //モード切替の演出 (MainModeChangeAnimation のイベントを持つ)
     [SerializeField]
     private Animator _modeChangeAnimator;
-    //パネルのアニメーター. 番号はフッターの画像の番号 (0 ネコ, 1 道具, 2〜6 ウチネコの家), 7 はウチネコのパネル
+    //パネルのアニメーター. 番号はフッターの画像の番号 (0 ネコ, 1 道具, 2〜6 ウチネコの家), 7 はウチネコのパネル,
+    //8 はネコの着せ替えのパネル
     [SerializeField]
-    private Animator[] _panelAnimator = new Animator[8];
+    private Animator[] _panelAnimator = new Animator[9];
 
     //チュートリアルのパネル (TutorialButton が出す)
     public GameObject tutorialPanel7Prefab;
@@ -36,6 +37,7 @@ public class MainSceneManager : MonoBehaviour
     private const string paramIn = "isIn";
     private const int NEKO_PANEL = 0;
     private const int ITEM_PANEL = 1;
+    private const int EQUIPMENT_PANEL = 8;
 
     void Start()
     {
@@ -73,9 +75,10 @@ public class MainSceneManager : MonoBehaviour
         }
     }
 
-    //モード切替の演出を始める
+    //モード切替の演出を始める. 着せ替えのパネルは閉じる
     public void PlayModeChange(string trigger)
     {
+        SetAnimationFlagOn(EQUIPMENT_PANEL, "isOut");
         _modeChangeAnimator.SetTrigger(trigger);
     }
 

@@ -15,7 +15,12 @@ public abstract class MainSceneStateBase : IMainSceneState
 
     public abstract void StartAnimation();
 
-    public virtual void SetButtonParam() { }
+    //右下の大きいボタンは着せ替えのとき以外いつでも押せる
+    public virtual void SetButtonParam()
+    {
+        manager._rightBottomBigButton.GetComponent<ChangeButton>().buttonType = ChangeButton.ChangeType.TYPE_MOVE_EQUIP;
+        manager._rightBottomBigButton.interactable = true;
+    }
 
     public virtual void LeftTopButtonListener() { }
 

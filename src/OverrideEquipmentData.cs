@@ -10,16 +10,16 @@ public class OverrideEquipmentData : EquipmentData {
 	//装備の寄せ対策(Save情報の入れ替え)
 	public override string LocalKey {
 		get {
-			
+			//入れ替え先が無ければ元のキーのまま
+			if(overrideLocalKey == string.Empty) {
+				return localKey;
+			}
+
 			//対象のネコの情報を取得
 			int key = SaveManager.Instance.GetInt("Neko[" + (int)id + "]" + localKey , -1);
 
 			//state : remove
 			if( key != -1 ) {	//何かのデータが保存されている状態
-
-				if(overrideLocalKey == string.Empty) {
-					return localKey;
-				}
 
 				//state : move
 				//値はそのままで保存キーを入れ替える

@@ -1,14 +1,18 @@
 /*
- * ウチネコの家 - ネコ. ウチネコのパネルを出す. 左上でお店へ戻る, 右下の大きいボタンで服屋,
+ * ウチネコの家 - ネコ. ウチネコのパネルを出す (着せ替えのパネルは閉じる). 左上でお店へ戻る, 右下の大きいボタンで服屋,
  * 小さいボタンでウチネコを作る.
  */
 using UnityEngine;
 
 public class SelectUtinekoState : MainSceneStateBase
 {
+    //ウチネコの着せ替えのパネル (フッターの画像の番号と同じ)
+    protected const int UTINEKO_EQUIPMENT_PANEL = 4;
+
     public override void StartAnimation()
     {
         manager.PlayModeChange("Utineko");
+        manager.SetAnimationFlagOn(UTINEKO_EQUIPMENT_PANEL, "isOut");
     }
 
     public override void LeftTopButtonListener()

@@ -34,6 +34,10 @@ public class TradeData : MonoBehaviour
 	[SerializeField]
 	public ItemCategory item = ItemCategory.Item_NoCategory;
 
+	//Item_Item で得るアイテム, Item_Neko で解放するネコ
+	public ItemData.ITEM_KIND itemKind;
+	public NekoData.NekoId nekoId;
+
 	[SerializeField]
 	private string _itemName = string.Empty;
 

@@ -17,7 +17,8 @@ public class UtinekoButton : MonoBehaviour {
         nowUtinekoInfo.ChangeSprite();
         nowUtinekoInfo.ChangeClothNameText(string.Empty);
         obj = GameObject.Find(_nametextObjPoint);
-        obj.SetActive(false);
+        //着せ替えの間に選び直したときはもう隠れている
+        if (obj != null) obj.SetActive(false);
     }
 
     private void SetUtinekoNo()

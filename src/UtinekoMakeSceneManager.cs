@@ -188,6 +188,8 @@ public class UtinekoMakeSceneManager : MonoBehaviour
         {
             MakeEndPanel.SetActive(true);
         }
+        //見た目の変更のモードは一度の保存だけ
+        GameManager.instance.isImageChangeMode = false;
         Debug.Log("EndPanelをアクティブにします");
         choiceElementPanel.SetActive(false);
 

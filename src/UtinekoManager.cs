@@ -165,8 +165,6 @@ public class UtinekoManager : MonoBehaviour
             hasUtinekoData.RemoveAt(loadNo);
         }
         hasUtinekoData.Insert(loadNo, drawData);
-        // The flag is cleared after every load, so image change mode lasts for one save only.
-        GameManager.instance.isImageChangeMode = false;
     }
 
     public UtinekoData GetUtinekoData(int requireNo)

@@ -7,7 +7,8 @@ public class WelletecPrice : MonoBehaviour
     public List<Text> ll;
     public List<string> kk;
 
-    public static Welletec8MapData lyl = null;
+    //価格表は CheckBuyDonyatsuPanel が受け取ったもの
+    static Welletec8MapData lyl { get { return CheckBuyDonyatsuPanel.lyl; } }
 
     // Use this for initialization
     void Start()

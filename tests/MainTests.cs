@@ -60,7 +60,7 @@ public class MainTests
             Assert.IsType<SelectItemState>(manager._nowState);
             Assert.True(Obj("Canvas/ItemPanel") != null && Obj("Canvas/NekoPanel") == null);
             Assert.Equal("main_bt_LeftTopButton1", SpriteOf("FooterCanvas/LeftTopButton"));
-            Assert.Equal("main_bt_BigButton1", SpriteOf("FooterCanvas/BigButton"));
+            Assert.Equal("main_bt_RightBottomBigButton1", SpriteOf("FooterCanvas/RightBottomBigButton"));
             play.Run("click FooterCanvas/LeftTopButton", "wait 0.3");
             Assert.IsType<SelectNekoState>(manager._nowState);
 

@@ -85,6 +85,8 @@ namespace Scenes
                 "loadAssetBundleName", neko,
             };
             if (id == NekoData.NekoId.ID_UTINEKO) Build.Add<UtinekoEquipmentData>(go, fields);
+            // 玉之丞の "201" は保存のキーを入れ替えられる服 (入れ替え先はまだ無い)
+            else if (key == "tama201") Build.Add<OverrideEquipmentData>(go, fields);
             else Build.Add<EquipmentData>(go, fields);
 
             // 能力とスキル: はだかには無い
@@ -222,11 +224,15 @@ namespace Scenes
             Trade(trader, "Heart5", TradeData.ItemCategory.Item_Heart, 5, TradeData.RequireCategory.Require_Donyatsubou, 4);
             Trade(trader, "Fish1000", TradeData.ItemCategory.Item_Fish, 1000, TradeData.RequireCategory.Require_Donyatsubou, 3);
             Trade(trader, "Donyatsubou1", TradeData.ItemCategory.Item_Donyatsubou, 1, TradeData.RequireCategory.Require_Fish, 3000);
+            // Main のお店 (MainPresents.cs): アイテムとネコも買える
+            Trade(trader, "Guard3", TradeData.ItemCategory.Item_Item, 3, TradeData.RequireCategory.Require_Donyatsubou, 2).itemKind = ItemData.ITEM_KIND.ITEM_GUARD;
+            Trade(trader, "JumpUp1Fish", TradeData.ItemCategory.Item_Item, 1, TradeData.RequireCategory.Require_Fish, 500).itemKind = ItemData.ITEM_KIND.ITEM_JUMP_UP;
+            Trade(trader, "NekoHoi", TradeData.ItemCategory.Item_Neko, 1, TradeData.RequireCategory.Require_Donyatsubou, 5).nekoId = NekoData.NekoId.ID_HOIPPU;
         }
 
-        static void Trade(GameObject trader, string name, TradeData.ItemCategory item, int giveNum, TradeData.RequireCategory require, int requireNum)
+        static TradeData Trade(GameObject trader, string name, TradeData.ItemCategory item, int giveNum, TradeData.RequireCategory require, int requireNum)
         {
-            Build.Add<TradeData>(Build.Obj(name, trader), "_itemName", name, "item", item, "_giveItemNum", giveNum, "require", require, "_requireNum", requireNum);
+            return Build.Add<TradeData>(Build.Obj(name, trader), "_itemName", name, "item", item, "_giveItemNum", giveNum, "require", require, "_requireNum", requireNum);
         }
 
         // ---- プレゼント (PresentDataTable の子: ItemPresenter がチュートリアルの後に一度ずつ送る) ----
@@ -240,6 +246,17 @@ namespace Scenes
                 "_platform", PresentData.TARGETPLATFORM.PLATFORM_ALL, "_presentName", "ReleasePresent", "_presentUserIDList", new uint[0],
                 "_category", PresentData.CATEGORY.PRESENT_EQUIPMENT, "_equipDictionaryKey", "tama101", "_reason", PresentData.REASON.REASON_ELSE,
                 "_elseReasonText", "配信記念", "_presentNum", 1);
+
+            // Main のシーンのプレゼント (MainPresents.cs): 期限切れ, iPhone だけ, ユーザー ID を名指し (機種変更の表も同じ ID)
+            Build.Add<PresentData>(Build.Obj("OldPresent", table), "_condition", PresentData.PRESENTCONDITION.LATEST_APPLICATION_START_UP_TIME,
+                "_limitYear", 2020, "_limitMonth", 1, "_limitDay", 31, "_platform", PresentData.TARGETPLATFORM.PLATFORM_ALL, "_presentName", "OldPresent",
+                "_presentUserIDList", new uint[0], "_category", PresentData.CATEGORY.PRESENT_FISH, "_reason", PresentData.REASON.REASON_APOLOGY, "_presentNum", 1000);
+            Build.Add<PresentData>(Build.Obj("IPhonePresent", table), "_platform", PresentData.TARGETPLATFORM.PLATFORM_IPHONE, "_presentName", "IPhonePresent",
+                "_presentUserIDList", new uint[0], "_category", PresentData.CATEGORY.PRESENT_HEART, "_reason", PresentData.REASON.REASON_APOLOGY, "_presentNum", 5);
+            Build.Add<PresentData>(Build.Obj("UserPresent", table), "_platform", PresentData.TARGETPLATFORM.PLATFORM_ANDROID, "_presentName", "UserPresent",
+                "_presentUserIDList", new[] { PresentUserID }, "_category", PresentData.CATEGORY.PRESENT_ITEM_GUARD, "_reason", PresentData.REASON.REASON_APOLOGY, "_presentNum", 2);
         }
+        // 名指しのプレゼントを受け取るユーザー ID
+        public const uint PresentUserID = 20240401;
     }
 }

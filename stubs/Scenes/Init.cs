@@ -48,6 +48,9 @@ namespace Scenes
             var reward = Add<PresentData>(Obj("RewardData", movie), "_platform", PresentData.TARGETPLATFORM.PLATFORM_ALL, "_presentUserIDList", new uint[0],
                 "_category", PresentData.CATEGORY.PRESENT_DONYATSU, "_reason", PresentData.REASON.REASON_MOVIE_PLAY, "_presentNum", 1);
             Add<AdvertisementMovieManager>(movie, "rewardData", reward, "_maxCanPlayMovie", 6);
+
+            // ---- ギャラリーのネコ (EquipmentManager の子, Gallery.cs) ----
+            Gallery.AnimGallery(GameObject.Find("EquipmentManager"));
         }
     }
 }

@@ -9,7 +9,7 @@ using static Scenes.Build;
 
 namespace Scenes
 {
-    public static class Main
+    public static partial class Main
     {
         public static void Scene()
         {
@@ -47,21 +47,24 @@ namespace Scenes
             var present = Button("PresentButton", canvas, null);
             Add<Animator>(present.gameObject);
             Add<PresentButton>(present.gameObject);
-            present.onClick.AddListener(Add<OpenPanelButton>(present.gameObject, "nextMakePanelPrefab", Prefab("PresentPanel", p => Text("Title", p, "プレゼント"))).CallMakePanel);
+            present.onClick.AddListener(Add<OpenPanelButton>(present.gameObject, "nextMakePanelPrefab", Prefab("PresentPanel", p => { Text("Title", p, "プレゼント"); PresentPanel(p); })).CallMakePanel);
             MissionImage(canvas);
 
             // ウチネコの家への入口 (ウチネコがいなければお知らせ) と, ほかのシーンへのボタン
             var house = Button("UtinekoHouseButton", canvas, null);
             Add<OpenPanelButton>(house.gameObject, "nextMakePanelPrefab", Prefab("NoUtinekoNotice", p => Text("Message", p, "ウチネコがいません")));
-            Add<MoveSceneButton>(Button("GalleryButton", canvas, null).gameObject, "fadeTime", 0.3f, "moveSceenName", "Gallery");
-            var gallery = GameObject.Find("Canvas/GalleryButton").GetComponent<Button>();
-            gallery.onClick.AddListener(gallery.GetComponent<MoveSceneButton>().MoveScene);
+            SceneButton("GalleryButton", canvas, "Gallery");
 
-            // お店とウチネコの家のパネル (番号はフッターの画像の番号, 7 はウチネコのパネル)
-            var panels = new Animator[8];
+            // お店とウチネコの家のパネル (番号はフッターの画像の番号, 7 はウチネコのパネル, 8 はネコの着せ替えのパネル)
+            var panels = new Animator[9];
             panels[0] = ModePanel("NekoPanel", canvas, "ネコ");
             panels[1] = ModePanel("ItemPanel", canvas, "道具");
             panels[7] = ModePanel("UtinekoPanel", canvas, "ウチネコ");
+            panels[8] = EquipmentPanel(canvas);
+            HousePanels(canvas, panels);
+            NekoPanel(panels[0].gameObject);
+            var explanation = ItemPanel(panels[1].gameObject);
+            SceneButton("RunButton", canvas, "FreeRun");
 
             // フッター: 切替の演出のイベントが MainSceneManager のパネルを動かす
             var footer = Canvas("FooterCanvas");
@@ -71,7 +74,7 @@ namespace Scenes
             change.AddState("Item", "Item", Ev(0f, "NekoPanelOutAnimation"), Ev(0f, "UtinekoPanelOutAnimation"), Ev(0.2f, "ButtonChange"), Ev(0.2f, "ItemPanelInAnimation"));
             change.AddState("Utineko", "Utineko", Ev(0f, "NekoPanelOutAnimation"), Ev(0f, "ItemPanelOutAnimation"), Ev(0.2f, "ButtonChange"), Ev(0.2f, "UtinekoPanelInAnimation"));
             var leftTop = FooterButton("LeftTopButton", footer, MainModeChangeButton.MAIN_BUTTON_KIND.LEFT_TOP);
-            var big = FooterButton("BigButton", footer, MainModeChangeButton.MAIN_BUTTON_KIND.RIGHT_BOTTOM_BIG);
+            var big = FooterButton("RightBottomBigButton", footer, MainModeChangeButton.MAIN_BUTTON_KIND.RIGHT_BOTTOM_BIG);
             Add<ChangeButton>(big.gameObject);
             var small = FooterButton("SmallButton", footer, MainModeChangeButton.MAIN_BUTTON_KIND.RIGHT_BOTTOM_SMALL);
             Add<MoveSceneButton>(small.gameObject, "fadeTime", 0.3f, "moveSceenName", "UtinekoMake");
@@ -85,15 +88,17 @@ namespace Scenes
             house.onClick.AddListener(move.MoveUtinekoState);
             Add<MainSceneManager>(Obj("MainSceneManager"), "leftTopButton", leftTop, "_rightBottomBigButton", big, "rightBottomSmallButton", small,
                 "_modeChangeAnimator", change, "_panelAnimator", panels);
-            Add<RunReadyManager>(Obj("RunReadyManager"));
+            Add<RunReadyManager>(Obj("RunReadyManager"), "defaultItemExplanation", Sprite.Placeholder("item_explanation_default"), "_explanationImage", explanation);
 
             // パネルの置き場所と, メニュー
             var panelCanvas = Canvas("PanelCanvas");
             var noticeCanvas = Canvas("NoticeCanvas");
             var menuCanvas = Canvas("MenuCanvas");
             var menuButton = Button("MenuButton", canvas, null);
-            Add<PanelManager>(Obj("PanelManager"), "state", PanelManager.SCENE_STATE.MAIN, "parentObject", panelCanvas, "noticePanelParent", noticeCanvas,
-                "leftTopButton", leftTop.gameObject, "rightTopButton", menuButton.gameObject, "leftTopButtonChangeSprite", Sprite.Placeholder("main_bt_back"));
+            var panelManager = Add<PanelManager>(Obj("PanelManager"), "state", PanelManager.SCENE_STATE.MAIN, "parentObject", panelCanvas, "noticePanelParent", noticeCanvas,
+                "leftTopButton", leftTop.gameObject, "rightTopButton", menuButton.gameObject, "leftTopButtonChangeSprite", Sprite.Placeholder("main_bt_back"),
+                "fishEmptyPanelPrefab", Prefab("FishEmptyPanel", p => Text("Message", p, "魚が足りません")), "heartEmptyPrefab", Prefab("HeartEmptyPanel", p => Text("Message", p, "ハートが足りません")));
+            PanelPrefabs(panelManager);
             var menu = UI("EtcMenu", menuCanvas);
             Add<EtcMenu>(menu);
             MenuButton("SettingButton", menu, Prefab("EtcPanel", EtcPanel));
@@ -103,6 +108,17 @@ namespace Scenes
             Button("CloseButton", menu, () => menu.SetActive(false));
             menu.SetActive(false);
             menuButton.onClick.AddListener(() => menu.SetActive(true));
+        }
+
+        // それぞれの課題の部分 (MainHouse.cs: ウチネコ, MainPresents.cs: プレゼントとお店のパネル)
+        static partial void HousePanels(GameObject canvas, Animator[] panels);
+        static partial void PresentPanel(GameObject panel);
+        static partial void PanelPrefabs(PanelManager panelManager);
+
+        static void SceneButton(string name, GameObject parent, string scene)
+        {
+            var b = Button(name, parent, null);
+            b.onClick.AddListener(Add<MoveSceneButton>(b.gameObject, "fadeTime", 0.3f, "moveSceenName", scene).MoveScene);
         }
 
         static AnimationEvent Ev(float time, string method) { return new AnimationEvent { time = time, functionName = method }; }

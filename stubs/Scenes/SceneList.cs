@@ -13,12 +13,18 @@ namespace Scenes
             Start.RegisterAssets();
             Player.RegisterScene("Init", Init.Scene);
             // Init の行き先. 中身はそれぞれの課題で作る
-            Player.RegisterScene("Opening", () => { });
-            Player.RegisterScene("LoginBonus", () => { });
+            Player.RegisterScene("Opening", Opening.Scene);
+            Player.RegisterScene("LoginBonus", LoginBonus.Scene);
             Player.RegisterScene("Main", Main.Scene);
+            Player.RegisterScene("CapsuleToy", CapsuleToy.Scene);
+            Player.RegisterScene("CapsuleOpen", CapsuleOpen.Scene);
+            Player.RegisterScene("Gallery", Gallery.Scene);
             // Main のボタンの行き先. 中身はそれぞれの課題で作る
-            foreach (var name in new[] { "FreeRun", "CapsuleToy", "Gallery", "ClothShop", "UtinekoMake" })
-                Player.RegisterScene(name, () => { });
+            FreeRun.Register();
+            // フリーランの行き先. 中身はリザルトの課題で作る
+            Player.RegisterScene("Result", () => { });
+            Player.RegisterScene("ClothShop", ClothShop.Scene);
+            Player.RegisterScene("UtinekoMake", UtinekoMake.Scene);
         }
     }
 }

@@ -31,7 +31,7 @@ namespace Scenes
         // BGM (BGM_KIND の順) と SE (SE_KIND の順, その後にスクリプトが名前で鳴らすもの)
         static readonly string[] BgmNames = { "00_main", "01_run_start", "02_run01", "03_run02", "04_result", "05_gohuku01", "06_gohuku02" };
         static readonly string[] SeNames = { "01_decide_1", "02_decide_2", "03_cancel", "04_get_fish", "05_jump", "06_jumper", "07_landing", "08_kawaraban_hit", "09_guard", "10_water_hit",
-            "11_wear", "14_knock", "15_open", "count_down", "mew01", "mew02", "mew03" };
+            "11_wear", "14_knock", "15_open", "count_down", "mew01", "mew02", "mew03", "12_cut_in", "13_cut_in" };
 
         public static void RegisterAssets()
         {

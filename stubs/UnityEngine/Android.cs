@@ -1,6 +1,6 @@
 // Unity エンジンの代役: AndroidJavaClass / AndroidJavaObject. ネイティブ SDK の無い電話として答える:
-// 呼ばれたメソッドは記録して知らせる. 広告は読み込まれず (false), SDK の情報は既定のまま ("{}"),
-// ストアは購入も価格表も失敗と答える. その返事は UnitySendMessage と同じく次のフレームで届く.
+// 呼ばれたメソッドは記録して知らせる. 空の広告が 1 つ用意されていて (hasAd), 見せると閉じた・報酬の知らせを返す.
+// SDK の情報は既定のまま ("{}"), ストアは購入も価格表も失敗と答える. その返事は UnitySendMessage と同じく次のフレームで届く.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,11 +15,13 @@ namespace UnityEngine
 
         readonly string className;
         static readonly List<Action> replies = new List<Action>();
+        // 広告が用意されているか (false で広告の無い電話)
+        public static bool hasAd = true;
 
         static AndroidJavaObject()
         {
             Player.lateFrameHook += DeliverReplies;
-            Player.resetHook += replies.Clear;
+            Player.resetHook += () => { replies.Clear(); hasAd = true; };
         }
 
         static void DeliverReplies()
@@ -32,9 +34,17 @@ namespace UnityEngine
         // ネイティブ SDK の無い電話の答え
         static object Native(string methodName, object[] args)
         {
-            const string pay = "welletec8androidtounitypay";
+            const string pay = "welletec8androidtounitypay", ads = "welletec8androidtounityads";
             switch (methodName)
             {
+                case "intersAdIsReady":
+                case "readyVideoAdIsReady": return hasAd;
+                case "intersAdShow":
+                    if (hasAd) replies.Add(() => SendToUnity(ads, "InterstitialAdCallBack", "AggregationInterstitialDismissScreen"));
+                    return hasAd;
+                case "readyVideoAdShow":
+                    if (hasAd) replies.Add(() => SendToUnity(ads, "SendToAndroidMovieReward", "WELLETEC8SUCCESS"));
+                    return hasAd;
                 case "getWelletec8Info": return "{}";
                 case "doPurchase":
                     var product = JsonUtility.FromJson<Product>((string)args[0]);

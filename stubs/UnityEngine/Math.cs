@@ -285,6 +285,7 @@ namespace UnityEngine
     {
         int m_Mask;
         public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
+        public static implicit operator LayerMask(int intVal) { return new LayerMask { m_Mask = intVal }; }
     }
 
     [Serializable]

@@ -242,6 +242,7 @@ namespace UnityEngine
                 case "manifest": o = new AssetBundleManifest(body); break;
                 case "sprite": o = Sprite.Placeholder(assetName); break;
                 case "texture": o = Sprite.Placeholder(assetName).texture; break;
+                case "animator": o = new AnimatorOverrideController(); break;
                 case "text": o = new TextAsset(body); break;
                 default:
                     Func<Object> build;

@@ -80,6 +80,7 @@ namespace UnityEngine
                 if (!g.activeInHierarchy) continue;
                 foreach (var mb in g.components.OfType<MonoBehaviour>().ToArray())
                     AwakeAndEnable(mb);
+                foreach (var a in g.components.OfType<Animator>().ToArray()) a.Activated();
             }
         }
 
@@ -108,11 +109,14 @@ namespace UnityEngine
         internal static void Deactivate(GameObject go)
         {
             foreach (var g in go.SelfAndDescendants().ToArray())
+            {
+                foreach (var a in g.components.OfType<Animator>()) a.active = false;
                 foreach (var mb in g.components.OfType<MonoBehaviour>().ToArray())
                 {
                     coroutines.RemoveAll(c => c.owner == mb);
                     if (mb.enabledState) { mb.enabledState = false; CallMessage(mb, "OnDisable", null); }
                 }
+            }
         }
 
         internal static void EnabledChanged(Behaviour b, bool value)
@@ -347,10 +351,12 @@ namespace UnityEngine
                     CallMessage(mb, "Start", null);
                 }
             Call("FixedUpdate");
+            Physics2D.Simulate(Time.deltaTime);
             Call("Update");
             RunCoroutines(false);
             RunInvokes();
             Call("LateUpdate");
+            Renderer.UpdateVisibility();
             if (lateFrameHook != null) lateFrameHook();
             RunCoroutines(true);
             FlushDestroyed();

@@ -1,5 +1,6 @@
 // Unity エンジンの代役: 描画まわり. 何も描かない. 絵は名前だけの空のプレースホルダー.
 using System;
+using System.Linq;
 using System.Text;
 
 namespace UnityEngine
@@ -72,6 +73,25 @@ namespace UnityEngine
         public Material[] materials { get { return new[] { material }; } }
         public string sortingLayerName = "Default";
         public int sortingOrder;
+
+        // カメラに映り始めた・映らなくなったことを知らせる (描画の後). 位置が映す範囲にあれば映る
+        [NonSerialized] bool visible;
+        internal static void UpdateVisibility()
+        {
+            var cameras = Object.FindObjectsOfType<Camera>().Where(c => c.enabled).ToArray();
+            foreach (var r in Object.FindObjectsOfType<Renderer>())
+            {
+                var p = r.transform.position;
+                bool now = r.enabled && cameras.Any(c =>
+                {
+                    var v = c.WorldToViewportPoint(p);
+                    return v.x >= 0f && v.x <= 1f && v.y >= 0f && v.y <= 1f;
+                });
+                if (now == r.visible) continue;
+                r.visible = now;
+                r.gameObject.SendMessage(now ? "OnBecameVisible" : "OnBecameInvisible", null, SendMessageOptions.DontRequireReceiver);
+            }
+        }
     }
 
     public sealed class SpriteRenderer : Renderer

@@ -82,13 +82,28 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) { listeners.Add(call); }
+        // エディタで登録する, オブジェクトを引数に渡す呼び出し (複製では呼び先も引数も付け替える)
+        public void AddListener<T>(UnityAction<T> call, T argument) where T : Object { listeners.Add(new ObjectCall<T> { call = call, argument = argument }.Invoke); }
         public void RemoveListener(UnityAction call) { listeners.Remove(call); }
         internal override void Clear() { listeners.Clear(); }
         internal override UnityEventBase CloneRemapped(Func<object, object> remap)
         {
             var copy = (UnityEvent)Activator.CreateInstance(GetType(), true);
-            foreach (var l in listeners) copy.listeners.Add(Remap(l, remap));
+            foreach (var l in listeners)
+            {
+                var call = l.Target as IObjectCall;
+                copy.listeners.Add(call != null ? call.Remap(remap) : Remap(l, remap));
+            }
             return copy;
+        }
+
+        interface IObjectCall { UnityAction Remap(Func<object, object> remap); }
+        class ObjectCall<T> : IObjectCall where T : Object
+        {
+            public UnityAction<T> call;
+            public T argument;
+            public void Invoke() { call(argument); }
+            public UnityAction Remap(Func<object, object> remap) { return new ObjectCall<T> { call = UnityEventBase.Remap(call, remap), argument = (T)remap(argument) }.Invoke; }
         }
         public void Invoke()
         {
