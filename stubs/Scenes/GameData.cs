@@ -80,7 +80,7 @@ namespace Scenes
                 "_basePrice", 100 * (n + 1), "_price", 100 * (n + 1),
                 "_strSitAnimationSprite", new[] { key + "_sit01", key + "_sit02" },
                 "_strSleepAnimationSprite", new[] { key + "_sleep01", key + "_sleep02" },
-                "strAnimatorRun", key + "_run", "strAnimatorRunSub", "", "strAnimatorRunTwin", "",
+                "strAnimatorRun", key + "_anim", "strAnimatorRunSub", "", "strAnimatorRunTwin", "",
                 "strMainSceneAnimator", key + "_main", "strRunSprite", key + "_run", "strSitSprite", key + "_sit",
                 "loadAssetBundleName", neko,
             };
