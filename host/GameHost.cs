@@ -1,4 +1,4 @@
-// ゲームの起動と操作. 設定 (保存フォルダ, サーバーの場所) を決め, シーンの代役を登録して最初のシーン
+// ゲームの起動と操作. 設定 (保存フォルダ, サーバーの場所) を決め, ランキングのサーバーの代役を起こし, シーンの代役を登録して最初のシーン
 // "Caution" を読み込み, 1/60 秒ずつフレームを回す. 打ち込まれたコマンド (wait, click, tap, swipe, key,
 // show, quit) を実行し, Debug.Log, シーンの読み込み, 鳴った音, 開いた URL, ネイティブ呼び出しを表示する.
 using System;
@@ -24,6 +24,10 @@ public class GameHost
         AndroidJavaObject.calls.Clear();
         Application.quitRequested = false;
         AssetBundleUtility.serverUrl = serverUrl;
+        // ランキングのサーバーはこの機械の代役へ
+        var ranking = RankingServer.Start(Path.Combine(dataDir, "ranking-server"));
+        WebRequests.hostMap["https://ranking.example"] = ranking;
+        WebRequests.hostMap["http://games.ranking.example"] = ranking;
         Scenes.SceneList.RegisterAll();
     }
 
@@ -175,7 +179,9 @@ public class GameHost
         foreach (var text in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.isActiveAndEnabled && !Masked(t.transform)))
             output.WriteLine("  text " + name(text.transform) + ": " + text.text);
         // 数字の絵は左から読む
-        foreach (var number in UnityEngine.Object.FindObjectsOfType<MakeNumModule>())
+        // (NumberImage が桁の絵を替える並びも. 桁それぞれが NumberImage のものは除く)
+        foreach (var number in UnityEngine.Object.FindObjectsOfType<MakeNumModule>().Cast<Component>()
+            .Concat(UnityEngine.Object.FindObjectsOfType<NumberImage>().Where(n => n.GetComponent<Image>() == null)))
             output.WriteLine("  number " + PathOf(number.transform) + ": " + string.Concat(number.GetComponentsInChildren<Image>()
                 .OrderBy(i => i.transform.position.x).Select(i => i.sprite != null ? i.sprite.name : "")));
         // ボタンは見えている絵の名前も出す

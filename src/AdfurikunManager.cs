@@ -107,9 +107,9 @@ public class AdfurikunManager : MonoBehaviour
         return;
     }
 
-    public void ShowIntersAd(int index)
+    public bool ShowIntersAd(int index)
     {
-        SingletonMono<Welletec8ADS>.Instance.IntersAdShow(true, delegate(string obj)
+        return SingletonMono<Welletec8ADS>.Instance.IntersAdShow(true, delegate(string obj)
         {
             if(obj == Welletec8ADS.InterstitialDismissScreen)
             {
@@ -134,8 +134,8 @@ public class AdfurikunManager : MonoBehaviour
     {
         if (canShowInters && !isShowInters)
         {
-            ShowIntersAd(0);
-            isShowInters = true;
+            //出せなかったときは次の確認でまた出す
+            isShowInters = ShowIntersAd(0);
         }
     }
 

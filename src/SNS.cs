@@ -72,7 +72,6 @@ public class SNS : MonoBehaviour
         
         var a = FindObjectOfType<ResultManager>();
         StartCoroutine(ShareWithScreenShot(a.score));
-        a.CheckGetSNSBonus();
     }
 
 
@@ -135,8 +134,7 @@ public class SNS : MonoBehaviour
         NekoData.NekoId neko = PlayerDataManager.Instance.nekoId;
         NekoData NekoDat = NekoDataManager.Instance.GetNekoData(neko);
         EquipmentData EquipDat = EquipmentDataManager.Instance.GetNowEquipmentData();
-        text += "出门结果!\r\n";
-        string score = ScoreManager.instance.score.ToString() + "\r\n";
+        text += "\r\n";
         string level = EquipDat.Count.ToString() + "/" + EquipmentDataManager.Instance.GetEquipmentMaxLevel(EquipDat) + "。\r\n";
 
         text += "奔跑的猫:" + NekoDat.Name
@@ -175,6 +173,7 @@ public class SNS : MonoBehaviour
             StaminaManager.instance.AddStamina(addStaminaCount);
             PlayerDataManager.Instance.SetIsTweet(1);
         }
+        FindObjectOfType<ResultManager>().CheckGetSNSBonus();
 
         var m = FindObjectOfType<PanelManager>();
         m.destroyPanel();

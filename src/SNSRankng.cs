@@ -139,9 +139,10 @@ public class SNSRankng : MonoBehaviour {
         Debug.Log("topScore :" + topScore);
 
         long catchTopScore = long.Parse(topScore);
-        Debug.Log("nowScore :" + ScoreManager.instance.score);
+        long nowScore = FindObjectOfType<ResultManager>().score;
+        Debug.Log("nowScore :" + nowScore);
 
-        if(catchTopScore < ScoreManager.instance.score)
+        if(catchTopScore < nowScore)
         {
             return true;
         }
@@ -155,7 +156,7 @@ public class SNSRankng : MonoBehaviour {
     {
         WWWForm wwwForm = new WWWForm();
 
-        long score = ScoreManager.instance.score;
+        long score = FindObjectOfType<ResultManager>().score;
         uint userID = GameManager.instance.userID;
         string platform = string.Empty;
 

@@ -327,9 +327,7 @@ public class TutorialRunGameManager : MonoBehaviour
         //ネコを消す
         Destroy(neko.gameObject);
         //ネコを作る
-        Instantiate(nekoObject, new Vector3(-1f, 0f, 0f), Quaternion.identity);
-        //ネコを取得する
-        neko = FindObjectOfType<Neko>();
+        neko = Instantiate(nekoObject, new Vector3(-1f, 0f, 0f), Quaternion.identity).GetComponent<Neko>();
 
         checkPointClierPoint = 0;
 
@@ -496,7 +494,7 @@ public class TutorialRunGameManager : MonoBehaviour
 
     /// <summary>
     /// Ends the run. It stops scrolling, sets the Neko's clear flag and last dash, starts the logo
-    /// and scene-change sequence, and destroys the ScoreManager's object.
+    /// and scene-change sequence, and destroys the ScoreManager's and StageManager's objects.
     /// </summary>
     public void Clear()
     {
@@ -514,6 +512,7 @@ public class TutorialRunGameManager : MonoBehaviour
         modeCount = 0;
         StartCoroutine("ClearLogoDirayActive");
         Destroy(scoreManager.gameObject);
+        Destroy(stageManager.gameObject);
     }
 
     /// <summary>
@@ -526,6 +525,7 @@ public class TutorialRunGameManager : MonoBehaviour
         Debug.Log("记录点：　"+(int)state+" 通过");
         switch (state)
         {
+            case TutorialCheckPoint.CHECK_POINT_STATE.NO0_1_SECOND_AIR_JUMP:
             case TutorialCheckPoint.CHECK_POINT_STATE.NO1_JUMP_TEXT_ACTIVE:
                 TutorialTextSetActive(tutorialText[1],true);
                 StartCoroutine(TextWaitNonActive(tutorialText[1], tutorialTextWaitTime,false));
@@ -582,6 +582,7 @@ public class TutorialRunGameManager : MonoBehaviour
                 checkPointClierPoint++;
                 break;
             case TutorialCheckPoint.CHECK_POINT_STATE.NO7_TEXT_CHANGE_RUN_END:
+            case TutorialCheckPoint.CHECK_POINT_STATE.NO10_TUTRIAL_END:
                 TutorialTextSetActive(tutorialText[7], false);
                 TutorialTextSetActive(stamp.gameObject, false);
 

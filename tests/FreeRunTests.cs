@@ -31,10 +31,11 @@ public class FreeRunTests
     // 地面を走っていて, 少し先に屋根が無ければ跳ぶ
     static void AutoRun(Play play, float seconds, Func<bool> until = null)
     {
-        for (int i = 0; i < seconds * 60 && RunGameManager.instance.state == RunGameManager.STATE.PLAY && (until == null || !until()); i++)
+        // 虹の魚のホワイトアウトの間 (PAUSE) も進める
+        for (int i = 0; i < seconds * 60 && RunGameManager.instance.state <= RunGameManager.STATE.PAUSE && (until == null || !until()); i++)
         {
             var p = Cat.transform.position;
-            if (Cat.isGrounded && Cat.state == Neko.NEKO_STATE.STATE_RUN
+            if (RunGameManager.instance.state == RunGameManager.STATE.PLAY && Cat.isGrounded && Cat.state == Neko.NEKO_STATE.STATE_RUN
                 && !Physics2D.Linecast(p + new Vector3(1.6f, -0.9f), p + new Vector3(1.6f, -1.5f), 1 << Scenes.FreeRun.GroundLayer)) play.Run("tap");
             else play.host.Frames(1);
         }

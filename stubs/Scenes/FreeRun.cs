@@ -1,6 +1,6 @@
 // FreeRun シーンの代役 (フリーラン): 猫 "TamanojouVer4" とサブの猫, カメラ "FreeRunMainCamera", 走りのマネージャー,
 // 最初のセクションとセクションの出入り口, キャンバス "RunGameUI" (距離, 魚, 点数, アイテム, カウント, ボーナス,
-// ゲームオーバー, ホワイトアウト) と "SpeedUpEffectCanvas". 効果のプレハブと, "effect" バンドルの警告,
+// ゲームオーバー, ボーナスのホワイトアウト, 一時停止) と "SpeedUpEffectCanvas". 効果のプレハブと, "effect" バンドルの警告,
 // "stageobject" バンドルの StageSeed (背景とセクションの一覧) も組み立てる.
 using System;
 using System.Linq;
@@ -32,10 +32,7 @@ namespace Scenes
             var neko = Cat("TamanojouVer4", Neko.CATEGORY.MAIN, -3f);
             Cat("TamanojouVer4Sub", Neko.CATEGORY.SUB, -3.5f);
             Add<SwipeDetector>(Obj("SwipeDetector"), "acceptClickDistance", 30f);
-            Add<NekoEffect>(Obj("NekoEffect"), "runDustEffect", Obj("RunDust", neko), "guardEffect", Hidden("Guard", neko),
-                "pinchEffect", Hidden("Pinch", neko), "underDashEffect", Hidden("UnderDash", neko), "getFishEffectOffsetX", 0.5f,
-                "landJumpEffect", Particle<ParticleAutoDestroy>("LandJumpEffect"), "airJumpEffect", Particle<ParticleAutoDestroy>("AirJumpEffect"),
-                "getFishEffect", Particle<GetFishEffect>("GetFishEffect"));
+            Effects(Obj("NekoEffect"), neko);
 
             var camera = Obj("FreeRunMainCamera");
             camera.tag = "MainCamera";
@@ -73,8 +70,9 @@ namespace Scenes
             Add<FreeRunEndLogoAnimation>(gameover);
             gameover.SetActive(false);
             var whiteOut = Add<Image>(UI("WhiteOut", ui), "sprite", Sprite.Placeholder("white")).gameObject;
-            Add<Animator>(whiteOut);
+            WhiteOut(Add<Animator>(whiteOut));
             whiteOut.SetActive(false);
+            Pause(ui);
 
             Add<RunGameManager>(Obj("RunGameManager"), "gameoverLogo", gameover, "whiteOut", whiteOut, "countLogoStartSecond", 1f);
             Add<ScoreManager>(Obj("ScoreManager"), "distanceText", Text("Distance", ui, "0m"), "fishText", Text("Fish", ui, "0"),
@@ -83,9 +81,10 @@ namespace Scenes
             Add<StageManager>(Obj("StageManager"), "defaultSpeed", 1f, "stageLevelAddSpeed", 0.2f, "StageSpeedUpSectionNum", 3,
                 "StageModeChangeSectionNum", 6, "speedUpUI", SpeedUp(), "speedUpUIPosition", new Vector3(0f, 200f), "speedUpEffect", SpeedUpLines());
             Add<SectionFactory>(Obj("SectionFactory"), "sectionNameList", Sections.Normal(), "hardSectionNameList", Sections.Hard.ToArray(),
-                "rainbowFishsectionList", Sections.Rainbow, "bonusSectionNameList", new string[0],
+                "rainbowFishsectionList", Sections.Rainbow, "bonusSectionNameList", Sections.Bonus,
                 "bambooNormalSectionList", new string[0], "bambooHardSectionList", new string[0]);
-            Add<BackGroundFactory>(Obj("BackGroundFactory"), "_strStageSeedKeys", new[] { "StageSeed01" });
+            Add<BackGroundFactory>(Obj("BackGroundFactory"), "_strStageSeedKeys", new[] { "StageSeed01" },
+                "bonusStageStartSection", Sections.StartFloor("BonusStartFloor"), "normalStageStartSection", Sections.StartFloor("NormalStartFloor"));
             Add<KawarabanMaker>(Obj("KawarabanMaker"), "checkTime", 3f, "makePercent", 30f, "addMakePercent", 10f, "luckParcent", 10f,
                 "delayCount", 1.5f, "beepcount", 1.2f, "luckObj", MagnetFishPrefab(),
                 "kawaraban", new[] { KawarabanPrefab("KawarabanFlow", Kawaraban.KAWARABAN_STATE.FLOWING, 0f), KawarabanPrefab("KawarabanArc", Kawaraban.KAWARABAN_STATE.PARABOLA, 0.5f) });
@@ -100,7 +99,7 @@ namespace Scenes
             Sections.StartSection();
         }
 
-        static void Gate<T>(string name, float x, float height) where T : Component
+        internal static void Gate<T>(string name, float x, float height) where T : Component
         {
             var go = Obj(name);
             go.transform.position = new Vector3(x, 0f);
@@ -109,7 +108,7 @@ namespace Scenes
         }
 
         // 猫: 体と, 下からすり抜ける用の当たり判定, 魚を引き寄せる当たり判定, 接地を調べる線の先
-        static GameObject Cat(string name, Neko.CATEGORY category, float x)
+        internal static GameObject Cat(string name, Neko.CATEGORY category, float x)
         {
             var go = Obj(name);
             go.tag = "Player";
@@ -132,6 +131,15 @@ namespace Scenes
             return go;
         }
 
+        // 猫の効果: 土煙, ガード, ピンチ, 急降下は猫の子
+        internal static void Effects(GameObject go, GameObject neko)
+        {
+            Add<NekoEffect>(go, "runDustEffect", Obj("RunDust", neko), "guardEffect", Hidden("Guard", neko),
+                "pinchEffect", Hidden("Pinch", neko), "underDashEffect", Hidden("UnderDash", neko), "getFishEffectOffsetX", 0.5f,
+                "landJumpEffect", Particle<ParticleAutoDestroy>("LandJumpEffect"), "airJumpEffect", Particle<ParticleAutoDestroy>("AirJumpEffect"),
+                "getFishEffect", Particle<GetFishEffect>("GetFishEffect"));
+        }
+
         static GameObject Hidden(string name, GameObject parent)
         {
             var go = Obj(name, parent);
@@ -150,8 +158,27 @@ namespace Scenes
             });
         }
 
+        // ボーナスステージの出入りのホワイトアウト: 白いうちにスクロールを止め, ステージを替え, また流す
+        static void WhiteOut(Animator white)
+        {
+            white.gameObject.AddComponent<FreerunBonusStartAnimation>();
+            white.AddState("BonusStart", "WhiteOutBonusStart", Ev(0f, "CallScrollStop"), Ev(0.5f, "SetBonusStage"), Ev(1f, "CallScrollStart"), Ev(1.5f, "EndWhiteOutAnimation"));
+            white.AddState("BonusEnd", "WhiteOutBonusEnd", Ev(0f, "CallScrollStop"), Ev(0.5f, "SetNormalStage"), Ev(1f, "CallScrollStart"), Ev(1.5f, "EndWhiteOutAnimation"));
+        }
+
+        // 一時停止のボタンとパネル (続ける, リタイア)
+        static void Pause(GameObject ui)
+        {
+            var buttons = Add<RunGameButton>(UI("RunGameButton", ui));
+            var panel = UI("PausePanel", ui);
+            Button("PauseButton", ui, buttons.StopRunGame).onClick.AddListener(() => panel.SetActive(true));
+            Button("ReturnButton", panel, buttons.ReturnRunGame).onClick.AddListener(() => panel.SetActive(false));
+            Button("RetireButton", panel, buttons.RetireButton).onClick.AddListener(() => panel.SetActive(false));
+            panel.SetActive(false);
+        }
+
         // 3, 2, 1 とスタートのロゴ. 1 とスタートは 2 のロゴが再生させる
-        static void CountLogos(GameObject parent)
+        internal static void CountLogos(GameObject parent)
         {
             Add<StartCountController>(parent);
             var logos = new[] { "Count3", "Count2", "Count1AndStart" }.Select(n => Add<Image>(UI(n, parent), "sprite", Sprite.Placeholder(n)).gameObject).ToArray();
@@ -167,13 +194,13 @@ namespace Scenes
         }
 
         // 既定の状態のクリップ (有効になると再生する) を持つアニメーター
-        static GameObject Anim(GameObject go, string state, params AnimationEvent[] events)
+        internal static GameObject Anim(GameObject go, string state, params AnimationEvent[] events)
         {
             Add<Animator>(go).AddState(null, state, events);
             return go;
         }
 
-        static AnimationEvent Ev(float time, string method) { return new AnimationEvent { time = time, functionName = method }; }
+        internal static AnimationEvent Ev(float time, string method) { return new AnimationEvent { time = time, functionName = method }; }
 
         // 0 から 9 の数字の絵 (と記号)
         static Sprite[] Digits(string sign)

@@ -1,5 +1,5 @@
 // フリーランのセクションの代役: FreeRun シーンに最初からある長いセクションと, SectionFactory が追加で読み込む
-// セクションのシーン (普通 3 つ, 難しい 1 つ, 虹の魚 1 つ). 位置はセクションの左端からの x と, 高さ y で書く.
+// セクションのシーン (普通 3 つ, 難しい 1 つ, 虹の魚 1 つ, ボーナス 1 つ) と, ボーナスの出入りの床. 位置はセクションの左端からの x と, 高さ y で書く.
 // 屋根の上面は y = -2 で, 走る猫の中心は y = -0.92. 穴は普通 2.5, 難しいもので 3 の幅 (ジャンプは約 5.6 進む).
 using System.Linq;
 using UnityEngine;
@@ -15,6 +15,7 @@ namespace Scenes
 
         public static readonly string[] Hard = { "SectionHard01" };
         public static readonly string[] Rainbow = { "SectionRainbow01" };
+        public static readonly string[] Bonus = { "SectionBonus01" };
         // 普通のセクションの一周 (20 個)
         public static string[] Normal() { return Enumerable.Range(0, 20).Select(i => "Section0" + (i % 3 + 1)).ToArray(); }
 
@@ -51,6 +52,13 @@ namespace Scenes
                 Roof(s, 0f, 24f);
                 FishRow(s, s, 4f, Low, 5); Fish<RainbowFish>(s, s, 14f, Low);
             });
+            // ボーナス: 穴も障害物も無く, 魚ばかり
+            Player.RegisterScene("SectionBonus01", () =>
+            {
+                var s = Section("SectionBonus01", 24f);
+                Roof(s, 0f, 24f);
+                FishRow(s, s, 2f, Low, 8); FishRow(Group(s), s, 8f, High, 8); FishRow(s, s, 14f, Low, 8);
+            });
         }
 
         // 最初のセクション (世界の x = -12 から 48). 猫 (x = -3) の前に, 魚の列 (1 から 5), 魚の群れ (8 から 10),
@@ -63,8 +71,23 @@ namespace Scenes
             FishRow(s, s, 13f, Low, 5); FishRow(Group(s), s, 20f, Low, 3); FishRow(s, s, 26f, High, 5); Oke(s, 33f);
         }
 
+        // ボーナスの出入りで, ホワイトアウトの間に原点に置く床 (猫の後ろから 60 の幅). セクションと同じ速さで流れ, 終わりを出ると消える
+        public static GameObject StartFloor(string name)
+        {
+            return Player.BuildAsset(() =>
+            {
+                var go = Obj(name);
+                go.tag = "StageObject";
+                go.layer = FreeRun.GroundLayer;
+                Add<Rigidbody2D>(go, "isKinematic", true);
+                Add<BoxCollider2D>(go, "size", new Vector2(60f, 4f), "offset", new Vector2(18f, RoofTop - 2f));
+                Add<StageObject>(go, "addSpeed", 6f);
+                return go;
+            });
+        }
+
         // セクション: 幅の分のトリガー (出入り口が見る) を持ち, ステージのスピードで流れる
-        static GameObject Section(string name, float width)
+        internal static GameObject Section(string name, float width)
         {
             var go = Obj(name);
             go.tag = "Section";
@@ -75,12 +98,12 @@ namespace Scenes
         }
 
         // セクションの左端からの x を, セクションの中の位置にする
-        static Vector3 At(GameObject section, float x, float y)
+        internal static Vector3 At(GameObject section, float x, float y)
         {
             return new Vector3(x - section.GetComponent<BoxCollider2D>().size.x / 2f, y);
         }
 
-        static void Roof(GameObject s, float from, float to)
+        internal static void Roof(GameObject s, float from, float to)
         {
             var go = Obj("Roof", s);
             go.layer = FreeRun.GroundLayer;
@@ -89,7 +112,7 @@ namespace Scenes
         }
 
         // 穴の底の水 (上面は屋根の 0.8 下)
-        static void Water(GameObject s, float from, float to)
+        internal static void Water(GameObject s, float from, float to)
         {
             var go = Obj("Water", s);
             go.layer = FreeRun.WaterLayer;
@@ -97,7 +120,7 @@ namespace Scenes
             Add<BoxCollider2D>(go, "isTrigger", true, "size", new Vector2(to - from, 3f));
         }
 
-        static void Oke(GameObject s, float x)
+        internal static void Oke(GameObject s, float x)
         {
             var go = Obj("Oke", s);
             go.transform.localPosition = At(s, x, RoofTop + 0.4f);
@@ -114,7 +137,7 @@ namespace Scenes
             return go;
         }
 
-        static void FishRow(GameObject parent, GameObject s, float x, float y, int count)
+        internal static void FishRow(GameObject parent, GameObject s, float x, float y, int count)
         {
             for (int i = 0; i < count; i++) Fish<Fish>(parent, s, x + i, y);
         }

@@ -108,10 +108,12 @@ namespace Scenes
             Button("CloseButton", menu, () => menu.SetActive(false));
             menu.SetActive(false);
             menuButton.onClick.AddListener(() => menu.SetActive(true));
+            Tutorial();
         }
 
-        // それぞれの課題の部分 (MainHouse.cs: ウチネコ, MainPresents.cs: プレゼントとお店のパネル)
+        // それぞれの課題の部分 (MainHouse.cs: ウチネコ, MainPresents.cs: プレゼントとお店のパネル, MainTutorial.cs: チュートリアル)
         static partial void HousePanels(GameObject canvas, Animator[] panels);
+        static partial void Tutorial();
         static partial void PresentPanel(GameObject panel);
         static partial void PanelPrefabs(PanelManager panelManager);
 

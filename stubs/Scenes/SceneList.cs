@@ -21,8 +21,9 @@ namespace Scenes
             Player.RegisterScene("Gallery", Gallery.Scene);
             // Main のボタンの行き先. 中身はそれぞれの課題で作る
             FreeRun.Register();
-            // フリーランの行き先. 中身はリザルトの課題で作る
-            Player.RegisterScene("Result", () => { });
+            TutorialRun.Register();
+            // フリーランの行き先
+            Player.RegisterScene("Result", Result.Scene);
             Player.RegisterScene("ClothShop", ClothShop.Scene);
             Player.RegisterScene("UtinekoMake", UtinekoMake.Scene);
         }

@@ -218,7 +218,10 @@ namespace UnityEngine
                 foreach (var c in go.components)
                     if (!c.destroyed && type.IsInstanceOfType(c)) result.Add(c);
             }
-            return result.ToArray();
+            // Unity と同じく配列は求めた型のもの ((LoopScroll[])FindObjectsOfType(typeof(LoopScroll)) と書ける)
+            var array = (Object[])Array.CreateInstance(type, result.Count);
+            result.CopyTo(array);
+            return array;
         }
     }
 

@@ -140,7 +140,13 @@ namespace UnityEngine
 
     public static class ScreenCapture
     {
-        public static void CaptureScreenshot(string filename) { }
+        // 電話と同じく persistentDataPath に書く. 何も描かないので中身は 1 画素の PNG
+        public static void CaptureScreenshot(string filename)
+        {
+            var path = System.IO.Path.Combine(Application.persistentDataPath, filename);
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path));
+            System.IO.File.WriteAllBytes(path, Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8/5+hHgAHggJ/PchI7wAAAABJRU5ErkJggg=="));
+        }
     }
 }
 
