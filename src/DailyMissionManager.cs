@@ -288,6 +288,9 @@ public class DailyMissionManager : MonoBehaviour
 
 			isClearNow[nowMissionNum] = true;
 
+			// 報酬はプレゼントボックスへ
+			PresentStock.instance.AddPresent(todayMissionData[nowMissionNum].ConvertPresentData());
+
             ProceedNextMission();
         }
         else

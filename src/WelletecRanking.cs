@@ -38,6 +38,8 @@ public class WelletecRanking : MonoBehaviour
                 return;
             }
             catran = r;
+            // 答えが来てから順位の行を埋める
+            GetComponent<WelletecRankingC>().SetRanking();
             List<string> list = r.data;
             if (list != null && list.Count >= 1)
             {
@@ -148,7 +150,8 @@ public class WelletecRanking : MonoBehaviour
                         }
                         else
                         {
-                            data.presentNum = 0;
+                            // 21 位からはプレゼント無し
+                            continue;
                         }
                         data.elseReasonText = "恭喜您在" + cd.sec.Substring(0, 11) + "比赛中获得" + cd.rank + "名次";
                         PresentStock.instance.AddPresent(data);

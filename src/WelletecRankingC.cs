@@ -6,8 +6,8 @@ public class WelletecRankingC : MonoBehaviour
 {
     public List<GameObject> ranking;
 
-    // Use this for initialization
-    void Start()
+    // WelletecRanking の答えが来たら呼ばれる
+    public void SetRanking()
     {
         for (int i = 0; i < 10; i++)
         {

@@ -104,6 +104,7 @@ namespace Scenes
             MenuButton("SettingButton", menu, Prefab("EtcPanel", EtcPanel));
             MenuButton("PlayDataButton", menu, Prefab("PlayDataPanel", PlayDataPanel));
             MenuButton("PlayCountButton", menu, Prefab("PlayCountPanel", PlayCountPanel));
+            EtcMenuEntries(menu);
             Add<UserIDText>(Text("UserIDText", menu, "").gameObject);
             Button("CloseButton", menu, () => menu.SetActive(false));
             menu.SetActive(false);

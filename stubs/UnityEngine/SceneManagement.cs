@@ -82,8 +82,8 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) { listeners.Add(call); }
-        // エディタで登録する, オブジェクトを引数に渡す呼び出し (複製では呼び先も引数も付け替える)
-        public void AddListener<T>(UnityAction<T> call, T argument) where T : Object { listeners.Add(new ObjectCall<T> { call = call, argument = argument }.Invoke); }
+        // エディタで登録する, 引数 (オブジェクトや数) を渡す呼び出し (複製では呼び先も, オブジェクトの引数も付け替える)
+        public void AddListener<T>(UnityAction<T> call, T argument) { listeners.Add(new ObjectCall<T> { call = call, argument = argument }.Invoke); }
         public void RemoveListener(UnityAction call) { listeners.Remove(call); }
         internal override void Clear() { listeners.Clear(); }
         internal override UnityEventBase CloneRemapped(Func<object, object> remap)
@@ -98,7 +98,7 @@ namespace UnityEngine.Events
         }
 
         interface IObjectCall { UnityAction Remap(Func<object, object> remap); }
-        class ObjectCall<T> : IObjectCall where T : Object
+        class ObjectCall<T> : IObjectCall
         {
             public UnityAction<T> call;
             public T argument;
