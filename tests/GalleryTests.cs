@@ -33,8 +33,8 @@ public class GalleryTests
             Assert.Equal("gallery_profile_miko", Obj("Canvas/NekoProfileImage").GetComponent<Image>().sprite.name);
             Assert.Equal(NekoData.NekoId.ID_MIKOGAMI, PlayerDataManager.Instance.nekoId);
             play.Run("wait 0.1");
-            Assert.Equal(new[] { true, true, false }, Buttons(Equips).Select(b => b.interactable));
-            Assert.Equal(2, Obj("Canvas/ListIconEquip").transform.childCount);
+            Assert.Equal(new[] { true, true, false, false }, Buttons(Equips).Select(b => b.interactable));
+            Assert.Equal(3, Obj("Canvas/ListIconEquip").transform.childCount);
 
             // はっぴを着る. 長押しで詳細 (ギャラリーでは能力の最大値も出る)
             play.Run("click " + Equips + "EquipButton(Clone)#2");

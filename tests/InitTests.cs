@@ -33,7 +33,7 @@ public class InitTests
         var equipment = EquipmentDataManager.Instance;
         Assert.Equal(3, equipment.GetEquipmentData("tama101").Count);
         Assert.Equal(1, equipment.GetEquipmentData("tama301").Count);
-        Assert.Equal(5, equipment.GetEquipmentDataList(NekoData.NekoId.ID_TAMANOJOU).Count);
+        Assert.Equal(6, equipment.GetEquipmentDataList(NekoData.NekoId.ID_TAMANOJOU).Count);
         Assert.Equal("tama000", PlayerDataManager.Instance.equipKey);
         Assert.NotNull(equipment.GetNowEquipmentData());
 

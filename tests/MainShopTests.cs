@@ -54,7 +54,7 @@ public class MainShopTests
         using (var play = Play.ToMain(s => s.SetInt("Neko[0]101", 3)))
         {
             play.Run("click " + NekoButtons);
-            // はだか (いつでも), 持っている 101, 持っていない 001 と 201 (鍵), 次のページに 301 と近日公開
+            // はだか (いつでも), 持っている 101, 持っていない 001 と 201 (鍵), 次のページに 301, NPC の 499 と近日公開
             Assert.True(ButtonAt(EquipButtons, 1).interactable);
             Assert.False(ButtonAt(EquipButtons, 2).interactable);
             Assert.True(ButtonAt(EquipButtons, 3).interactable);
@@ -63,7 +63,7 @@ public class MainShopTests
             Assert.Equal(0, EquipmentDataManager.Instance.GetEquipmentData("tama201").Count);
             play.Run("click Canvas/EquipmentPanel/EquipArrows/NextButton", "wait 0.5");
             Assert.False(ButtonAt(EquipButtons, 2).interactable);
-            Assert.Equal("equip_comingsoon", ButtonAt(EquipButtons, 2).GetComponent<Image>().sprite.name);
+            Assert.Equal("equip_comingsoon", ButtonAt(EquipButtons, 3).GetComponent<Image>().sprite.name);
             play.Run("click Canvas/EquipmentPanel/EquipArrows/BackButton", "wait 0.5");
 
             // 詳しい説明: レベル n/最大と, 能力とスキルの部品から

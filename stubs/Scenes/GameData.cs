@@ -53,7 +53,10 @@ namespace Scenes
         // ネコごとの着せ替え: ローカルキー ("000" ははだか), 名前, レアリティ. 玉之丞だけ多め.
         public static readonly string[] EquipKeys = { "000", "001", "101" };
         public static readonly string[] TamaEquipKeys = { "000", "001", "101", "201", "301" };
-        static readonly string[] EquipNames = { "いつもの毛並み", "はっぴ", "ゆかた", "きもの", "よろい" };
+        static readonly string[] EquipNames = { "いつもの毛並み", "はっぴ", "ゆかた", "きもの", "よろい", "ランキングの服" };
+        // ランキングで 1 位を重ねたときにもらえる NPC の服 ("499", WelletecRanking). レアリティは 4
+        public const string NpcEquipKey = "499";
+        static readonly string[] NpcNeko = { "tama", "miko", "lucy", "tora" };
 
         // EquipmentDataManager の子: ネコのキーの名前の子の下に, "tama000" の名前で着せ替えを置く
         public static void Equipments(GameObject manager)
@@ -64,6 +67,7 @@ namespace Scenes
                 var keys = i == (int)NekoData.NekoId.ID_TAMANOJOU ? TamaEquipKeys : EquipKeys;
                 foreach (var localKey in keys)
                     Equipment(neko, (NekoData.NekoId)i, localKey);
+                if (System.Array.IndexOf(NpcNeko, NekoKeys[i]) >= 0) Equipment(neko, (NekoData.NekoId)i, NpcEquipKey);
             }
         }
 
@@ -71,8 +75,9 @@ namespace Scenes
         {
             string neko = NekoKeys[(int)id];
             string key = neko + localKey;
-            var rarity = (RARITY)(localKey[0] - '0');
-            int n = System.Array.IndexOf(TamaEquipKeys, localKey);
+            bool npc = localKey == NpcEquipKey;
+            var rarity = npc ? RARITY.RARITY_FOUR : (RARITY)(localKey[0] - '0');
+            int n = npc ? EquipNames.Length - 1 : System.Array.IndexOf(TamaEquipKeys, localKey);
             var go = Build.Obj(key, parent);
             var fields = new object[]
             {
