@@ -52,6 +52,7 @@ public class ItemDataManager : MonoBehaviour {
 				//アイテム種別をキーとして格納する
 				dat.Add(it.Kind,it);
 			}
+			isSetUp = true;
 		}
 	}
 

@@ -53,6 +53,7 @@ public class OtherItemDataManager : MonoBehaviour {
 				//アイテム種別をキーとして格納する
 				otherDat.Add(it.Kind,it);
 			}
+			isSetUp = true;
 		}
 	}
 

@@ -175,6 +175,9 @@ public class MainTests
             again.Run("click " + panel + "SoundButton", "click " + panel + "CacheClearButton").UntilScene("Caution");
             Assert.Equal(1f, AudioManager.instance.transform.Find("SE/01_decide_1").GetComponent<AudioSource>().volume);
             Assert.False(AssetBundleManager.instance.IsDownloaded("music"));
+            // 最初からもう一度 Main まで進める
+            again.UntilScene("Start").Run("wait 1", "click Canvas/StartButton").UntilScene("Main");
+            Assert.DoesNotContain("exception", again.Output);
             again.Dispose();
         }
     }
