@@ -55,7 +55,6 @@ namespace Scenes
                 "maxLevelText", Text("MaxLevelText", levelUp, ""), "skillText", Text("SkillText", paper, ""));
         }
 
-        static AnimationEvent Ev(float time, string method, int arg = 0) { return new AnimationEvent { time = time, functionName = method, intParameter = arg }; }
 
         static GameObject Hidden(GameObject go) { go.SetActive(false); return go; }
 

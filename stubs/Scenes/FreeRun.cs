@@ -200,14 +200,6 @@ namespace Scenes
             return go;
         }
 
-        internal static AnimationEvent Ev(float time, string method) { return new AnimationEvent { time = time, functionName = method }; }
-
-        // 0 から 9 の数字の絵 (と記号)
-        static Sprite[] Digits(string sign)
-        {
-            var names = Enumerable.Range(0, 10).Select(i => i.ToString());
-            return (sign == null ? names : names.Concat(new[] { sign })).Select(Sprite.Placeholder).ToArray();
-        }
 
         static GameObject JumpScore()
         {
@@ -260,7 +252,7 @@ namespace Scenes
         {
             var canvas = Canvas(name);
             var go = Anim(Add<Image>(UI("Caution", canvas), "sprite", Sprite.Placeholder(sprite)).gameObject, "Caution",
-                Ev(0f, "PlaySE"), new AnimationEvent { time = 0f, functionName = "Destroy", intParameter = 1 });
+                Ev(0f, "PlaySE"), Ev(0f, "Destroy", 1));
             Add<CoutionEffect>(go);
             return canvas;
         }

@@ -25,7 +25,7 @@ namespace Scenes
                 var item = Add<Image>(UI("ItemImage", day)).gameObject;
                 var amount = UI("Amount", item);
                 Add<PresentAmountRender>(amount, "NumImage", amount, "numberSprite",
-                    Enumerable.Range(0, 10).Select(n => Sprite.Placeholder(n.ToString())).Concat(new[] { Sprite.Placeholder("+") }).ToArray(), "displayBetweenX", 30f);
+                    Digits("+"), "displayBetweenX", 30f);
                 Add<Image>(UI("StampImage", day), "sprite", Sprite.Placeholder("login_stamp"));
             }
             var start = Button("StartButton", canvas, null);
@@ -37,7 +37,7 @@ namespace Scenes
             {
                 var go = UI("StampEffect");
                 Add<Stamp>(go);
-                Add<Animator>(go).AddState(null, "Stamp", new AnimationEvent { time = 0.2f, functionName = "PlaySE" });
+                Add<Animator>(go).AddState(null, "Stamp", Ev(0.2f, "PlaySE"));
                 return go;
             });
             var stampButton = Player.BuildAsset(() => Add<StampButton>(UI("StampButton"), "stampEffectObj", effect).gameObject);

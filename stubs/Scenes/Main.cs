@@ -124,7 +124,6 @@ namespace Scenes
             b.onClick.AddListener(Add<MoveSceneButton>(b.gameObject, "fadeTime", 0.3f, "moveSceenName", scene).MoveScene);
         }
 
-        static AnimationEvent Ev(float time, string method) { return new AnimationEvent { time = time, functionName = method }; }
 
         // 家のネコ: 座るか寝るか. 押すと鳴いて反応し, 反応の途中で吹き出しが出て消える
         static T HomeNeko<T>(string name, GameObject parent) where T : MainNekoObjectBase
@@ -230,13 +229,6 @@ namespace Scenes
             Button("CacheClearButton", go, panel.ClearCache);
         }
 
-        // 数字の絵 ("0"〜"9")
-        static Sprite[] Digits()
-        {
-            var s = new Sprite[10];
-            for (int i = 0; i < 10; i++) s[i] = Sprite.Placeholder(i.ToString());
-            return s;
-        }
 
         static void PlayDataPanel(GameObject go)
         {

@@ -67,7 +67,7 @@ namespace Scenes
             call.call.AddListener(result.WaitActiveHighScorePlateActive);
             call.call.AddListener(result.CheckIsTopScore);
             call.call.AddListener(result.WaitButtonActive);
-            Add<Animator>(white).AddState(null, "WhiteOut", new AnimationEvent { time = 1f, functionName = "Call" });
+            Add<Animator>(white).AddState(null, "WhiteOut", Ev(1f, "Call"));
             white.SetActive(false);
         }
 
@@ -75,7 +75,7 @@ namespace Scenes
         static GameObject[] Digits(GameObject parent, string name, int count, float width, int shown)
         {
             var group = name == null ? parent : UI(name, parent);
-            var sprites = Enumerable.Range(0, 10).Select(i => Sprite.Placeholder(i.ToString())).ToArray();
+            var sprites = Build.Digits();
             Add<NumberImage>(group, "numberSprite", sprites);
             return Enumerable.Range(0, count).Select(i =>
             {

@@ -74,13 +74,13 @@ namespace Scenes
             back.SetActive(false);
             var texts = Hints.Select((h, i) => Text("TutorialText" + i, ui, h).gameObject).ToArray();
             foreach (var t in texts) t.SetActive(false);
-            var stamp = FreeRun.Anim(Add<Image>(UI("Stamp", ui), "sprite", Sprite.Placeholder("tutorial_stamp")).gameObject, "Stamp", FreeRun.Ev(0.2f, "PlaySE"));
+            var stamp = FreeRun.Anim(Add<Image>(UI("Stamp", ui), "sprite", Sprite.Placeholder("tutorial_stamp")).gameObject, "Stamp", Ev(0.2f, "PlaySE"));
             Add<Stamp>(stamp);
             Text("Text", stamp, "よくできました");
             stamp.SetActive(false);
             // 暗転: 暗いうちに作り直し, 明けると再開
             var black = FreeRun.Anim(Add<Image>(UI("BlackImage", ui), "sprite", Sprite.Placeholder("black")).gameObject, "TutorialBlack",
-                FreeRun.Ev(0.5f, "MakeNowSection"), FreeRun.Ev(1f, "EndBlackAnimation"), FreeRun.Ev(1f, "NonActive"));
+                Ev(0.5f, "MakeNowSection"), Ev(1f, "EndBlackAnimation"), Ev(1f, "NonActive"));
             Add<TutorialBlackAnimation>(black);
             black.SetActive(false);
             var clear = Add<Image>(UI("ClearLogo", ui), "sprite", Sprite.Placeholder("clear_logo")).gameObject;
