@@ -138,17 +138,7 @@ public class RunGameManager : MonoBehaviour
     {
         stageManager.nowSpeedStock = stageManager.nowSpeed;
         stageManager.nowSpeed = 0;
-        foreach (LoopScroll scroll in FindObjectsOfType<LoopScroll>())
-        {
-            scroll.enabled = false;
-        }
-        foreach (Kawaraban kawaraban in FindObjectsOfType<Kawaraban>())
-        {
-            kawaraban.enabled = false;
-            kawaraban.rigidBody.isKinematic = true;
-        }
-        kawarabanMaker.enabled = false;
-        neko.SetNekoUpdate(false);
+        SetStageMove(false);
         state = STATE.PAUSE;
     }
 
@@ -156,18 +146,24 @@ public class RunGameManager : MonoBehaviour
     public void StartScroll()
     {
         stageManager.nowSpeed = stageManager.nowSpeedStock;
+        SetStageMove(true);
+        state = STATE.PLAY;
+    }
+
+    //背景, 飛んでいる瓦版, 瓦版を作るもの, 猫を動かすか止めるか
+    void SetStageMove(bool move)
+    {
         foreach (LoopScroll scroll in FindObjectsOfType<LoopScroll>())
         {
-            scroll.enabled = true;
+            scroll.enabled = move;
         }
         foreach (Kawaraban kawaraban in FindObjectsOfType<Kawaraban>())
         {
-            kawaraban.enabled = true;
-            kawaraban.rigidBody.isKinematic = false;
+            kawaraban.enabled = move;
+            kawaraban.rigidBody.isKinematic = !move;
         }
-        kawarabanMaker.enabled = true;
-        neko.SetNekoUpdate(true);
-        state = STATE.PLAY;
+        kawarabanMaker.enabled = move;
+        neko.SetNekoUpdate(move);
     }
 
     //虹の魚を取った: ホワイトアウトしてボーナスステージへ
