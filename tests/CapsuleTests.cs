@@ -5,6 +5,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 public class CapsuleTests
 {
@@ -12,7 +13,6 @@ public class CapsuleTests
     static readonly string[] NormalPool = { "tama001", "miko001", "lucy001", "tama101", "miko101" };
     static readonly string[] RarePool = { "tora101", "mona101", "tama201", "tama301" };
 
-    static GameObject Obj(string path) { return GameObject.Find(path); }
     static string Key(string equip) { return "Neko[" + Array.IndexOf(Scenes.GameData.NekoKeys, equip.Substring(0, equip.Length - 3)) + "]" + equip.Substring(equip.Length - 3); }
     static int Count(string equip) { return SaveManager.Instance.GetInt(Key(equip), 0); }
 

@@ -2,12 +2,12 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 public class ClothShopTests
 {
     const string Outfit = "Canvas/EquipmentPanel/ClothShopEquipScroll/ContentClothShopEquip/ClothShopEquipButtonMaker/ClothShopEquipButton(Clone)";
 
-    static GameObject Obj(string path) { return GameObject.Find(path); }
     static string TextOf(string path) { return Obj(path).GetComponent<Text>().text; }
 
     [Fact]

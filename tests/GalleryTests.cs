@@ -4,12 +4,12 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 public class GalleryTests
 {
     const string Nekos = "Canvas/NekoScroll/ContentNeko/NekoButtons/", Equips = "Canvas/EquipMask/ContentEquip/EquipButtons/";
 
-    static GameObject Obj(string path) { return GameObject.Find(path); }
     static Button[] Buttons(string parent) { return Obj(parent).GetComponentsInChildren<Button>(); }
     static Animator GalleryNeko() { return EquipmentManager.instance.galleryAnim.GetComponentInChildren<Animator>(); }
 

@@ -2,6 +2,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 public class MainHouseTests
 {
@@ -9,8 +10,6 @@ public class MainHouseTests
     const string Outfits = "Canvas/UtinekoPanel/UtinekoEquipmentPanel/UtinekoEquipScroll/ContentUtinekoEquip/UtinekoEquipButtonMaker/UtinekoEquipButton(Clone)";
     const string Keys = "PanelCanvas/KeyBoardPanel(Clone)/";
 
-    static GameObject Obj(string path) { return GameObject.Find(path); }
-    static string SpriteOf(string path) { return Obj(path).GetComponent<Image>().sprite.name; }
     static string TextOf(string path) { return Obj(path).GetComponent<Text>().text; }
     static Button[] OutfitButtons() { return Object.FindObjectsOfType<UtinekoEquipButton>().Select(b => b.GetComponent<Button>()).ToArray(); }
     static Play Type(Play play, string letters) { foreach (var c in letters) play.Run("click " + Keys + "HiraPanel/" + c); return play; }

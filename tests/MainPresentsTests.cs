@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 public class MainPresentsTests
 {
@@ -13,7 +14,6 @@ public class MainPresentsTests
     const string FishShop = "PanelCanvas/BuyCurrencyPanel(Clone)/";
     const string Packs = "NoticeCanvas/PurchasePanel(Clone)/";
 
-    static string Text(string path) { return GameObject.Find(path).GetComponent<Text>().text; }
     static bool Badge() { return GameObject.Find("Canvas/PresentButton").GetComponent<Animator>().GetBool("IsStock"); }
     static int Donyatsubou() { return PurchasableCurrencyManager.instance.currencyCount; }
     static int Fish() { return FishManager.Instance.fishCount; }

@@ -3,6 +3,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 public class MainShopTests
 {
@@ -16,7 +17,6 @@ public class MainShopTests
     {
         return UnityEngine.Object.FindObjectsOfType<Button>().Where(b => PathOf(b.transform) == path).ElementAt(n - 1);
     }
-    static string Text(string path) { return GameObject.Find(path).GetComponent<Text>().text; }
 
     [Fact]
     public void CatListShowsLockedCatsPagesAndPicksACat()

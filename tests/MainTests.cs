@@ -3,11 +3,10 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 public class MainTests
 {
-    static GameObject Obj(string path) { return GameObject.Find(path); }
-    static string SpriteOf(string path) { return Obj(path).GetComponent<Image>().sprite.name; }
 
     [Fact]
     public void HomeCatsIdleInPlaceMewWithABubbleAndTheFriendCatComes()

@@ -75,6 +75,9 @@ public sealed class Play : IDisposable
     }
 
     public static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
+    public static GameObject Obj(string path) { return GameObject.Find(path); }
+    public static string Text(string path) { return Obj(path).GetComponent<UnityEngine.UI.Text>().text; }
+    public static string SpriteOf(string path) { return Obj(path).GetComponent<UnityEngine.UI.Image>().sprite.name; }
 
     public void Dispose()
     {

@@ -2,6 +2,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Play;
 
 public class UtinekoMakeTests
 {
@@ -9,8 +10,6 @@ public class UtinekoMakeTests
     const string Voices = "Canvas/ChoiceElementPanel/ChoiceScroll/ChoiceContent/VoiceMaker/VoiceButton(Clone)";
     const string Keys = "PanelCanvas/KeyBoardPanel(Clone)/";
 
-    static GameObject Obj(string path) { return GameObject.Find(path); }
-    static string SpriteOf(string path) { return Obj(path).GetComponent<Image>().sprite.name; }
     static string Scene() { return UnityEngine.SceneManagement.SceneManager.GetActiveScene().name; }
 
     // Main のウチネコの家から作るシーンへ (着せ替えのときは見た目の変更)
