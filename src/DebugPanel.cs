@@ -77,7 +77,8 @@ public class DebugPanel : MonoBehaviour
             return;
         }
 
-        PresentData present = presentObj.GetComponent<PresentData>();
+        //送るごとに別のプレゼントにする (同じものを渡すと, 受け取り箱のどれもが最後のネコになる)
+        PresentData present = Instantiate(presentObj).GetComponent<PresentData>();
         present.nekoid = (NekoData.NekoId)nekoId;
         present.presentDate = System.DateTime.Today;
         PresentStock.instance.AddPresent(present);

@@ -59,6 +59,7 @@ public class LoginBonusMain : MonoBehaviour
 
                 stamp.PushStamp();
                 checker.isPushLoginStamp = true;
+                timer = 0.0f;
             }
         }
 

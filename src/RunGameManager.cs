@@ -39,6 +39,8 @@ public class RunGameManager : MonoBehaviour
     [SerializeField] float countLogoStartSecond = 1f;
 
     StageSection stageSection;
+    //一時停止の前の状態
+    STATE stateBeforePause;
     SectionFactory sectionFactory;
     BackGroundFactory backGroundFactory;
     RunGameCamera runGameCamera;
@@ -133,20 +135,33 @@ public class RunGameManager : MonoBehaviour
         gameoverLogo.SetActive(true);
     }
 
-    //スクロールを止める (一時停止, ホワイトアウト)
+    //スクロールを止める (一時停止, ホワイトアウト). 止める前の状態を覚えておく
     public void StopScroll()
     {
-        stageManager.nowSpeedStock = stageManager.nowSpeed;
+        //カウント中や止まっている間は速さが 0 なので, 走っているときだけ速さを残す
+        if (state == STATE.PLAY)
+        {
+            stageManager.nowSpeedStock = stageManager.nowSpeed;
+        }
+        if (state != STATE.PAUSE)
+        {
+            stateBeforePause = state;
+        }
         stageManager.nowSpeed = 0;
         SetStageMove(false);
         state = STATE.PAUSE;
     }
 
-    //止めたスクロールを元の速さで動かす
+    //止めたスクロールを元の速さで動かす. カウント中に止めたなら, ここから走り出す
     public void StartScroll()
     {
-        stageManager.nowSpeed = stageManager.nowSpeedStock;
         SetStageMove(true);
+        if (stateBeforePause == STATE.READY)
+        {
+            GameStart();
+            return;
+        }
+        stageManager.nowSpeed = stageManager.nowSpeedStock;
         state = STATE.PLAY;
     }
 

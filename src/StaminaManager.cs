@@ -82,5 +82,11 @@ public class StaminaManager : MonoBehaviour
         SaveManager.Instance.SetInt(STAMINA_COUNT_KEY, staminaCount, false);
         SaveManager.Instance.SetString(RECOVER_TIME_KEY, recoverTime.Ticks.ToString(), false);
         SaveManager.Instance.Save();
+        //ハートの絵は数が変わったときに合わせる
+        StaminaGauge gauge = FindObjectOfType<StaminaGauge>();
+        if (gauge != null)
+        {
+            gauge.CheckStamina();
+        }
     }
 }

@@ -34,8 +34,11 @@ public class LoginBonusTests
             Assert.NotNull(DailyMissionManager.instance.GetTodayMission(2));
             Assert.False(GameObject.Find("Canvas/StartButton").GetComponent<Button>().interactable);
 
-            play.Run("wait 2");
+            // 判子が押されてから StartWaitTime 待って Start が押せる
+            play.Run("wait 0.9");
             Assert.Contains("sound: 07_landing", play.Output);
+            Assert.False(GameObject.Find("Canvas/StartButton").GetComponent<Button>().interactable);
+            play.Run("wait 1");
             Assert.True(GameObject.Find("Canvas/StartButton").GetComponent<Button>().interactable);
             play.Run("click Canvas/StartButton").UntilScene("Main");
 

@@ -125,6 +125,7 @@ public class MainTests
             StaminaManager.instance.AddStamina(4);
             play.Run("wait 0.1");
             Assert.Equal("+2", text("Canvas/StaminaGauge/Time"));
+            Assert.Equal(5, Enumerable.Range(0, 5).Count(i => Obj("Canvas/StaminaGauge").transform.GetChild(i).gameObject.activeSelf));
             // 新記録の印は見たら消える
             play.Run("click Canvas/BestScoreButton", "wait 0.1");
             Assert.False(Obj("Canvas/BestScoreButton").GetComponent<Animator>().GetBool("IsNewRecord"));

@@ -102,7 +102,8 @@ public class ResultTests
     {
         using (var play = ToRun())
         {
-            play.Run("wait 1", "click RunGameUI/PauseButton");
+            // 止まっている間にもう一度押しても, 走っていた速さは残る
+            play.Run("wait 1", "click RunGameUI/PauseButton", "click RunGameUI/PauseButton");
             Assert.NotNull(GameObject.Find("RunGameUI/PausePanel"));
             var distance = ScoreManager.instance.distance;
             var cat = Cat.transform.position;
@@ -130,6 +131,22 @@ public class ResultTests
             Assert.NotNull(GameObject.Find("RunGameUI/GameoverLogo"));
             play.UntilScene("Result").Run("wait 10", "click ResultCanvas/NextButton").UntilScene("Main");
             Assert.DoesNotContain("exception", play.Output);
+        }
+    }
+
+    [Fact]
+    public void PauseDuringTheCountStartsTheRunOnResume()
+    {
+        using (var play = Play.ToMain())
+        {
+            play.Run("click Canvas/RunButton").UntilScene("FreeRun").Run("wait 1.5", "click RunGameUI/PauseButton", "wait 1");
+            Assert.Equal(RunGameManager.STATE.PAUSE, RunGameManager.instance.state);
+            play.Run("click RunGameUI/PausePanel/ReturnButton");
+            Until(play, () => RunGameManager.instance.state == RunGameManager.STATE.PLAY, 4f);
+            Assert.Equal(1f, StageManager.instance.nowSpeed);
+            play.Run("wait 0.5");
+            Assert.True(ScoreManager.instance.distance > 0);
+            Assert.Contains("sound: 02_run01", play.Output);
         }
     }
 
