@@ -1,11 +1,12 @@
 // ゲームの起動と操作. 設定 (保存フォルダ, サーバーの場所) を決め, ランキングのサーバーの代役を起こし, シーンの代役を登録して最初のシーン
-// "Caution" を読み込み, 1/60 秒ずつフレームを回す. 打ち込まれたコマンド (wait, click, tap, swipe, key,
+// "Caution" を読み込み, 1/60 秒ずつフレームを回す. 打ち込まれたコマンド (wait, click, tap, swipe, hold, key,
 // show, quit) を実行し, Debug.Log, シーンの読み込み, 鳴った音, 開いた URL, ネイティブ呼び出しを表示する.
 using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -110,6 +111,7 @@ public class GameHost
                 Frames(1);
                 break;
             case "swipe": Swipe(arg); break;
+            case "hold": Hold(arg); break;
             case "key":
                 if (arg != "escape") { output.WriteLine("usage: key escape"); break; }
                 Input.KeyPress(KeyCode.Escape);
@@ -119,18 +121,23 @@ public class GameHost
                 break;
             case "show": Show(); break;
             case "quit": Stop(); break;
-            default: output.WriteLine("commands: wait <seconds>, click <name or path>, tap, swipe up|down|left|right, key escape, show, quit"); break;
+            default: output.WriteLine("commands: wait <seconds>, click <name or path>, tap, swipe up|down|left|right, hold <name or path> <seconds>, key escape, show, quit"); break;
         }
         return running;
     }
 
     // 同じパスのものが並ぶときは "パス#n" で n 番目 (1 から)
-    void Click(string target)
+    static T Target<T>(string target) where T : Component
     {
         var at = target.LastIndexOf('#');
         int n = 1;
         var path = at > 0 && int.TryParse(target.Substring(at + 1), out n) ? target.Substring(0, at) : target;
-        var button = UnityEngine.Object.FindObjectsOfType<Button>().Where(b => PathOf(b.transform) == path).Skip(Math.Max(n, 1) - 1).FirstOrDefault();
+        return UnityEngine.Object.FindObjectsOfType<T>().Where(b => PathOf(b.transform) == path).Skip(Math.Max(n, 1) - 1).FirstOrDefault();
+    }
+
+    void Click(string target)
+    {
+        var button = Target<Button>(target);
         if (button == null) { output.WriteLine("click: no button " + target); return; }
         if (!button.Press()) { output.WriteLine("click: " + target + " is not interactable"); return; }
         Frames(1);
@@ -144,6 +151,21 @@ public class GameHost
         Input.Press(start);
         Frames(1);
         for (int i = 1; i <= 3; i++) { Input.Move(start + d * (100f * i)); Frames(1); }
+        Input.Release();
+        Frames(1);
+    }
+
+    // そのものの EventTrigger を押したまま時間を進めて離す (長押し)
+    void Hold(string arg)
+    {
+        var at = arg.LastIndexOf(' ');
+        float s;
+        if (at < 0 || !float.TryParse(arg.Substring(at + 1), NumberStyles.Float, CultureInfo.InvariantCulture, out s)) { output.WriteLine("usage: hold <name or path> <seconds>"); return; }
+        var path = arg.Substring(0, at).Trim();
+        var trigger = Target<EventTrigger>(path);
+        if (trigger == null) { output.WriteLine("hold: no EventTrigger " + path); return; }
+        Input.Press(new Vector2(Screen.width / 2f, Screen.height / 2f), trigger);
+        Wait(s);
         Input.Release();
         Frames(1);
     }
@@ -180,8 +202,9 @@ public class GameHost
             output.WriteLine("  text " + name(text.transform) + ": " + text.text);
         // 数字の絵は左から読む
         // (NumberImage が桁の絵を替える並びも. 桁それぞれが NumberImage のものは除く)
-        foreach (var number in UnityEngine.Object.FindObjectsOfType<MakeNumModule>().Cast<Component>()
-            .Concat(UnityEngine.Object.FindObjectsOfType<NumberImage>().Where(n => n.GetComponent<Image>() == null)))
+        var numbers = UnityEngine.Object.FindObjectsOfType<MakeNumModule>().Cast<Component>()
+            .Concat(UnityEngine.Object.FindObjectsOfType<NumberImage>().Where(n => n.GetComponent<Image>() == null)).ToArray();
+        foreach (var number in numbers)
             output.WriteLine("  number " + PathOf(number.transform) + ": " + string.Concat(number.GetComponentsInChildren<Image>()
                 .OrderBy(i => i.transform.position.x).Select(i => i.sprite != null ? i.sprite.name : "")));
         // ボタンは見えている絵の名前も出す
@@ -193,6 +216,12 @@ public class GameHost
             if (!Masked(b.transform))
                 output.WriteLine("  button " + label + (image != null && image.sprite != null ? ": " + image.sprite.name : "") + (b.interactable && b.enabled ? "" : " (disabled)"));
         }
+        // ボタンでない絵 (数字として読んだ桁の絵は除く)
+        seen.Clear();
+        var digits = numbers.SelectMany(n => n.GetComponentsInChildren<Image>()).ToArray();
+        foreach (var image in UnityEngine.Object.FindObjectsOfType<Image>())
+            if (image.isActiveAndEnabled && image.sprite != null && image.GetComponent<Button>() == null && !digits.Contains(image) && !Masked(image.transform))
+                output.WriteLine("  image " + name(image.transform) + ": " + image.sprite.name);
     }
 
     public static int Main(string[] args)

@@ -36,18 +36,14 @@ public class GalleryTests
             Assert.Equal(new[] { true, true, false, false }, Buttons(Equips).Select(b => b.interactable));
             Assert.Equal(3, Obj("Canvas/ListIconEquip").transform.childCount);
 
-            // はっぴを着る. 長押しで詳細 (ギャラリーでは能力の最大値も出る)
+            // はっぴを着る. 1 秒の長押しで詳細 (ギャラリーでは能力の最大値も出る)
             play.Run("click " + Equips + "EquipButton(Clone)#2");
             Assert.Equal("miko001", PlayerDataManager.Instance.equipKey);
-            var button = Buttons(Equips)[1].GetComponent<GalleryEquipButton>();
-            Assert.Equal(button.transform.localPosition, Obj("Canvas/EquipMask/ContentEquip/CheckFrameE").transform.localPosition);
-            button.PushDown();
-            play.Run("wait 0.5");
-            button.PushUp();
-            play.Run("wait 1");
+            Assert.Equal(Buttons(Equips)[1].transform.localPosition, Obj("Canvas/EquipMask/ContentEquip/CheckFrameE").transform.localPosition);
+            play.Run("hold " + Equips + "EquipButton(Clone)#2 0.5", "wait 1");
             Assert.Null(Obj("Canvas/DetailPanel"));
-            button.PushDown();
-            play.Run("wait 1.1");
+            play.Run("hold " + Equips + "EquipButton(Clone)#2 1.1", "show");
+            Assert.Contains("image Canvas/DetailPanel/NekoImage: miko001_run", play.Output);
             Assert.Equal("はっぴ", Obj("Canvas/DetailPanel/EquipNameText").GetComponent<Text>().text);
             Assert.Equal("2", Obj("Canvas/DetailPanel/NowLevelText").GetComponent<Text>().text);
             Assert.Contains("最大値 : 111 ％", Obj("Canvas/DetailPanel/SkillText").GetComponent<Text>().text);
@@ -73,6 +69,11 @@ public class GalleryTests
 
             play.Run("click Canvas/BackButton").UntilScene("Main");
             Assert.Null(GalleryNeko());
+            // OnGUI が 10 秒ごとにバナーを求める (電話の代役には無い)
+            System.Func<int> asked = () => System.Text.RegularExpressions.Regex.Matches(play.Output, "native: bannerData\\(\\)").Count;
+            int before = asked();
+            play.Run("wait 10.5");
+            Assert.True(asked() > before);
             Assert.DoesNotContain("exception", play.Output);
         }
     }

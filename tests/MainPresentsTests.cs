@@ -276,7 +276,7 @@ public class MainPresentsTests
             Assert.True(EventSystem.current.enabled);
             play.Run("click Canvas/PresentButton");
             Assert.NotNull(GameObject.Find(Box));
-            Assert.DoesNotContain("native: banner", play.Output);
+            Assert.DoesNotContain("native: bannerShow", play.Output);
             Assert.DoesNotContain("exception", play.Output);
         }
     }

@@ -210,7 +210,7 @@ public class MainTests
             {
                 var shown = play.Run("show").Output;
                 shown = shown.Substring(shown.LastIndexOf("scene: Main"));
-                return string.Join(",", shown.Split('\n').Where(l => l.Contains(content)).Select(l => l.Substring(l.LastIndexOf(' ') + 1)));
+                return string.Join(",", shown.Split('\n').Where(l => l.Contains(content) && !l.Contains("image ")).Select(l => l.Substring(l.LastIndexOf(' ') + 1)));
             };
             Assert.Equal("3,0,0,0,0", counts());
             Assert.Equal("tama_standard", SpriteOf(content + "/Neko0"));

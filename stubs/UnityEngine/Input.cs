@@ -32,7 +32,8 @@ namespace UnityEngine
         }
         public static void KeyPress(KeyCode key) { Begin(); held.Add(key); down.Add(key); }
         public static void KeyRelease(KeyCode key) { Begin(); if (held.Remove(key)) up.Add(key); }
-        public static void Press(Vector2 position) { lastPointer = pointer = position; touching = true; KeyPress(KeyCode.Mouse0); EventSystems.EventTrigger.Press(); }
+        // target: 触れた EventTrigger (null なら一番手前のもの)
+        public static void Press(Vector2 position, EventSystems.EventTrigger target = null) { lastPointer = pointer = position; touching = true; KeyPress(KeyCode.Mouse0); EventSystems.EventTrigger.Press(target); }
         public static void Move(Vector2 position) { Begin(); lastPointer = pointer; pointer = position; }
         public static void Release() { touching = false; KeyRelease(KeyCode.Mouse0); EventSystems.EventTrigger.Release(); }
         internal static void ResetInternal() { held.Clear(); down.Clear(); up.Clear(); touching = false; }

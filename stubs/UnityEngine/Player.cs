@@ -1,5 +1,5 @@
 // Unity エンジンの代役: プレイヤーループ. Unity のプレイヤーが行うこと (Awake/OnEnable/Start,
-// Update, コルーチン, Invoke, LateUpdate, フレーム末の破棄とシーン読み込み) を 1 フレームずつ進める.
+// Update, コルーチン, Invoke, LateUpdate, OnGUI, フレーム末の破棄とシーン読み込み) を 1 フレームずつ進める.
 // ホストとシーンの代役はここからシーンの組み立て関数とリソースを登録し, フレームを回す.
 using System;
 using System.Collections;
@@ -357,6 +357,8 @@ namespace UnityEngine
             RunInvokes();
             Call("LateUpdate");
             Renderer.UpdateVisibility();
+            // OnGUI は描画の後 (何も描かないが, OnGUI に書かれた処理は毎フレーム動く)
+            Call("OnGUI");
             if (lateFrameHook != null) lateFrameHook();
             RunCoroutines(true);
             FlushDestroyed();

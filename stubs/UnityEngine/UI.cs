@@ -18,15 +18,15 @@ namespace UnityEngine.EventSystems
         public bool IsPointerOverGameObject(int pointerId) { return pointerOverUI; }
     }
 
-    // 押したとき・離したときのイベント (シーンの代役が付ける). タッチは一番手前 (最後に作られた) 有効なものに届く
+    // 押したとき・離したときのイベント (シーンの代役が付ける). タッチは触れたもの (target), 無ければ一番手前 (最後に作られた) 有効なものに届く
     public class EventTrigger : MonoBehaviour
     {
         public UnityEvent pointerDown = new UnityEvent(), pointerUp = new UnityEvent();
         static EventTrigger pressed;
 
-        internal static void Press()
+        internal static void Press(EventTrigger target)
         {
-            pressed = FindObjectsOfType<EventTrigger>().LastOrDefault(t => t.isActiveAndEnabled && EventSystem.current != null && EventSystem.current.enabled);
+            pressed = (target != null ? new[] { target } : FindObjectsOfType<EventTrigger>()).LastOrDefault(t => t.isActiveAndEnabled && EventSystem.current != null && EventSystem.current.enabled);
             if (pressed != null) pressed.pointerDown.Invoke();
         }
         internal static void Release()
