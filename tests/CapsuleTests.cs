@@ -107,12 +107,17 @@ public class CapsuleTests
             {
                 Assert.Equal(during, Obj("Canvas/CapsuleBanner") != null);
                 if (during) Assert.Equal("はっぴ", Obj("Canvas/CapsuleBanner/EventEquipInfo/Name").GetComponent<Text>().text);
+                // 期間中の表もラインナップに並ぶものだけ
+                Func<string, string[]> pool = n => Obj("EventManager/" + n).GetComponentsInChildren<CapsuleDataTable>()
+                    .SelectMany(t => Enumerable.Range(0, t.size).Select(t.GetEquipmentDataKey)).OrderBy(k => k).ToArray();
+                Assert.Equal(NormalPool.OrderBy(k => k), pool("EventNormalCapsule"));
+                Assert.Equal(RarePool.OrderBy(k => k), pool("EventRareCapsule"));
                 Buy(play, Normal).UntilScene("CapsuleOpen");
                 var tables = Enumerable.Range(0, 2).Select(i => SaveManager.Instance.GetInt("EventNormalCapsuleTable[" + i + "]", -1)).ToArray();
                 Assert.Equal(during, tables.Sum() != -2);
                 Assert.Equal(!during, SaveManager.Instance.GetInt("NormalCapsuleTable[0]", -1) + SaveManager.Instance.GetInt("NormalCapsuleTable[1]", -1) != -2);
                 var drawn = Play.Find<CapsuleManager>().equipment.name;
-                Assert.Contains(drawn, during ? new[] { "tama001", "miko001", "kanpa001", "una001", "tama101", "kanpa101" } : NormalPool);
+                Assert.Contains(drawn, NormalPool);
             }
     }
 

@@ -44,8 +44,10 @@ public class UtinekoMakeTests
             Assert.Equal("Main", Scene());
         }
 
-        using (var play = ToMake(Play.ToMain(s => { Play.SaveOneUtineko(s); s.SetInt("PurchasableCurrencyKey", 100); })))
+        // ウチネコがいなければ, 家のボタンのお知らせから作るシーンへ
+        using (var play = Play.ToMain(s => s.SetInt("PurchasableCurrencyKey", 100)))
         {
+            play.Run("click Canvas/UtinekoHouseButton", "click NoticeCanvas/NoUtinekoNotice(Clone)/MakeButton").UntilScene("UtinekoMake").Run("wait 0.5");
             Assert.False(GameManager.instance.isImageChangeMode);
             Assert.Null(Obj("Canvas/UtinekoMakePanel/ImageDecideButton"));
             // シルエットを選ぶとその既定の部品
@@ -80,9 +82,9 @@ public class UtinekoMakeTests
             // 作ると払って保存し, 白いフェードの後に完成のパネル
             play.Run("click Canvas/UtinekoMakePanel/DecideButton", "click NoticeCanvas/DecideCheckPanel(Clone)/OKButton");
             Assert.Equal(100, PurchasableCurrencyManager.instance.currencyCount);
-            Assert.Equal(2, SaveManager.Instance.GetInt("utinekoCount", 0));
+            Assert.Equal(1, SaveManager.Instance.GetInt("utinekoCount", 0));
             Assert.Equal(new[] { "color01_s02", "pattern02_s02", "mouth02", "eye02", "タマ", "mew03" },
-                new[] { "utinekoColor1", "utinekoPattern1", "utinekoMouth1", "utinekoEye1", "utinekoName1", "utinekoSe1" }.Select(k => PlayerPrefs.GetString(k)));
+                new[] { "utinekoColor0", "utinekoPattern0", "utinekoMouth0", "utinekoEye0", "utinekoName0", "utinekoSe0" }.Select(k => PlayerPrefs.GetString(k)));
             Assert.Null(Obj("Canvas/MakeEndPanel"));
             play.Run("wait 2.5");
             Assert.Equal("タマ", Obj("Canvas/MakeEndPanel/NameText").GetComponent<Text>().text);
@@ -92,8 +94,8 @@ public class UtinekoMakeTests
             // OK で Main のウチネコの家へ, 新しいウチネコがいる
             play.Run("click Canvas/MakeEndPanel/OKButton").UntilScene("Main").Run("wait 1");
             Assert.IsType<SelectUtinekoState>(Play.Find<MainSceneManager>()._nowState);
-            Assert.Equal(2, Object.FindObjectsOfType<UtinekoButton>().Length);
-            Assert.Equal("タマ", UtinekoManager.Instance.GetUtinekoData(1)._name);
+            Assert.Single(Object.FindObjectsOfType<UtinekoButton>());
+            Assert.Equal("タマ", UtinekoManager.Instance.GetUtinekoData(0)._name);
             Assert.DoesNotContain("exception", play.Output);
         }
     }

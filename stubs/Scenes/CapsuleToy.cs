@@ -20,8 +20,8 @@ namespace Scenes
             Text("Text", banner, "年末年始イベント開催中！");
             // イベントの着せ替えの紹介: 名前, 絵, 能力 (着せ替えのデータを持つ子から)
             var info = UI("EventEquipInfo", banner);
-            var equip = Obj("kanpa001", info);
-            Add<EquipmentData>(equip, "equipName", "はっぴ", "id", NekoData.NekoId.ID_KANPACHI, "localKey", "001", "strRunSprite", "kanpa001_run", "loadAssetBundleName", "kanpa");
+            var equip = Obj("lucy001", info);
+            Add<EquipmentData>(equip, "equipName", "はっぴ", "id", NekoData.NekoId.ID_LU_AND_CY, "localKey", "001", "strRunSprite", "lucy001_run", "loadAssetBundleName", "lucy");
             Add<ScoreUp>(equip, "scoreUpDefaultClear", 102f, "scoreUpClear", 1f);
             Add<EventEquipInfoObj>(info, "EquipDataObj", equip, "EquipNameText", Text("Name", info, ""), "EquipImage", Add<Image>(UI("Image", info)),
                 "EquipParamText", Text("Param", info, ""));
@@ -60,16 +60,18 @@ namespace Scenes
             normal.lineUp.onClick.AddListener(manager.OpenNormalGatyaPanel);
             rare.lineUp.onClick.AddListener(manager.OpenRareGatyaPanel);
 
-            // イベント: 期間とカプセルの中身 (通常の着せ替えとイベントの着せ替えが半々)
+            // イベント: 期間とカプセルの中身. ラインナップは台に 1 つなので, 中身はそこに並ぶ着せ替え
+            // (通常の着せ替えとイベントの着せ替えが半々. イベントの着せ替えはバナーで紹介する)
             var eventObj = Obj("EventManager");
             Add<EventManager>(eventObj, "contentType", NEvent.EventContentType.CONTENT_CAPSULE, "startDate", "2026/12/01 00:00:00", "endDate", "2027/01/16 00:00:00",
                 "eventCapsuleData", new[]
                 {
                     Lottery(eventObj, "EventNormalCapsule", "EventNormalCapsuleTable", new float[] { 80, 20 }, new int[0],
-                        Table(RARITY.RARITY_ONE, new[] { "tama001", "miko001" }, new[] { "kanpa001", "una001" }),
-                        Table(RARITY.RARITY_TWO, new[] { "tama101" }, new[] { "kanpa101" })),
-                    Lottery(eventObj, "EventRareCapsule", "EventRareCapsuleTable", new float[] { 80, 20 }, new[] { 1 },
-                        Table(RARITY.RARITY_TWO, new[] { "tora101" }, new[] { "titi101", "bube101" }),
+                        Table(RARITY.RARITY_ONE, new[] { "tama001", "miko001" }, new[] { "lucy001" }),
+                        Table(RARITY.RARITY_TWO, new[] { "tama101" }, new[] { "miko101" })),
+                    Lottery(eventObj, "EventRareCapsule", "EventRareCapsuleTable", new float[] { 70, 25, 5 }, new[] { 2 },
+                        Table(RARITY.RARITY_TWO, new[] { "tora101" }, new[] { "mona101" }),
+                        Table(RARITY.RARITY_THREE, new[] { "tama201" }),
                         Table(RARITY.RARITY_FOUR, new[] { "tama301" })),
                 });
         }

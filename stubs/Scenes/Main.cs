@@ -37,7 +37,7 @@ namespace Scenes
             Text("Text", Add<FishGauge>(UI("FishGauge", canvas)).gameObject, "");
             Text("Text", Add<DonyatsubouGauge>(UI("DonyatsubouGauge", canvas)).gameObject, "");
             var stamina = UI("StaminaGauge", canvas);
-            for (int i = 0; i < 5; i++) Add<Image>(UI("Heart" + i, stamina));
+            for (int i = 0; i < 5; i++) Add<Image>(UI("Heart" + i, stamina), "sprite", Sprite.Placeholder("main_heart"));
             Text("Time", stamina, "");
             Add<StaminaGauge>(stamina);
             var best = Button("BestScoreButton", canvas, null);
@@ -52,7 +52,6 @@ namespace Scenes
 
             // ウチネコの家への入口 (ウチネコがいなければお知らせ) と, ほかのシーンへのボタン
             var house = Button("UtinekoHouseButton", canvas, null);
-            Add<OpenPanelButton>(house.gameObject, "nextMakePanelPrefab", Prefab("NoUtinekoNotice", p => Text("Message", p, "ウチネコがいません")));
             SceneButton("GalleryButton", canvas, "Gallery");
 
             // お店とウチネコの家のパネル (番号はフッターの画像の番号, 7 はウチネコのパネル, 8 はネコの着せ替えのパネル)
@@ -64,7 +63,10 @@ namespace Scenes
             HousePanels(canvas, panels);
             NekoPanel(panels[0].gameObject);
             var explanation = ItemPanel(panels[1].gameObject);
-            SceneButton("RunButton", canvas, "FreeRun");
+            // 家から走る: 着ている服の能力を持たせてから FreeRun へ
+            var run = Button("RunButton", canvas, null);
+            run.onClick.AddListener(Add<MainButton>(run.gameObject).SetNekoParamFlag);
+            run.onClick.AddListener(Add<MoveSceneButton>(run.gameObject, "fadeTime", 0.3f, "moveSceenName", "FreeRun").MoveScene);
 
             // フッター: 切替の演出のイベントが MainSceneManager のパネルを動かす
             var footer = Canvas("FooterCanvas");
@@ -86,6 +88,12 @@ namespace Scenes
 
             var move = Add<MoveUtinekoPanel>(Obj("MoveUtinekoPanel"), "_moveSelectUtinekoButton", house, "_moveUtinekoMakeSceneButton", small);
             house.onClick.AddListener(move.MoveUtinekoState);
+            // ウチネコがいないお知らせ: 作るボタンは部屋の空きを確かめて, フッターのボタンから作るシーンへ
+            Add<OpenPanelButton>(house.gameObject, "nextMakePanelPrefab", Prefab("NoUtinekoNotice", p =>
+            {
+                Text("Message", p, "ウチネコがいません");
+                Button("MakeButton", p, move.MoveUtinekoMakeScene);
+            }));
             Add<MainSceneManager>(Obj("MainSceneManager"), "leftTopButton", leftTop, "_rightBottomBigButton", big, "rightBottomSmallButton", small,
                 "_modeChangeAnimator", change, "_panelAnimator", panels);
             Add<RunReadyManager>(Obj("RunReadyManager"), "defaultItemExplanation", Sprite.Placeholder("item_explanation_default"), "_explanationImage", explanation);
