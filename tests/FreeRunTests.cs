@@ -6,10 +6,10 @@ using NSkillAndParameter;
 
 public class FreeRunTests
 {
-    // Main から FreeRun へ (服の能力と, アイテムで付く能力は param で決める). カウントが終わるまで進める
-    static Play ToRun(Action<NekoParameter> param = null)
+    // Main から FreeRun へ (玉之丞の服 outfit があれば 1 つ持って着る. アイテムで付く能力は param で決める). カウントが終わるまで進める
+    static Play ToRun(Action<NekoParameter> param = null, string outfit = null)
     {
-        var play = Play.ToMain();
+        var play = Play.ToMain(s => { if (outfit != null) { s.SetInt("Neko[0]" + outfit.Substring(4), 1); PlayerPrefs.SetString("Equip0", outfit); } });
         UnityEngine.Random.InitState(1);
         EquipmentManager.instance.ConvertNekoParamEquipment(EquipmentDataManager.Instance.GetNowEquipmentData().gameObject);
         if (param != null) param(EquipmentManager.instance.NekoParam);
@@ -146,18 +146,17 @@ public class FreeRunTests
             Until(play, () => Neko.life == 1, 3f);
             Assert.NotNull(GameObject.Find("TamanojouVer4/Pinch"));
         }
-        // 守りのアイテム (パーフェクトガード 1 回) と, 確率で守る服
-        using (var play = ToRun(p =>
+        // よろい: 1 回は必ず守り (パーフェクトガード), その後は確率で守る
+        using (var play = ToRun(null, "tama301"))
         {
-            p.SetParamValue(PARAMETER_LIST.PARAM_PERFECT_GUARD, 1f);
-            p.SetParamValue(PARAMETER_LIST.PARAM_PROBABILITY_GUARD, 100f);
-        }))
-        {
+            Assert.Equal(1f, EquipmentManager.instance.NekoParam.GetParamValue(PARAMETER_LIST.PARAM_PERFECT_GUARD));
             Scenes.Build.Set(RunGameManager.instance.kawarabanMaker, "makePercent", 100f);
             RunGameManager.instance.kawarabanMaker.TutorialKawarabanMake(0);
             play.Run("wait 2");
             Assert.Equal(1, Count(play, "sound: 09_guard"));
             Assert.Equal(0f, EquipmentManager.instance.NekoParam.GetParamValue(PARAMETER_LIST.PARAM_PERFECT_GUARD));
+            // 確率は 30 ％: この種なら次の当たりは守る
+            UnityEngine.Random.InitState(3);
             play.Run("wait 2.5");
             Assert.Equal(2, Count(play, "sound: 09_guard"));
             Assert.Equal(3, Neko.life);
@@ -171,7 +170,7 @@ public class FreeRunTests
             Assert.Equal(0, Count(play, "sound: 08_kawaraban_hit"));
         }
         // 水切りの服なら水に落ちても 1 つ減るだけで跳ね上がる
-        using (var play = ToRun(p => p.SetValidStateSkill(SKILL_LIST.SKILL_MIZUKIRI, true)))
+        using (var play = ToRun(null, "tama201"))
         {
             AutoRun(play, 6f);
             Assert.Equal(2, Neko.life);

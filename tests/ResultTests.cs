@@ -13,7 +13,6 @@ public class ResultTests
         play = play == null ? Play.ToMain() : play.UntilScene("Main").Run("wait 1");
         UnityEngine.Random.InitState(1);
         play.Run("click Canvas/RunButton").UntilScene("FreeRun");
-        EquipmentManager.instance.ConvertNekoParamEquipment(EquipmentDataManager.Instance.GetNowEquipmentData().gameObject);
         if (param != null) param(EquipmentManager.instance.NekoParam);
         return Until(play, () => RunGameManager.instance.state == RunGameManager.STATE.PLAY, 6f);
     }
@@ -153,12 +152,9 @@ public class ResultTests
     [Fact]
     public void ResultCountsUpTheBonusesAndANewHighScoreIsSavedWithTheCatAndOutfit()
     {
-        using (var play = ToResult(p =>
-        {
-            p.SetParamValue(PARAMETER_LIST.PARAM_SCORE_UP, 150f);
-            p.SetParamValue(PARAMETER_LIST.PARAM_DISTANCE_SCORE_UP, 10f);
-            RunReadyManager.Instance.SetItemUse((int)ItemData.ITEM_KIND.ITEM_GUARD, true);
-        }))
+        // はっぴ (点数 102 ％, 距離の 10 ％) を着て走る
+        using (var play = ToResult(p => RunReadyManager.Instance.SetItemUse((int)ItemData.ITEM_KIND.ITEM_GUARD, true),
+            Play.ToMain(s => { s.SetInt("Neko[0]001", 1); PlayerPrefs.SetString("Equip0", "tama001"); })))
         {
             var player = PlayerDataManager.Instance;
             int plays = player.GetUseCountNeko(player.nekoId), daily = DailyMissionManager.instance.runDistance, fishes = FishManager.Instance.fishCount;
@@ -167,9 +163,9 @@ public class ResultTests
             // 距離が 1 ずつ数え上がる
             play.Run("wait 0.3");
             Assert.InRange(int.Parse(Shown(play, "ResultCanvas/Distance")), 10, distance - 1);
-            // (点数 + 距離の 10 %) × 150 %. 点数のボーナスはその増えた分
+            // (点数 + 距離の 10 %) × 102 %. 点数のボーナスはその増えた分
             int bonus = distance / 10;
-            int final = (int)((216 + bonus) * 1.5f);
+            int final = (int)((216 + bonus) * 1.02f);
             CountedUp(play);
             Assert.Equal(distance.ToString(), Shown(play, "ResultCanvas/Distance"));
             Assert.Equal("8", Shown(play, "ResultCanvas/Fish"));
@@ -191,7 +187,8 @@ public class ResultTests
             play.Run("wait 0.5", "click ResultCanvas/WhiteImage/HiScoreReturnButton");
             Assert.Null(GameObject.Find("ResultCanvas/WhiteImage"));
 
-            // 次のラン (服の能力なし) は低いので普通の板のまま
+            // 次のラン (はだかで服の能力なし) は低いので普通の板のまま
+            player.SetSelectEquipKey("tama000");
             ToResult(null, play.Run("click ResultCanvas/NextButton"));
             CountedUp(play);
             Assert.Equal("216", Shown(play, "ResultCanvas/Score"));

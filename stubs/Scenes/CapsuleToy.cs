@@ -23,6 +23,7 @@ namespace Scenes
             var equip = Obj("lucy001", info);
             Add<EquipmentData>(equip, "equipName", "はっぴ", "id", NekoData.NekoId.ID_LU_AND_CY, "localKey", "001", "strRunSprite", "lucy001_run", "loadAssetBundleName", "lucy");
             Add<ScoreUp>(equip, "scoreUpDefaultClear", 102f, "scoreUpClear", 1f);
+            Add<ScoreUpByJump>(equip, "defaultLimitBonus", 50f, "limitBonus", 5f);
             Add<EventEquipInfoObj>(info, "EquipDataObj", equip, "EquipNameText", Text("Name", info, ""), "EquipImage", Add<Image>(UI("Image", info)),
                 "EquipParamText", Text("Param", info, ""));
 

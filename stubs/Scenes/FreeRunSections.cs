@@ -161,7 +161,7 @@ namespace Scenes
             Add<Rigidbody2D>(go, "gravityScale", gravity);
             Add<BoxCollider2D>(go, "isTrigger", true, "size", new Vector2(0.6f, 0.6f));
             Add<StageObject>(go, "addSpeed", speed);
-            Add<Kawaraban>(go, "moveState", move);
+            Add<Kawaraban>(go, "moveState", move, "DecreaseAmount", 70f);
             return go;
         }
     }

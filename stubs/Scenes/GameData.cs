@@ -110,8 +110,36 @@ namespace Scenes
                     break;
                 case "301":
                     Build.Add<GroupBonus>(go, "scoreUpDefaultSnackPerfect", 120f, "scoreUpSnackPerfect", 5f);
-                    Build.Add<PerfectGuard>(go, "GutsDefaultCount", 1f, "AddGutsCount", 0f);
+                    // 回数は 100 で 1 回 (PerfectGuard が 100 で割る)
+                    Build.Add<PerfectGuard>(go, "GutsDefaultCount", 100f, "AddGutsCount", 0f);
                     Build.Add<Glide>(go);
+                    break;
+            }
+            // ほかの能力とスキルは持てる服 (カプセルの服) のどれかに. 割合は ％ (ジャンプは 1 回の点の上限)
+            switch (key)
+            {
+                case "tama001":
+                    Build.Add<DistanceScoreUp>(go, "scoreUpDefaultClear", 10f, "scoreUpClear", 1f);
+                    break;
+                case "lucy001":
+                    Build.Add<ScoreUpByJump>(go, "defaultLimitBonus", 50f, "limitBonus", 5f);
+                    break;
+                case "miko101":
+                    Build.Add<KawaraProbabilityShot>(go, "rateUpDefaultShot", 5f, "rateUpShot", 1f);
+                    Build.Add<KawaraMoveDown>(go);
+                    break;
+                case "tora101":
+                    Build.Add<NekoSpeedUp>(go);
+                    Build.Add<UnderDash>(go);
+                    break;
+                case "mona101":
+                    Build.Add<SuperGlide>(go);
+                    break;
+                case "tama201":
+                    Build.Add<Mizukiri>(go);
+                    break;
+                case "tama301":
+                    Build.Add<ProbabilityGuard>(go, "GutsDefaultProbability", 30f, "AddGutsProbability", 0f);
                     break;
             }
         }
