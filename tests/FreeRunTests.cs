@@ -9,7 +9,7 @@ public class FreeRunTests
     // Main から FreeRun へ (玉之丞の服 outfit があれば 1 つ持って着る. アイテムで付く能力は param で決める). カウントが終わるまで進める
     static Play ToRun(Action<NekoParameter> param = null, string outfit = null)
     {
-        var play = Play.ToMain(s => { if (outfit != null) { s.SetInt("Neko[0]" + outfit.Substring(4), 1); PlayerPrefs.SetString("Equip0", outfit); } });
+        var play = Play.ToMain(s => { if (outfit != null) Play.WearTamaOutfit(s, outfit); });
         UnityEngine.Random.InitState(1);
         EquipmentManager.instance.ConvertNekoParamEquipment(EquipmentDataManager.Instance.GetNowEquipmentData().gameObject);
         if (param != null) param(EquipmentManager.instance.NekoParam);

@@ -74,6 +74,13 @@ public sealed class Play : IDisposable
         PlayerPrefs.SetString("utinekoSe0", "mew02");
     }
 
+    // 玉之丞の服 (outfit は "tama001" など) を 1 つ持って着ている保存
+    public static void WearTamaOutfit(SaveManager s, string outfit)
+    {
+        s.SetInt("Neko[0]" + outfit.Substring(4), 1);
+        PlayerPrefs.SetString("Equip0", outfit);
+    }
+
     public static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
     public static GameObject Obj(string path) { return GameObject.Find(path); }
     public static string Text(string path) { return Obj(path).GetComponent<UnityEngine.UI.Text>().text; }

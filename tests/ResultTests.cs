@@ -154,7 +154,7 @@ public class ResultTests
     {
         // はっぴ (点数 102 ％, 距離の 10 ％) を着て走る
         using (var play = ToResult(p => RunReadyManager.Instance.SetItemUse((int)ItemData.ITEM_KIND.ITEM_GUARD, true),
-            Play.ToMain(s => { s.SetInt("Neko[0]001", 1); PlayerPrefs.SetString("Equip0", "tama001"); })))
+            Play.ToMain(s => Play.WearTamaOutfit(s, "tama001"))))
         {
             var player = PlayerDataManager.Instance;
             int plays = player.GetUseCountNeko(player.nekoId), daily = DailyMissionManager.instance.runDistance, fishes = FishManager.Instance.fishCount;

@@ -64,9 +64,8 @@ namespace Scenes
             NekoPanel(panels[0].gameObject);
             var explanation = ItemPanel(panels[1].gameObject);
             // 家から走る: 着ている服の能力を持たせてから FreeRun へ
-            var run = Button("RunButton", canvas, null);
+            var run = SceneButton("RunButton", canvas, "FreeRun");
             run.onClick.AddListener(Add<MainButton>(run.gameObject).SetNekoParamFlag);
-            run.onClick.AddListener(Add<MoveSceneButton>(run.gameObject, "fadeTime", 0.3f, "moveSceenName", "FreeRun").MoveScene);
 
             // フッター: 切替の演出のイベントが MainSceneManager のパネルを動かす
             var footer = Canvas("FooterCanvas");
@@ -126,10 +125,11 @@ namespace Scenes
         static partial void PresentPanel(GameObject panel);
         static partial void PanelPrefabs(PanelManager panelManager);
 
-        static void SceneButton(string name, GameObject parent, string scene)
+        static Button SceneButton(string name, GameObject parent, string scene)
         {
             var b = Button(name, parent, null);
             b.onClick.AddListener(Add<MoveSceneButton>(b.gameObject, "fadeTime", 0.3f, "moveSceenName", scene).MoveScene);
+            return b;
         }
 
 
