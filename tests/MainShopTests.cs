@@ -83,6 +83,17 @@ public class MainShopTests
             GameManager.instance.LoadScene("Main", 0.3f);
             play.Run("wait 1");
             Assert.Equal("tama101_main", GameObject.Find("Canvas/MainNeko").GetComponent<Animator>().runtimeAnimatorController.name);
+
+            // 次のページ (近日公開のボタンがある) で選び, 選び直す: 選んだ服だけが押せなくなる
+            const string debug = "PanelCanvas/DebugPanel(Clone)/";
+            play.Run("click Canvas/MenuButton", "wait 1", "click MenuCanvas/EtcMenu/DebugButton", "wait 1", "click " + debug + "SetEquipmentButton", "click " + debug + "CloseButton",
+                "click MenuCanvas/EtcMenu/CloseButton", "wait 1", "click " + NekoButtons, "click Canvas/EquipmentPanel/EquipArrows/NextButton", "wait 0.5",
+                "click " + EquipButtons, "click " + EquipButtons + "#2", "click " + EquipButtons);
+            Assert.Equal("gallery_bt_on", ButtonAt(EquipButtons, 1).GetComponent<Image>().sprite.name);
+            Assert.False(ButtonAt(EquipButtons, 1).enabled);
+            Assert.True(ButtonAt(EquipButtons, 2).enabled && ButtonAt(EquipButtons, 2).interactable);
+            play.Run("click FooterCanvas/RightBottomBigButton");
+            Assert.Equal("tama301", PlayerPrefs.GetString("Equip0"));
             Assert.DoesNotContain("exception", play.Output);
         }
     }
