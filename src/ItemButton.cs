@@ -114,7 +114,8 @@ public class ItemButton : MonoBehaviour {
 	public void BackItem()
 	{
 		itemData.BackItem();
-		runReadyManager.SetItemUse((int)kind, false);
+		//生成されたばかりのボタン (Start 前) からも呼ばれるので Instance を使う
+		RunReadyManager.Instance.SetItemUse((int)kind, false);
 		Debug.Log(kind + "将被取消");
 	}
 

@@ -126,6 +126,14 @@ public class MainShopTests
             play.Run("click " + ItemButtons + "#2", "click " + ItemButtons + "#7", "wait 0.1");
             Assert.Equal(500, RunReadyManager.Instance.totalItemPrice);
             Assert.NotNull(GameObject.Find("NoticeCanvas/FishEmptyPanel(Clone)"));
+
+            // 服にスキルの無いミコガミでジャンプ力を選び, スキルのある服の玉之丞に戻ってパネルを開くと, アイテムは戻る
+            play.Run("click FooterCanvas/LeftTopButton", "click FooterCanvas/LeftTopButton", "wait 0.3", "click " + NekoButtons + "#2", "wait 0.3",
+                "click FooterCanvas/LeftTopButton", "wait 0.3", "click " + ItemButtons + "#1", "wait 0.1");
+            Assert.Equal(800, RunReadyManager.Instance.totalItemPrice);
+            play.Run("click FooterCanvas/LeftTopButton", "wait 0.3", "click " + NekoButtons, "wait 0.3", "click FooterCanvas/LeftTopButton", "wait 0.3");
+            Assert.Equal(500, RunReadyManager.Instance.totalItemPrice);
+            Assert.False(ItemDataManager.Instance.GetItemData(ItemData.ITEM_KIND.ITEM_JUMP_UP).IsUse);
             Assert.DoesNotContain("exception", play.Output);
         }
     }
