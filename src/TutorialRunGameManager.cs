@@ -132,16 +132,14 @@ public class TutorialRunGameManager : MonoBehaviour
         get { return _instance; }
     }
     /// <summary>
-    /// Keeps the first instance across scene loads with DontDestroyOnLoad and destroys any later
-    /// copy, so the static instance refers to the first one.
+    /// Belongs to its scene and goes with it when the next scene loads; a second copy in the
+    /// same scene is destroyed, so the static instance refers to the first one.
     /// </summary>
     void Awake()
     {
         if (_instance == null)
         {
             _instance = this;
-
-            DontDestroyOnLoad(this.gameObject);
         }
         else
         {

@@ -157,6 +157,8 @@ public class TutorialTests
             Assert.Equal(new[] { "Caution", "Start", "Init", "Opening", "TutorialRun", "Main", "LoginBonus", "Main" }, scenes);
             Assert.Null(GameObject.Find("TutorialCanvas"));
             Assert.Equal(1, PlayerDataManager.Instance.countContinueLogin);
+            // 練習の走りの管理はそのシーンと一緒に消える
+            Assert.Null(Play.Find<TutorialRunGameManager>());
 
             // 最初のフリーランは自分のステージ管理で走る (練習のものは残らない)
             play.Run("click Canvas/RunButton").UntilScene("FreeRun").Run("wait 5");
