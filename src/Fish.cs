@@ -82,8 +82,8 @@ public class Fish : MonoBehaviour {
             }
 		}
 
-		//プレイヤーに当たったとき
-		if (coll.tag == "Player" )
+		//プレイヤーに当たったとき (サブネコは魚を取らないので当たりにしない)
+		if (coll.tag == "Player" && coll.GetComponent<Neko>().category != Neko.CATEGORY.SUB)
         {
 			//当たった判定があったら はじく
 			if (hit) {

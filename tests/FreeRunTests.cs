@@ -126,6 +126,15 @@ public class FreeRunTests
             Assert.Equal(13, ScoreManager.instance.BlueFishGetNum);
             Assert.Equal(19, ScoreManager.instance.GetFishLastScore());
         }
+        // 乗り物の服: 前を走るサブの猫が先に触れた魚も, 猫が取る
+        using (var play = ToRun(p => Scenes.Build.Set(EquipmentDataManager.Instance.GetNowEquipmentData(), "strAnimatorRunSub", "tama000_anim")))
+        {
+            var sub = GameObject.Find("TamanojouVer4Sub").GetComponent<Neko>();
+            Scenes.Build.Set(sub, "defaultBasePosition", -1.5f);
+            sub.basePosition = -1.5f;
+            play.Run("wait 2.5");
+            Assert.Equal(8, ScoreManager.instance.BlueFishGetNum);
+        }
     }
 
     [Fact]
