@@ -110,7 +110,7 @@ public class SectionFactory : MonoBehaviour
             case SECTION_MAKE_MODE.NORMAL:
                 if (!(IsStartSection()))
                 {
-                    count = Random.Range(oneModeSectionEndNum * modeEndNum, (oneModeSectionEndNum * modeEndNum) + (oneModeSectionEndNum - 1));
+                    count = Random.Range(oneModeSectionEndNum * modeEndNum, (oneModeSectionEndNum * modeEndNum) + oneModeSectionEndNum);
 
                     GameManager.instance.LoadSceneAddAsync(sectionNameList[count]);
                 }
@@ -121,7 +121,7 @@ public class SectionFactory : MonoBehaviour
 
                 if (rdcheck <= 0.5f)
                 {
-                    count = Random.Range(oneModeSectionEndNum * modeEndNum, (oneModeSectionEndNum * modeEndNum) + (oneModeSectionEndNum - 1));
+                    count = Random.Range(oneModeSectionEndNum * modeEndNum, (oneModeSectionEndNum * modeEndNum) + oneModeSectionEndNum);
                     GameManager.instance.LoadSceneAddAsync(sectionNameList[count]);
                 }
 
@@ -147,7 +147,7 @@ public class SectionFactory : MonoBehaviour
 
         if (isStarter = stageManager.sectionEndNum < 5)
         {
-            int num = Random.Range(0, (oneModeSectionEndNum / 4) - 1);
+            int num = Random.Range(0, oneModeSectionEndNum / 4);
 
             GameManager.instance.LoadSceneAddAsync(sectionNameList[num]);
         }
@@ -197,7 +197,7 @@ public class SectionFactory : MonoBehaviour
     {
         Debug.Log("（任务）追加新关卡");
 
-        GameManager.instance.LoadSceneAddAsync("Section" + sectionNameList[stageManager.sectionEndNum]);
+        GameManager.instance.LoadSceneAddAsync(sectionNameList[stageManager.sectionEndNum]);
     }
 
     private bool RainbowSectionCheck(int SectionEndNum)

@@ -229,6 +229,11 @@ public class FreeRunTests
             play.Run("show");
             Assert.Contains("500m", play.Output.Split('\n').Last(l => l.StartsWith("  number ArriveDistanceCanvas(Clone)")));
             Assert.Equal(3, Neko.life);
+            // 任務のセクションも名前のまま読み込む
+            int at = play.Output.Length;
+            Play.Find<SectionFactory>().LoadMissionSection();
+            play.Run("wait 0.1");
+            Assert.Matches("scene: Section0[123] \\(additive\\)", play.Output.Substring(at));
             Assert.DoesNotContain("exception", play.Output);
         }
     }
