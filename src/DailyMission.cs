@@ -111,9 +111,9 @@ public class DailyMissionFactory : MonoBehaviour
     {
         missionCount = count;
 
-        // ID一覧作成
+        // ID一覧作成 (用意されたミッション全部から選ぶ)
         missionId = new List<int>();
-        for(int i=0; i<missionCount; i++)
+        for(int i=0; i<missionData.Length; i++)
         {
             int tempInt = i;
             missionId.Add(tempInt);
