@@ -212,7 +212,7 @@ public class ResultManager : MonoBehaviour {
             }
 			
             // 最終的なスコアを渡す
-            _score = (int)fScore;
+            _score = (long)fScore;
             // スコアがMAXを超えないように制御
             if (score >= RESULT_SCORE_MAX)
             {
@@ -460,8 +460,8 @@ public class ResultManager : MonoBehaviour {
     /// <param name="lastNum">动画结束时显示的值.<param>
     void CountUpEnd(MODE changeMode, int moveNum, int lastNum)
     {
-        //动画完成后加载数字
-        if (moveNum >= lastNum)
+        //动画完成后加载数字 (MoveNumUp 数到负数的绝对值)
+        if (moveNum >= Mathf.Abs(lastNum))
         {
             moveNum = lastNum;
 

@@ -197,6 +197,12 @@ public class ResultTests
             Assert.NotNull(GameObject.Find("ResultCanvas/DefaultPlate"));
             Assert.Equal(final, player.hiScore);
             Assert.Equal(plays + 2, player.GetUseCountNeko(player.nekoId));
+
+            // 点数の下がる能力 (50 ％) なら, 減った分を最後まで数えて "−" を付ける
+            ToResult(p => p.SetParamValue(PARAMETER_LIST.PARAM_SCORE_UP, 50f), play.Run("click ResultCanvas/NextButton"));
+            CountedUp(play);
+            Assert.Equal("-108", Shown(play, "ResultCanvas/ScoreBonus"));
+            Assert.Equal("108", Shown(play, "ResultCanvas/Score"));
             play.Run("click ResultCanvas/NextButton").UntilScene("Main");
             Assert.DoesNotContain("exception", play.Output);
         }
