@@ -35,6 +35,9 @@ public class GroundIconFactory : MonoBehaviour {
 			viewportPosition.y = Mathf.Clamp01(viewportPosition.y);
 			
 			RectTransform rectTransform = icon.GetComponent<RectTransform>();
+			rectTransform.anchoredPosition = new Vector2(
+				Mathf.Lerp(canvasRect.xMin, canvasRect.xMax, viewportPosition.x),
+				Mathf.Lerp(canvasRect.yMin, canvasRect.yMax, viewportPosition.y));
         }
 	}
 

@@ -89,12 +89,12 @@ public abstract class MakeNumModule : MonoBehaviour
 
 	protected virtual IEnumerator FadeInSprite()
 	{
-		for (float i = 0; i <= 1; i += 0.1f)
+		for (int i = 0; i <= 10; i++)
 		{
 			foreach (SpriteRenderer sr in renderers)
 			{
 				Color newCol = sr.material.color;
-				newCol.a = i;
+				newCol.a = i * 0.1f;
 				sr.material.color = newCol;
 			}
 			yield return null;
