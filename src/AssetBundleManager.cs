@@ -54,8 +54,8 @@ public class AssetBundleManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Error entries are added in CheckDownloading and never removed in this class, so once this
-	/// turns true it stays true.
+	/// Error entries are added in CheckDownloading and removed only when the same bundle is
+	/// downloaded again, so this stays true until then.
 	/// </summary>
 	public bool isDownloadError
 	{
@@ -154,7 +154,8 @@ public class AssetBundleManager : MonoBehaviour
 		}
 		// Only bundles that went through DownloadDependencies with a non-empty list have an entry
 		// here. The loop logs a failed dependency and stops early at the first missing one, and
-		// the bundle found above is still what comes back.
+		// the bundle found above is still what comes back, unless that dependency is still
+		// downloading: then null comes back, as for a pending bundle.
 		string[] array = null;
 		if (!this.dependencies.TryGetValue(assetBundleName, out array))
 		{
@@ -171,6 +172,11 @@ public class AssetBundleManager : MonoBehaviour
 			this.downloadedAssetBundleDic.TryGetValue(key, out downloadedAssetBundle);
 			if (downloadedAssetBundle == null)
 			{
+				//依存ファイルがダウンロード中なら, まだ読み込ませない
+				if (this.downloadingWWWDic.ContainsKey(key))
+				{
+					return null;
+				}
 				return result;
 			}
 		}
@@ -231,6 +237,8 @@ public class AssetBundleManager : MonoBehaviour
 		}
 		// A newly pending entry returns false so that the caller goes on to fetch dependencies.
 		// CheckDownloading removes the entry again once it settles.
+		//ダウンロードし直すので前回の失敗の記録は消す
+		this.downloadingErrorDic.Remove(assetBundleName);
 		this.downloadingWWWDic.Add(assetBundleName, www);
 		return false;
 	}
@@ -336,10 +344,14 @@ public class AssetBundleManager : MonoBehaviour
 	// Token: 0x06000010 RID: 16 RVA: 0x000026FD File Offset: 0x000008FD
 	public void UnloadAssetBundleAndDependence(string assetBundleName)
 	{
-		// Releases one reference on the bundle and one on each of its listed dependencies, then
-		// drops its dependency list.
+		// Releases one reference on the bundle. Once the bundle itself is unloaded, it releases one
+		// on each of its listed dependencies too, then drops its dependency list.
 		this.UnloadAssetBundle(assetBundleName);
-		this.UnloadDependencies(assetBundleName);
+		//まだ使われている間は依存ファイルも残す
+		if (!this.downloadedAssetBundleDic.ContainsKey(assetBundleName))
+		{
+			this.UnloadDependencies(assetBundleName);
+		}
 	}
 
 	// Token: 0x06000011 RID: 17 RVA: 0x00002710 File Offset: 0x00000910

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -75,5 +77,36 @@ public class StartTests
             Assert.Equal(2, Regex.Matches(play.Output, "music下载成功").Count);
             Assert.True(Button("StartButton").interactable);
         }
+    }
+
+    [Fact]
+    public void AFailedBundleShowsTheErrorAndCacheClearDownloadsItAgain()
+    {
+        // "hoi" の無いサーバー
+        string stubs = new Uri(GameHost.DefaultServerUrl()).LocalPath, server = Path.Combine(Path.GetTempPath(), "game-test-server-" + Guid.NewGuid().ToString("N"));
+        foreach (var f in Directory.GetFiles(stubs, "*", SearchOption.AllDirectories).Where(f => Path.GetFileName(f) != "hoi"))
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(server + f.Substring(stubs.Length - 1)));
+            File.Copy(f, server + f.Substring(stubs.Length - 1));
+        }
+        try
+        {
+            using (var play = new Play(new Uri(server + "/").AbsoluteUri).UntilScene("Start").Run("wait 1"))
+            {
+                Assert.NotNull(GameObject.Find("ErrorCanvas(Clone)"));
+                Assert.False(AssetBundleManager.instance.IsDownloaded("hoi"));
+                // やり直してもまた失敗する: エラーを出し, ほかのバンドルは揃ってボタンが押せる
+                play.Run("click Canvas/CacheClearButton").UntilScene("Caution").UntilScene("Start").Run("wait 1");
+                Assert.NotNull(GameObject.Find("ErrorCanvas(Clone)"));
+                Assert.True(Button("StartButton").interactable);
+                // サーバーが直ればやり直しで揃う
+                File.Copy(Path.Combine(stubs, "Android", "hoi"), Path.Combine(server, "Android", "hoi"));
+                play.Run("click Canvas/CacheClearButton").UntilScene("Caution").UntilScene("Start").Run("wait 1");
+                Assert.True(AssetBundleManager.instance.IsDownloaded("hoi"));
+                Assert.Null(GameObject.Find("ErrorCanvas(Clone)"));
+                Assert.DoesNotContain("exception", play.Output);
+            }
+        }
+        finally { Directory.Delete(server, true); }
     }
 }
