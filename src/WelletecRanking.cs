@@ -32,6 +32,11 @@ public class WelletecRanking : MonoBehaviour
     {
         SingletonMono<Welletec8Sever>.Instance.LoadData(delegate (string o)
         {
+            // 通信に失敗したときは JSON でなく "fail" が来る
+            if (o == "fail")
+            {
+                return;
+            }
             RankingDataP r = JsonUtility.FromJson<RankingDataP>(o);
             if(r == null)
             {
