@@ -90,7 +90,7 @@ public class SNSRankng : MonoBehaviour {
                 }
                 Debug.Log(Mathf.CeilToInt(www.progress * 100));
 
-                yield return www;
+                yield return null;
             }
 
             if (!string.IsNullOrEmpty(www.error))
@@ -188,7 +188,7 @@ public class SNSRankng : MonoBehaviour {
                 }
                 Debug.Log(Mathf.CeilToInt(www.progress * 100));
 
-                yield return www;
+                yield return null;
             }
 
             if (!string.IsNullOrEmpty(www.error))

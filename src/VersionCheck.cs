@@ -69,7 +69,7 @@ public class VersionCheck : MonoBehaviour
 
                 Debug.Log(Mathf.CeilToInt(www.progress * 100f));
 
-                yield return www;
+                yield return null;
             }
 
             //エラーが起きていたら
