@@ -44,6 +44,8 @@ public class ApplicationData
         }
         else
         {
+            //保存されている前回起動日を読む
+            prevStartUpDate = System.DateTime.Parse(prevStartUpDateString);
             //今回起動日は現在の日時
             PlayerPrefs.SetString(PREV_START_UP_KEY, System.DateTime.Now.ToString());
         }

@@ -118,13 +118,19 @@ public class AudioManager : MonoBehaviour
 	/// <param name="isLoop">是否循环</param>  
 	public void PlaySE (string name, bool isLoop = false)  
 	{  
-		AudioSource audioSource = audioDicSE [name]; 
+		AudioSource audioSource = null;
+		audioDicSE.TryGetValue (name, out audioSource);
 		if(audioSource == null){
 			Debug.LogError (name + "没有了");
 			return;
 		}
 
 		audioSource.loop = isLoop;
+		// ワンショットはループしないので, ループするときはソースで鳴らす
+		if (isLoop) {
+			audioSource.Play ();
+			return;
+		}
 		// PlayOneShot lets the same effect overlap itself when it is triggered again before it
 		// ends.
 		audioSource.PlayOneShot (audioSource.clip, 1);  
@@ -137,7 +143,8 @@ public class AudioManager : MonoBehaviour
 	/// <param name="isLoop">是否循环 </param>  
 	public void PlayBGM (string name, bool isLoop)  
 	{  
-		AudioSource audioSource = audioDicBGM [name];
+		AudioSource audioSource = null;
+		audioDicBGM.TryGetValue (name, out audioSource);
 		if(audioSource == null){
 			Debug.LogError (name + "没有了");
 			return;
@@ -154,7 +161,8 @@ public class AudioManager : MonoBehaviour
 	public bool IsPlayingBGM (string name)  
 	{  
 		bool isPlaying = false;
-		AudioSource audioSource = audioDicBGM [name];
+		AudioSource audioSource = null;
+		audioDicBGM.TryGetValue (name, out audioSource);
 		if(audioSource == null){
 			Debug.LogError (name + "没有了");
 			return false;
@@ -185,16 +193,19 @@ public class AudioManager : MonoBehaviour
 	IEnumerator FadeOutSound (AudioSource source, float fadeTime)
 	{  
 		float time = 0f;
+		// 今の音量から下げ, 止めたら元に戻す (次に鳴らすときに無音にならないように)
+		float startVolume = source.volume;
 		while (time <= fadeTime) {
-			// Volume falls linearly from full to silent; with a fadeTime of 2 seconds it is 0.5
-			// after one second, and the source stops once the elapsed time passes fadeTime.
-			float volume = Mathf.Lerp (1f, 0f, (time / fadeTime));
+			// Volume falls linearly from its level to silent; with a fadeTime of 2 seconds it is
+			// half after one second, and the source stops once the elapsed time passes fadeTime.
+			float volume = Mathf.Lerp (startVolume, 0f, (time / fadeTime));
 			source.volume = volume;
 			time += Time.deltaTime;
 			yield return null;
 		}
 
 		source.Stop ();
+		source.volume = startVolume;
 	}  
 
 	/// <summary>

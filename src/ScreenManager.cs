@@ -10,14 +10,16 @@ public class ScreenManager : MonoBehaviour
         {
             if(instance == null)
             {
-                instance = new ScreenManager();
+                //MonoBehaviourはnewで作れないので, オブジェクトに付けて作る
+                instance = new GameObject("ScreenManager").AddComponent<ScreenManager>();
             }
             return instance;
         }
     }
     
 
-    public ScreenManager()
+    //カメラはコンストラクタでは取れないのでAwakeで求める
+    private void Awake()
     {
         Vector3 bottomLeft;
         Vector3 topRight;

@@ -125,7 +125,7 @@ namespace Welletec
                 T instance = null;
 
                 // 获取类的构造函数
-                ConstructorInfo[] ctros = typeof(T).GetConstructors();
+                ConstructorInfo[] ctros = typeof(T).GetConstructors(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                 ConstructorInfo ctro = Array.Find(ctros, c => c.GetParameters().Length == 0);
                 if (ctro == null)
                 {
