@@ -67,7 +67,7 @@ public class EtcPanel : MonoBehaviour {
 	public void OpenHomePage()
 	{
 		Debug.Log("打开官方网页");
-		Application.OpenURL("https://www.catrun.example/");
+		Application.OpenURL(homePageURL);
 	}
 
 
@@ -77,7 +77,7 @@ public class EtcPanel : MonoBehaviour {
 	public void OpenQuestionPage()
 	{
 		Debug.Log("打开咨询页面");
-		Application.OpenURL("https://www.catrun.example/");
+		Application.OpenURL(questionURL);
 	}
 
 	/// <summary>
@@ -86,7 +86,7 @@ public class EtcPanel : MonoBehaviour {
 	public void OpenTwetterPage()
 	{
 		Debug.Log("打开官方推特");
-		Application.OpenURL("https://sns.catrun.example/");
+		Application.OpenURL(twetterURL);
 	}
 	/// <summary>
 	/// 特定商取引法の条例を表示

@@ -21,11 +21,12 @@ public class IDFactory {
 		// RandomNumberGeneratorクラスの派生クラスで、ベストプラクティスであると考えられる
 		// 暗号化 - 擬似乱数ジェネレータ のアプリケーション実装のみを使用して、
 		// 生成される予測不可能な値、たとえば、不完全な乱数を提供する
-		RNGCryptoServiceProvider rng = new RNGCryptoServiceProvider ();
-
-		///	rng.GetBytes(byte[] data)すれば、バイト配列にランダムな値が入る
-		// .GetNonZeroBytes()は境界を含み１-255バイトの値を変える
-		rng.GetNonZeroBytes(randomByte);
+		using (RNGCryptoServiceProvider rng = new RNGCryptoServiceProvider ())
+		{
+			///	rng.GetBytes(byte[] data)すれば、バイト配列にランダムな値が入る
+			// .GetNonZeroBytes()は境界を含み１-255バイトの値を変える
+			rng.GetNonZeroBytes(randomByte);
+		}
 
 		// バイト値を整数に変換
 		uint seedIndex = BitConverter.ToUInt32(randomByte, 0);

@@ -43,6 +43,9 @@ public class Rijndael : MonoBehaviour
         csEncrypt.FlushFinalBlock();
 
         byte[] encrypted = msEncrypt.ToArray();
+        // ストリーム (中のメモリストリームも) と変換を破棄
+        csEncrypt.Dispose();
+        encryptor.Dispose();
 
         // 暗号化した文字列を表示
         return Convert.ToBase64String(encrypted);
@@ -71,6 +74,8 @@ public class Rijndael : MonoBehaviour
         {
             total += read;
         }
+        csDecrypt.Dispose();
+        decryptor.Dispose();
 
         // 複合化した文字列を表示
         return Encoding.UTF8.GetString(data, 0, total);

@@ -97,6 +97,7 @@ public class SNS : MonoBehaviour
 
         Debug.Log("即将截图");//下タブを消す処理
         RectTransform PanelRect = this.transform.parent.parent.GetComponent<RectTransform>();
+        Vector3 panelPosition = PanelRect.position;
         PanelRect.position = new Vector2(0f, 720f);
         yield return new WaitForEndOfFrame();
 
@@ -114,6 +115,9 @@ public class SNS : MonoBehaviour
             if (time >= 5.0f)
             {
                 Debug.LogError("截图失败");
+                //パネルとバナーを元に戻す
+                PanelRect.position = panelPosition;
+                AdfurikunManager.instance.canShowBanner = true;
                 isSharing = false;
                 yield break;
             }

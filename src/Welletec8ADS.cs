@@ -69,6 +69,7 @@ public class Welletec8ADS : SingletonMono<Welletec8ADS> {
             bannerShow = show;
             if (!show)
             {
+                Destroy(this.texture);
                 this.texture = null;
                 AndroidJavaClass UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
                 AndroidJavaObject currentActivity = UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
@@ -86,8 +87,10 @@ public class Welletec8ADS : SingletonMono<Welletec8ADS> {
                 Texture2D tex = new Texture2D(13, 13);
                 tex.LoadImage(fileData);
                 if(tex.width!=13){
+                Destroy(this.texture);
                 this.texture = tex;
                 }else{
+                    Destroy(tex);
                     this.record = 10;
                     return;
                 }
@@ -114,7 +117,9 @@ public class Welletec8ADS : SingletonMono<Welletec8ADS> {
             BannerShow(true);
             return;
         }
-        this.record -= Time.deltaTime;
+        //OnGUIは1フレームに何度も呼ばれるので, 描画の時だけ数える
+        if (Event.current.type == EventType.Repaint)
+            this.record -= Time.deltaTime;
         if (this.texture != null)
         {
             if (GUI.Button(new Rect(0.0f, this.y, this.w, this.h), string.Empty, GUIStyle.none))

@@ -131,6 +131,14 @@ namespace UnityEngine
         public static GUIStyle none { get { return new GUIStyle(); } }
     }
 
+    // OnGUI は 1 フレームに 1 度, 描画の知らせ (Repaint) の時だけ呼ばれる
+    public enum EventType { Repaint = 7 }
+    public sealed class Event
+    {
+        public static Event current { get { return new Event(); } }
+        public EventType type { get { return EventType.Repaint; } }
+    }
+
     public static class GUI
     {
         public static Color color = Color.white;
