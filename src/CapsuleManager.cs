@@ -247,7 +247,8 @@ public class CapsuleManager : MonoBehaviour
 
         for (int i = 0; i < personalTable.Length; i++)
         {
-            lottery_all += personalTable[i];
+            //全部最大の表の残量は数えない (それしか残っていないと引き直しが終わらない)
+            if (!dat.GetCapsuleDataTable(i).isFullRarityTable()) lottery_all += personalTable[i];
         }
 
 

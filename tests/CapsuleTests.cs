@@ -58,6 +58,13 @@ public class CapsuleTests
             Assert.Null(Obj("Canvas/LevelUpEffect"));
             Assert.DoesNotContain("exception", play.Output);
         }
+
+        // 残量があるのは全部最大の表 (レアリティ 1) だけ: 個人テーブルを戻してレアリティ 2 から引く
+        using (var play = ToCapsuleToy(s => { s.SetInt("fish", 500); Max(s, NormalPool.Take(3).ToArray()); s.SetInt("NormalCapsuleTable[0]", 50); s.SetInt("NormalCapsuleTable[1]", 0); }))
+        {
+            Buy(play, Normal).UntilScene("CapsuleOpen");
+            Assert.Contains(Play.Find<CapsuleManager>().equipment.name, NormalPool.Skip(3));
+        }
     }
 
     [Fact]
