@@ -119,7 +119,8 @@ public class UtinekoSeButtonMaker : ButtonMaker
 			objRect.localPosition = new Vector2(x * vertical + large_x, y);
 			objRect.localScale = new Vector3( 1f, 1f, 1f );
 
-			if(i >= 10)
+			//10 番目のボタン (mew10) から 0 を付けない
+			if(i >= 9)
 			{
 				keyCount++;
 			}

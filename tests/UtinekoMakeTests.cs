@@ -66,8 +66,11 @@ public class UtinekoMakeTests
             play.Run("click Canvas/ChoiceElementPanel/CancelButton", "wait 0.5");
             Assert.Equal("pattern02_s02_sit01", SpriteOf("Canvas/UtinekoMakePanel/UtinekoImage/Pattern"));
 
-            // 声は鳴らして選ぶ. 名前
+            // 声は鳴らして選ぶ (10 あれば 10 番目は mew10). 名前
+            for (int n = 4; n <= 10; n++)
+                UtinekoDataManager.Instance.GetUtinekoVoiceDataDictionary().Add("mew" + n.ToString("00"), new UtinekoVoiceData { ButtonSprite = "voice_button_mew01", LoadAssetBundleName = "utineko" });
             play.Run("click Canvas/UtinekoMakePanel/VoiceButton", "click " + Voices + "#3");
+            Assert.Contains("mew10", Object.FindObjectsOfType<UtinekoVoiceButton>().Select(b => b.key));
             Assert.Contains("sound: mew03", play.Output);
             play.Run("click Canvas/ChoiceElementPanel/DecideButton", "wait 0.5");
             Assert.Equal("voice_icon_mew03", SpriteOf("Canvas/UtinekoMakePanel/VoiceButton"));
