@@ -4,6 +4,6 @@ public class DebugEquipment : MonoBehaviour
 {
 	public void SetLevelEquipment(int destLevel)
 	{
-		EquipmentDataManager.Instance.AddAllEquipmentHasCount(destLevel);
+		EquipmentDataManager.Instance.SetAllEquipmentHasCount(destLevel);
 	}
 }

@@ -1,5 +1,5 @@
 /*
- * Destroys its object once isChecked is true, unless GameManager is absent or in debug mode.
+ * Destroys its object at its first Update, unless GameManager is absent or in debug mode.
  */
 using UnityEngine;
 
@@ -9,8 +9,9 @@ public class DebugObject : MonoBehaviour
 
     private void Update()
     {
-        if (isChecked)
+        if (!isChecked)
         {
+            isChecked = true;
             if (GameManager.instance == null || GameManager.instance.isDebugMode)
             {
                 return;

@@ -86,6 +86,7 @@ public class MainShopTests
 
             // 次のページ (近日公開のボタンがある) で選び, 選び直す: 選んだ服だけが押せなくなる
             const string debug = "PanelCanvas/DebugPanel(Clone)/";
+            GameManager.instance.isDebugMode = true;
             play.Run("click Canvas/MenuButton", "wait 1", "click MenuCanvas/EtcMenu/DebugButton", "wait 1", "click " + debug + "SetEquipmentButton", "click " + debug + "CloseButton",
                 "click MenuCanvas/EtcMenu/CloseButton", "wait 1", "click " + NekoButtons, "click Canvas/EquipmentPanel/EquipArrows/NextButton", "wait 0.5",
                 "click " + EquipButtons, "click " + EquipButtons + "#2", "click " + EquipButtons);
