@@ -21,6 +21,7 @@ public class GetPresentButton : MonoBehaviour {
 	{
 		PresentObject presentObject = GetComponentInParent<PresentObject>();
 
+		onegetExplain = GameObject.FindObjectOfType<OneGetExplainPanel>();
 		onegetExplain.presentObject = presentObject;
 	}
 }

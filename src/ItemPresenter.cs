@@ -82,8 +82,8 @@ public class ItemPresenter : MonoBehaviour {
         }
 
         // これまでに送っていないアイテムを
-        // 一覧から探し出して送る
-        if (presentDataTable.presentCount > 0)
+        // 一覧から探し出して送る (シーンに一覧が無ければ機種変更の表だけ)
+        if (presentDataTable != null && presentDataTable.presentCount > 0)
         {
             foreach (PresentData presentData in presentDataTable.presentDataTable)
             {

@@ -271,6 +271,7 @@ public class PanelManager : MonoBehaviour
         PanelDateSet(makePanel);
 
         ButtonUpdateToOpen();
+        BannarUpdate();
 
         makePanel.GetComponent<OneGetExplainPanel>().SetPresentData(parent);
 

@@ -55,11 +55,12 @@ public class PresentStock : MonoBehaviour
     {
         if (!isSetUp)
         {
-            if (EquipmentDataManager.Instance == null)
+            //装備データが揃うまで待つ
+            while (EquipmentDataManager.Instance == null)
             {
                 yield return null;
             }
-            if (!EquipmentDataManager.Instance.IsSetUp)
+            while (!EquipmentDataManager.Instance.IsSetUp)
             {
                 yield return null;
             }
@@ -236,7 +237,7 @@ public class PresentStock : MonoBehaviour
             num++;
         }
 
-        SaveManager.Instance.SetInt (hasPresentCheckKey,  present.Count);
+        SaveManager.Instance.SetInt (hasPresentCheckKey,  num);
         SaveManager.Instance.Save();
 
     }
