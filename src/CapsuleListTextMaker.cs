@@ -97,6 +97,11 @@ public class CapsuleListTextMaker : MonoBehaviour {
                 stepNum++;
             }
         }
+        //着せ替えが無いネコの後にも次のネコを続ける
+        if (EquipmentNameList.Length == 0 && nextMaker != null)
+        {
+            this.MakeNextMaker(y - EquipmentTextDistance * 2.0f);
+        }
     }
 
     void MakeNextMaker(float yPos)

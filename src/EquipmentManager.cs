@@ -21,8 +21,8 @@ public class EquipmentManager : MonoBehaviour
     [SerializeField] private GameObject afterAnim;
     [SerializeField] public GameObject galleryAnim;
 
-    private Text nowEquipText;
-    private Text afterEquipText;
+    [SerializeField] private Text nowEquipText;
+    [SerializeField] private Text afterEquipText;
 
     private Transform buttonTransform;
     //--------------------------- PROPATTY ----------------------------------
@@ -67,7 +67,9 @@ public class EquipmentManager : MonoBehaviour
 
     public void InitializeNekoParam()
     {
-        nekoParam = new NekoParameter();
+        //コンポーネントは new で作れないので付け直す
+        Destroy(nekoParam);
+        nekoParam = this.gameObject.AddComponent<NekoParameter>();
     }
     public void ReloadManager()
     {

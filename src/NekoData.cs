@@ -103,7 +103,7 @@ public class NekoData : MonoBehaviour {
 
     //列挙型のIdをstrNekoIdの文字列に変換する
     public static string ConvertStringNekoId(NekoId nekoId) {
-        string[] nekoIdString = { "tama", "miko", "lucy","tora","mona","kanpa","una","titi","bube","hoi" };
+        string[] nekoIdString = { "tama", "miko", "lucy","tora","mona","kanpa","uti","una","titi","bube","hoi" };
         return nekoIdString[(int)nekoId];
     }
 
