@@ -203,9 +203,9 @@ public class CapsuleOpenSceneManager : MonoBehaviour
 
     IEnumerator SetKirakiraEffect()
     {
+        float activeTime = 0.1f;
         for (int i = 0; i < KirakiraEffect.Length; i++)
         {
-            float activeTime = 0.1f;
             KirakiraEffect[i].SetActive(true);
             yield return new WaitForSeconds(activeTime);
             activeTime += 0.1f;

@@ -29,7 +29,7 @@ public class EventEquipInfoObj : MonoBehaviour {
 
             foreach(InterfaceParameter p in param)
             {
-                p.GrowParamater(string.Empty);
+                p.GrowParamater(btn);
                 EquipParamText.text += "能力： " + p.GetParamName();
                 EquipParamText.text += "\r\n";
             }

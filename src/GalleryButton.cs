@@ -39,7 +39,7 @@ public class GalleryButton : MonoBehaviour
 
         anim.SetBool("IsGlide",false);
         anim.SetBool("IsAirJamp",false);
-        Transform trans = GameObject.Find("AnimGallery").GetComponentInChildren<Transform>();
+        Transform trans = anim.transform;
         trans.rotation = Quaternion.identity;
 
         switch(nowAnimNumber)

@@ -23,9 +23,9 @@ public class GlitterEffect : MonoBehaviour {
 	
 	private IEnumerator SetKirakiraEffect()
 	{
+		float activeTime = 0.1f;
 		for (int i = 0; i < glitterEffectObject.Length; i++)
 		{
-			float activeTime = 0.1f;
 			glitterEffectObject [i].SetActive (true);
 			yield return new WaitForSeconds (activeTime);
 			activeTime += 0.1f;

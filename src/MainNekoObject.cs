@@ -92,7 +92,7 @@ public class MainNekoObject : MainNekoObjectBase {
         else
         {
             Debug.Log("获取颜色失败");
-            SetHukidashiColor(hukidashiWaku);
+            SetHukidashiColor(hukidashiWaku, Color.white);
         }
         this.hukidashi.SetActive(true);
     }

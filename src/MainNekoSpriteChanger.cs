@@ -17,13 +17,14 @@ public class MainNekoSpriteChanger : MonoBehaviour
 	{
 		EquipmentData equipData = EquipmentDataManager.Instance.GetNowEquipmentData();
 
-		anim.SetBool("StateSleep", true);
-
 		AnimatorOverrideController overrideController = equipData.GetMainSceneAnimator();
 		if(overrideController != null)
 		{
 			anim.runtimeAnimatorController = overrideController;
 		}
+
+		//コントローラーを替えるとパラメーターが戻るので後で設定する
+		anim.SetBool("StateSleep", true);
 		
 	}
 

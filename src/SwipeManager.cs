@@ -48,6 +48,7 @@ public abstract class SwipeManager : MonoBehaviour {
     {
         float x = touchEndPos.x - touchStartPos.x;
         float y = touchEndPos.y - touchStartPos.y;
+        direction = Swipe.DIRECTION.NO_FLICK;
 
         //フリックの量にx,yの差を計算
         if (Mathf.Abs(y) < Mathf.Abs(x))

@@ -270,7 +270,7 @@ public class UtinekoManager : MonoBehaviour
         // The last slot is always the one removed. For example, with 3 cats slot 2 is deleted.
         int num = GetUtinekoCount() - 1;
 
-        for (int i = 0; i < 5; ++i)
+        for (int i = 0; i < 4; ++i)
         {
             string key = GetUtinekoElementKey((NUtinekoImage.IMAGE_LAYER)i) + num;
             PlayerPrefs.DeleteKey(key);

@@ -149,8 +149,8 @@ public class CapsuleTests
             Assert.Equal("capsule_name_tama", Obj("NekoNameSprite").GetComponent<SpriteRenderer>().sprite.name);
             Assert.Equal("玉之丞专用", Obj("NekoNameSprite/NekoNameText").GetComponent<Text>().text);
 
-            // 名札の後に紙の札とキラキラ, その後に OK と LEVEL UP
-            play.Run("wait 1");
+            // 名札の後に紙の札とキラキラ (星は 0.1 秒, 0.2 秒と間をあけて出る), その後に OK と LEVEL UP
+            play.Run("wait 1.2");
             Assert.Equal("きもの", Obj("Canvas/PaperPlate/EquipmentNameText").GetComponent<Text>().text);
             Assert.Contains("能力： ", Obj("Canvas/PaperPlate/SkillText").GetComponent<Text>().text);
             Assert.NotNull(Obj("Glitter0/Star2"));
