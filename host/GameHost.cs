@@ -15,7 +15,8 @@ public class GameHost
     readonly TextWriter output;
     public bool running { get; private set; }
 
-    public GameHost(string dataDir, string serverUrl, TextWriter output)
+    // debugMode: Caution の GameManager の isDebugMode (エディタでインスペクターの印を付けるのと同じ)
+    public GameHost(string dataDir, string serverUrl, TextWriter output, bool debugMode = false)
     {
         this.output = output;
         Player.Reset();
@@ -30,6 +31,7 @@ public class GameHost
         WebRequests.hostMap["https://ranking.example"] = ranking;
         WebRequests.hostMap["http://games.ranking.example"] = ranking;
         Scenes.SceneList.RegisterAll();
+        Scenes.Caution.debugMode = debugMode;
     }
 
     // stubs/server をこの機械のファイルとして指す URL
@@ -227,9 +229,11 @@ public class GameHost
     public static int Main(string[] args)
     {
         Console.OutputEncoding = new System.Text.UTF8Encoding(false);
+        bool debug = args.Contains("--debug");
+        args = args.Where(a => a != "--debug").ToArray();
         string data = args.Length > 0 ? args[0] : Path.Combine(Environment.CurrentDirectory, "save");
         string server = args.Length > 1 ? args[1] : DefaultServerUrl();
-        var host = new GameHost(data, server, Console.Out);
+        var host = new GameHost(data, server, Console.Out, debug);
         host.Start();
         string line;
         while (host.running && (line = Console.ReadLine()) != null)

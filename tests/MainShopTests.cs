@@ -51,7 +51,7 @@ public class MainShopTests
     [Fact]
     public void OutfitsListOwnedLockedAndComingSoonAndWearingOneIsSaved()
     {
-        using (var play = Play.ToMain(s => s.SetInt("Neko[0]101", 3)))
+        using (var play = Play.ToMain(s => s.SetInt("Neko[0]101", 3), null, true))
         {
             play.Run("click " + NekoButtons);
             // はだか (いつでも), 持っている 101, 持っていない 001 と 201 (鍵), 次のページに 301, NPC の 499 と近日公開
@@ -86,7 +86,6 @@ public class MainShopTests
 
             // 次のページ (近日公開のボタンがある) で選び, 選び直す: 選んだ服だけが押せなくなる
             const string debug = "PanelCanvas/DebugPanel(Clone)/";
-            GameManager.instance.isDebugMode = true;
             play.Run("click Canvas/MenuButton", "wait 1", "click MenuCanvas/EtcMenu/DebugButton", "wait 1", "click " + debug + "SetEquipmentButton", "click " + debug + "CloseButton",
                 "click MenuCanvas/EtcMenu/CloseButton", "wait 1", "click " + NekoButtons, "click Canvas/EquipmentPanel/EquipArrows/NextButton", "wait 0.5",
                 "click " + EquipButtons, "click " + EquipButtons + "#2", "click " + EquipButtons);

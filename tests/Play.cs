@@ -13,18 +13,18 @@ public sealed class Play : IDisposable
     readonly StringWriter output = new StringWriter();
     public GameHost host { get; private set; }
 
-    public Play(string serverUrl = null, string dataDir = null)
+    public Play(string serverUrl = null, string dataDir = null, bool debugMode = false)
     {
         this.dataDir = dataDir ?? Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
-        host = new GameHost(this.dataDir, serverUrl ?? GameHost.DefaultServerUrl(), output);
+        host = new GameHost(this.dataDir, serverUrl ?? GameHost.DefaultServerUrl(), output, debugMode);
         host.Start();
     }
 
     // 同じ保存フォルダでアプリを起動し直す
-    public Play Restart()
+    public Play Restart(bool debugMode = false)
     {
         host.Stop();
-        return new Play(null, dataDir);
+        return new Play(null, dataDir, debugMode);
     }
 
     public string Output { get { return output.ToString(); } }
@@ -44,8 +44,8 @@ public sealed class Play : IDisposable
     }
 
     // チュートリアルを終え, 今日のログインボーナスとミッションを済ませた保存から Main に入る.
-    // before は保存の後, Init のマネージャーが揃ったところで呼ばれる
-    public static Play ToMain(Action<SaveManager> save = null, Action before = null)
+    // before は保存の後, Init のマネージャーが揃ったところで呼ばれる. debugMode はホストの --debug
+    public static Play ToMain(Action<SaveManager> save = null, Action before = null, bool debugMode = false)
     {
         var play = new Play();
         var s = SaveManager.Instance;
@@ -58,7 +58,7 @@ public sealed class Play : IDisposable
         }
         if (save != null) save(s);
         s.Save();
-        play = play.Restart().UntilScene("Start").Run("wait 1", "click Canvas/StartButton").UntilScene("Init");
+        play = play.Restart(debugMode).UntilScene("Start").Run("wait 1", "click Canvas/StartButton").UntilScene("Init");
         if (before != null) before();
         return play.UntilScene("Main").Run("wait 1");
     }

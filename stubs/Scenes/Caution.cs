@@ -7,9 +7,12 @@ namespace Scenes
 {
     public static class Caution
     {
+        // GameManager の isDebugMode: エディタでインスペクターの印を付ける代わりに, ホストの --debug で決める
+        public static bool debugMode;
+
         public static void Scene()
         {
-            Add<GameManager>(Obj("GameManager"));
+            Add<GameManager>(Obj("GameManager"), "isDebugMode", debugMode);
             var save = Obj("SaveManager");
             Add<SaveManager>(save);
             Add<Rijndael>(save);
