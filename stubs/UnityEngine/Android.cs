@@ -9,11 +9,10 @@ namespace UnityEngine
 {
     public class AndroidJavaObject : IDisposable
     {
-        // "クラス.メソッド(引数)" の形で記録したネイティブ呼び出し
+        // "メソッド(引数)" の形で記録したネイティブ呼び出し
         public static readonly List<string> calls = new List<string>();
         public static event Action<string> called;
 
-        readonly string className;
         static readonly List<Action> replies = new List<Action>();
         // 広告が用意されているか (false で広告の無い電話)
         public static bool hasAd = true;
@@ -58,7 +57,7 @@ namespace UnityEngine
         }
         [Serializable] class Product { public string purchaseID = ""; }
 
-        public AndroidJavaObject(string className, params object[] args) { this.className = className; }
+        public AndroidJavaObject(string className, params object[] args) { }
 
         static object Answer(Type t)
         {

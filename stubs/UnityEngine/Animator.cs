@@ -66,7 +66,7 @@ namespace UnityEngine
                 Player.AddTimer(ev.time / speed, () =>
                 {
                     if (destroyed || played != id || !isActiveAndEnabled) return;
-                    gameObject.SendMessage(ev.functionName, ev.stringParameter ?? (object)ev.intParameter);
+                    gameObject.SendMessage(ev.functionName, ev.intParameter);
                 });
             }
         }
@@ -95,7 +95,6 @@ namespace UnityEngine
     {
         public float time;
         public string functionName;
-        public string stringParameter;
         public int intParameter;
     }
 }

@@ -38,8 +38,6 @@ namespace UnityEngine
         public static void Log(object message) { Application.Write(LogType.Log, message); }
         public static void Log(object message, Object context) { Log(message); }
         public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
-        public static void LogWarning(object message) { Application.Write(LogType.Warning, message); }
-        public static void LogWarning(object message, Object context) { LogWarning(message); }
         public static void LogError(object message) { Application.Write(LogType.Error, message); }
         public static void LogError(object message, Object context) { LogError(message); }
         public static void LogException(Exception exception) { Application.Write(LogType.Exception, exception); }

@@ -85,7 +85,6 @@ namespace UnityEngine
     public class WWW : CustomYieldInstruction, IDisposable
     {
         readonly byte[] data;
-        readonly Hash128 cacheHash;
         readonly string err;
         AssetBundle bundle;
 
@@ -100,7 +99,6 @@ namespace UnityEngine
         WWW(string url, Hash128 hash)
         {
             this.url = url;
-            cacheHash = hash;
             var path = Caching.PathFor(url, hash);
             if (File.Exists(path)) { data = File.ReadAllBytes(path); return; }
             data = WebRequests.Fetch(url, null, null, out err);

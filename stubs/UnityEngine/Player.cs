@@ -238,10 +238,6 @@ namespace UnityEngine
         {
             invokes.Add(new InvokeEntry { action = action, time = Time.time + time });
         }
-        internal static void CancelInvoke(MonoBehaviour mb, string method)
-        {
-            invokes.RemoveAll(i => i.owner == mb && (method == null || i.method == method));
-        }
         static void RunInvokes()
         {
             foreach (var i in invokes.ToArray())

@@ -65,8 +65,6 @@ namespace UnityEngine.Events
 
     public class UnityEventBase
     {
-        public void RemoveAllListeners() { Clear(); }
-        internal virtual void Clear() { }
         // Instantiate の複製: 木の中のオブジェクトを指すリスナーは複製先を指すようにする
         internal virtual UnityEventBase CloneRemapped(Func<object, object> remap) { return this; }
         internal static T Remap<T>(T listener, Func<object, object> remap) where T : class
@@ -84,8 +82,6 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction call) { listeners.Add(call); }
         // エディタで登録する, 引数 (オブジェクトや数) を渡す呼び出し (複製では呼び先も, オブジェクトの引数も付け替える)
         public void AddListener<T>(UnityAction<T> call, T argument) { listeners.Add(new ObjectCall<T> { call = call, argument = argument }.Invoke); }
-        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
-        internal override void Clear() { listeners.Clear(); }
         internal override UnityEventBase CloneRemapped(Func<object, object> remap)
         {
             var copy = (UnityEvent)Activator.CreateInstance(GetType(), true);
@@ -120,8 +116,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
-        internal override void Clear() { listeners.Clear(); }
         internal override UnityEventBase CloneRemapped(Func<object, object> remap)
         {
             var copy = (UnityEvent<T0>)Activator.CreateInstance(GetType(), true);
