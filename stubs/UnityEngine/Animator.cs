@@ -60,9 +60,8 @@ namespace UnityEngine
             int id = ++played;
             if (s == null) return;
             if (s.hides) Player.AddTimer(s.length / speed, () => { if (!destroyed && played == id) gameObject.SetActive(false); });
-            foreach (var e in s.events)
+            foreach (var ev in s.events)
             {
-                var ev = e;
                 Player.AddTimer(ev.time / speed, () =>
                 {
                     if (destroyed || played != id || !isActiveAndEnabled) return;
