@@ -10,15 +10,15 @@ namespace UnityEngine.SceneManagement
 
     public struct Scene
     {
-        readonly int h;
-        readonly string n;
-        internal Scene(int handle, string name) { h = handle; n = name; }
-        public int handle { get { return h; } }
-        public string name { get { return n; } }
-        public static bool operator ==(Scene a, Scene b) { return a.h == b.h; }
-        public static bool operator !=(Scene a, Scene b) { return a.h != b.h; }
-        public override bool Equals(object o) { return o is Scene && ((Scene)o).h == h; }
-        public override int GetHashCode() { return h; }
+        readonly int m_Handle;
+        readonly string m_Name;
+        internal Scene(int handle, string name) { m_Handle = handle; m_Name = name; }
+        public int handle { get { return m_Handle; } }
+        public string name { get { return m_Name; } }
+        public static bool operator ==(Scene a, Scene b) { return a.m_Handle == b.m_Handle; }
+        public static bool operator !=(Scene a, Scene b) { return a.m_Handle != b.m_Handle; }
+        public override bool Equals(object o) { return o is Scene && ((Scene)o).m_Handle == m_Handle; }
+        public override int GetHashCode() { return m_Handle; }
     }
 
     public static class SceneManager
