@@ -12,14 +12,14 @@ namespace Scenes
             Player.RegisterScene("Start", Start.Scene);
             Start.RegisterAssets();
             Player.RegisterScene("Init", Init.Scene);
-            // Init の行き先. 中身はそれぞれの課題で作る
+            // Init の行き先
             Player.RegisterScene("Opening", Opening.Scene);
             Player.RegisterScene("LoginBonus", LoginBonus.Scene);
             Player.RegisterScene("Main", Main.Scene);
             Player.RegisterScene("CapsuleToy", CapsuleToy.Scene);
             Player.RegisterScene("CapsuleOpen", CapsuleOpen.Scene);
             Player.RegisterScene("Gallery", Gallery.Scene);
-            // Main のボタンの行き先. 中身はそれぞれの課題で作る
+            // Main のボタンの行き先
             FreeRun.Register();
             TutorialRun.Register();
             // フリーランの行き先
