@@ -12,7 +12,7 @@ namespace UnityEngine.EventSystems
     public class EventSystem : UIBehaviour
     {
         public static EventSystem current { get { return FindObjectOfType<EventSystem>(); } }
-        // ホストが今のタッチが UI の上かどうかを設定する
+        // 今のタッチが UI の上かどうか (ホストもテストも設定しないので, いつも UI の外)
         public static bool pointerOverUI;
         public bool IsPointerOverGameObject() { return pointerOverUI; }
         public bool IsPointerOverGameObject(int pointerId) { return pointerOverUI; }
