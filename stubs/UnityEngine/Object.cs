@@ -11,7 +11,7 @@ namespace UnityEngine
 {
     public class Object
     {
-        [NonSerialized] static int nextInstanceID = 1;
+        static int nextInstanceID = 1;
         [NonSerialized] int instanceID = nextInstanceID++;
         [NonSerialized] internal bool destroyed;
         [NonSerialized] string objectName = "";
