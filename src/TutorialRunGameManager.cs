@@ -291,12 +291,12 @@ public class TutorialRunGameManager : MonoBehaviour
         LoopScroll[] scroll = null;
         scroll = (LoopScroll[])FindObjectsOfType(typeof(LoopScroll));
         stageManager.nowSpeed = 0;
-        foreach (LoopScroll everyEverything in scroll)
+        foreach (LoopScroll loopScroll in scroll)
         {
-            if (everyEverything != null)
+            if (loopScroll != null)
             {
 
-                everyEverything.enabled = false;
+                loopScroll.enabled = false;
             }
         }
         modeCount = 0;
@@ -306,11 +306,11 @@ public class TutorialRunGameManager : MonoBehaviour
     public void NowAllStageSectionRemove()
     {
         // Removes every StageSection in the scene through StageManager.
-        StageSection[] scroll = null;
-        scroll = (StageSection[])FindObjectsOfType(typeof(StageSection));
-        foreach (StageSection everyEverything in scroll)
+        StageSection[] sections = null;
+        sections = (StageSection[])FindObjectsOfType(typeof(StageSection));
+        foreach (StageSection section in sections)
         {
-            StageManager.instance.RemoveSection(everyEverything);
+            StageManager.instance.RemoveSection(section);
         }
     }
 
@@ -373,11 +373,11 @@ public class TutorialRunGameManager : MonoBehaviour
         scroll = (LoopScroll[])FindObjectsOfType(typeof(LoopScroll));
         // Speed restarts from defaultSpeed, not from nowSpeedStock.
         stageManager.nowSpeed = stageManager.defaultSpeed;
-        foreach (LoopScroll everyEverything in scroll)
+        foreach (LoopScroll loopScroll in scroll)
         {
-            if (everyEverything != null)
+            if (loopScroll != null)
             {
-                everyEverything.enabled = true;
+                loopScroll.enabled = true;
             }
         }
 
@@ -441,9 +441,9 @@ public class TutorialRunGameManager : MonoBehaviour
         stageManager.nowSpeed = 0;
         LoopScroll[] scroll = null;
         scroll = (LoopScroll[])FindObjectsOfType(typeof(LoopScroll));
-        foreach (LoopScroll everyEverything in scroll)
+        foreach (LoopScroll loopScroll in scroll)
         {
-            everyEverything.enabled = false;
+            loopScroll.enabled = false;
         }
         Kawaraban[] oldKawaraban = null;
         oldKawaraban = (Kawaraban[])FindObjectsOfType(typeof(Kawaraban));
@@ -470,9 +470,9 @@ public class TutorialRunGameManager : MonoBehaviour
         stageManager.nowSpeed = stageManager.nowSpeedStock;
         LoopScroll[] scroll = null;
         scroll = (LoopScroll[])FindObjectsOfType(typeof(LoopScroll));
-        foreach (LoopScroll everyEverything in scroll)
+        foreach (LoopScroll loopScroll in scroll)
         {
-            everyEverything.enabled = true;
+            loopScroll.enabled = true;
         }
         Kawaraban[] oldKawaraban = null;
         oldKawaraban = (Kawaraban[])FindObjectsOfType(typeof(Kawaraban));
@@ -500,9 +500,9 @@ public class TutorialRunGameManager : MonoBehaviour
         stageManager.nowSpeed = 0;
         LoopScroll[] scroll = null;
         scroll = (LoopScroll[])FindObjectsOfType(typeof(LoopScroll));
-        foreach (LoopScroll everyEverything in scroll)
+        foreach (LoopScroll loopScroll in scroll)
         {
-            everyEverything.enabled = false;
+            loopScroll.enabled = false;
         }
         neko.SetNekoClearFlag(true);
 
@@ -612,13 +612,13 @@ public class TutorialRunGameManager : MonoBehaviour
     /// <summary>
     /// Hides every active object in the array, then the backdrop.
     /// </summary>
-    void SetArrayNonActive(GameObject[] obj)
+    void SetArrayNonActive(GameObject[] objects)
     {
-        foreach (GameObject everyEverything in obj)
+        foreach (GameObject obj in objects)
         {
-            if (everyEverything.active)
+            if (obj.active)
             {
-                everyEverything.SetActive(false);
+                obj.SetActive(false);
             }
         }
         tutorialTextBackImage.SetActive(false);
