@@ -199,7 +199,7 @@ public class ResultManager : MonoBehaviour {
                 {
                     scoreBonus = fScore * scoreBonusParcent - fScore;
                 }
-                lastScoreBonus = (int)distanceBonus + (int)scoreBonus;
+                lastScoreBonus = distanceBonus + (int)scoreBonus;
             }
             else
             {
@@ -225,8 +225,8 @@ public class ResultManager : MonoBehaviour {
         for (int i = 0; i < scoreNumber.Length; i++)
         {
             ActiveDigit((int)score, digitNum, i, false);
-            numberImage.NumberImageUpadte((long)score, digitNum, scoreNumber, i);
-            numberImage.NumberImageUpadte((long)score, digitNum, highScoreNumber, i);
+            numberImage.NumberImageUpadte(score, digitNum, scoreNumber, i);
+            numberImage.NumberImageUpadte(score, digitNum, highScoreNumber, i);
             digitNum *= COUNT_UP_NUM_10;
         }
 
@@ -330,7 +330,7 @@ public class ResultManager : MonoBehaviour {
             {
                 if (moveDistanceNum <= RESULT_DISTANCE_MAX)
                 {
-                    ActiveDigit((int)moveDistanceNum, digitNum, i, true);
+                    ActiveDigit(moveDistanceNum, digitNum, i, true);
                     numberImage.NumberImageUpadte(moveDistanceNum, digitNum, distanceNumber, i);
                 }
                 digitNum *= COUNT_UP_NUM_10;
