@@ -221,7 +221,7 @@ public class StageManager : MonoBehaviour
                     nowSpeed += stageLevelAddSpeed;
 
                     CreateSpeedUpUIObject();
-                    CreateSpeedUpUIObject2(speedUpEffect,
+                    CreateSpeedUpEffectObject(speedUpEffect,
                                             speedUpEffectPosition,
                                             "SpeedUpEffectCanvas");
                     if (GameManager.instance.tutorialState != GameManager.TUTORIAL_STATE.TUTORIAL_RUN_GAME)
@@ -262,7 +262,7 @@ public class StageManager : MonoBehaviour
     }
 
 
-    private void CreateSpeedUpUIObject2(GameObject makeObj,Vector3 pos, string parentName)
+    private void CreateSpeedUpEffectObject(GameObject makeObj,Vector3 pos, string parentName)
     {
         GameObject newObj;
         RectTransform rect;
