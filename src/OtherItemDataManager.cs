@@ -60,8 +60,6 @@ public class OtherItemDataManager : MonoBehaviour {
 	//ItemKindを指定して対象のアイテムを取得する
 	public OtherItemData GetItemData ( OtherItemData.OTHER_ITEM_KIND kind ) {
 
-		OtherItemData it = otherDat[kind];
-
 		return otherDat[kind];
 	}
     

@@ -24,8 +24,7 @@ public class SectionEnd : MonoBehaviour
         {
             if (coll.GetComponent<Fish>() != null)
             {
-                var sc = ScoreManager.instance;
-                sc.ResetGetFishCombo();
+                ScoreManager.instance.ResetGetFishCombo();
             }
         }
 

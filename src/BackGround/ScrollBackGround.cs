@@ -110,9 +110,6 @@ public class ScrollBackGround : MonoBehaviour
 
     protected virtual Vector3 GetReturnDistance()
     {
-        Vector3 retVec;
-
-
         var objWidth = rectTransform.sizeDelta.x * rectTransform.localScale.x;
 
         objWidth = 0;
@@ -135,8 +132,7 @@ public class ScrollBackGround : MonoBehaviour
             }
         }
 
-        retVec = new Vector3(objWidth, 0, 0);
-        return retVec;
+        return new Vector3(objWidth, 0, 0);
     }
 
     protected virtual void ScrollEnd()
