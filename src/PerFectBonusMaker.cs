@@ -43,9 +43,9 @@ public class PerFectBonusMaker : MonoBehaviour
         //表示中の数字をすべて削除
         if (transform.childCount > 0)
         {
-            foreach (Transform damageNumberChild in transform)
+            foreach (Transform numberChild in transform)
             {
-                Destroy(damageNumberChild.gameObject);
+                Destroy(numberChild.gameObject);
             }
         }
 
