@@ -238,7 +238,7 @@ public class DailyMissionManager : MonoBehaviour
         if (missionCount <= nowMissionNum)
             return;
 
-		int cat = (int)todayMissionData[nowMissionNum].requireCategory;
+		int category = (int)todayMissionData[nowMissionNum].requireCategory;
 		int req = 0;
 
         bool isClear = false;
@@ -258,19 +258,19 @@ public class DailyMissionManager : MonoBehaviour
 		}
 
 		// カテゴリ確認
-		switch (cat)
+		switch (category)
 		{
-			case 0:
+			case (int)DailyMission.REQUIRE_CATEGORY.MISSION_RUN_DISTANCE:
 				Debug.Log("要求距离:"+req+"m");
 				Debug.Log("累计距离:"+runDistance+"m");
 				isClear = req <= runDistance;
 				break;
-			case 1:
+			case (int)DailyMission.REQUIRE_CATEGORY.MISSION_GET_FISH:
 				Debug.Log("要求鱼:" + req + "个");
 				Debug.Log("累计鱼:" + getFish + "个");
 				isClear = req <= getFish;
 				break;
-			case 2:
+			case (int)DailyMission.REQUIRE_CATEGORY.MISSION_GET_SCORE:
 				Debug.Log("要求分数:" + req + "点");
 				Debug.Log("累计分数:" + getScore + "点");
 				isClear = req <= getScore;

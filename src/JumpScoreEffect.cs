@@ -62,7 +62,7 @@ public class JumpScoreEffect : MakeNumModule,IEffect
 			}
 			else
 			{
-				sr.sprite = numberSprite [10];
+				sr.sprite = numberSprite [plusSpriteID];
 			}
 			
 			renderers.Add(sr);

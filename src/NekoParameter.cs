@@ -7,8 +7,8 @@ public class NekoParameter : MonoBehaviour {
 	AnimatorOverrideController rideAnimSub;
    
     //パラメーターテーブルとスキルテーブル
-    private float[] paramValue = new float [10];    //10はパラメーターの列挙の数
-    private bool[] UseSkill = new bool[11];         //11はスキルの列挙の数
+    private float[] paramValue = new float [(int)NSkillAndParameter.PARAMETER_LIST.PARAM_ALL];
+    private bool[] UseSkill = new bool[(int)NSkillAndParameter.SKILL_LIST.SKILL_ALL];
 
     
     //パラメーターの値を返す
