@@ -78,22 +78,22 @@ public class DailyMissionData
 
     public PresentData ConvertPresentData()
     {
-        PresentData temp = new PresentData();
+        PresentData presentData = new PresentData();
 
         switch(rewardCategory)
         {
 			case DailyMission.REWARD_CATEGORY.REWARD_FISH:
-				temp.category = PresentData.CATEGORY.PRESENT_FISH;
+				presentData.category = PresentData.CATEGORY.PRESENT_FISH;
 				break;
             default:
                 return null;
         }
 
-        temp.presentNum = rewardNum;
-        temp.reason = PresentData.REASON.REASON_DAILY_BONUS;
-		temp.presentDate = System.DateTime.Today;
+        presentData.presentNum = rewardNum;
+        presentData.reason = PresentData.REASON.REASON_DAILY_BONUS;
+		presentData.presentDate = System.DateTime.Today;
 
-        return temp;
+        return presentData;
     }
 }
 
@@ -115,20 +115,19 @@ public class DailyMissionFactory : MonoBehaviour
         missionId = new List<int>();
         for(int i=0; i<missionData.Length; i++)
         {
-            int tempInt = i;
-            missionId.Add(tempInt);
+            missionId.Add(i);
         }
 
         // ランダム任務数分取得
-        List<DailyMissionData> tempData = new List<DailyMissionData>();
-        SetDificultMission(tempData, DailyMission.DIFFICULTY.DIFFICULTY_EASY);
-        SetDificultMission(tempData, DailyMission.DIFFICULTY.DIFFICULTY_NORMAL);
-        SetDificultMission(tempData, DailyMission.DIFFICULTY.DIFFICULTY_DIFFICULT);
+        List<DailyMissionData> missions = new List<DailyMissionData>();
+        SetDificultMission(missions, DailyMission.DIFFICULTY.DIFFICULTY_EASY);
+        SetDificultMission(missions, DailyMission.DIFFICULTY.DIFFICULTY_NORMAL);
+        SetDificultMission(missions, DailyMission.DIFFICULTY.DIFFICULTY_DIFFICULT);
 
         // 今日の分をセーブ
-        SaveMissionData(tempData);
+        SaveMissionData(missions);
 
-        return tempData;
+        return missions;
     }
 
     // 前回作成したものをロードしてくる
@@ -139,7 +138,7 @@ public class DailyMissionFactory : MonoBehaviour
         // セーブマネージャー取得
         SaveManager saveM = SaveManager.Instance;
 
-        List<DailyMissionData> tempData = new List<DailyMissionData>();
+        List<DailyMissionData> missions = new List<DailyMissionData>();
 
         // それぞれのデータをロード
         for(int i = 0; i<missionCount; i++)
@@ -151,28 +150,27 @@ public class DailyMissionFactory : MonoBehaviour
 			DailyMissionData data = missionData[missionID];
 			data.difficulty = (DailyMission.DIFFICULTY)diff;
 
-            tempData.Add(data);
+            missions.Add(data);
         }
 
-        return tempData;
+        return missions;
     }
 
     // 指定した難易度をランダムに設定
     private void SetDificultMission(List<DailyMissionData> dat,DailyMission.DIFFICULTY dif)
     {
         // 最初から差分を入れておいて、このメソッド内でそれをセットするように変更
-        int ramdomInt = 0;
-        ramdomInt = Random.Range(0, missionId.Count);
-        Debug.Log("missionID:" + missionData[missionId[ramdomInt]].requireCategory.ToString());
+        int randomIndex = Random.Range(0, missionId.Count);
+        Debug.Log("missionID:" + missionData[missionId[randomIndex]].requireCategory.ToString());
 
         // 値をオブジェクトに代入
-        missionData[missionId[ramdomInt]].difficulty = dif;
-        missionData[missionId[ramdomInt]].missionID = missionId[ramdomInt];
+        missionData[missionId[randomIndex]].difficulty = dif;
+        missionData[missionId[randomIndex]].missionID = missionId[randomIndex];
         //リストにデータを保存
-        dat.Add(missionData[missionId[ramdomInt]]);
+        dat.Add(missionData[missionId[randomIndex]]);
 
         // 今回の用にIDを消去
-        missionId.RemoveAt(ramdomInt);
+        missionId.RemoveAt(randomIndex);
     }
 
     private void SaveMissionData(List<DailyMissionData> dat)

@@ -76,8 +76,8 @@ public class DailyMissionManager : MonoBehaviour
 
 		this._getFish = saveM.GetInt(dailyFishKey, 0, false);
 
-		string tmp = saveM.GetString(dailyScoreKey, "0", false);
-        this._getScore = long.Parse(tmp);
+		string scoreText = saveM.GetString(dailyScoreKey, "0", false);
+        this._getScore = long.Parse(scoreText);
 
         isClearNow = new bool[missionCount];
 
