@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.SceneManagement;
-#if UNITY_WEBGL || UNITY_SWITCH || UNITY_PS4 || UNITY_XBOX_ONE
-#else
-#endif
 
 public class Neko : MonoBehaviour
 {
@@ -359,8 +356,8 @@ public class Neko : MonoBehaviour
 
     public void SetNekoParameter(EquipmentData dat)
     {
-        Transform transform1 = transform.Find("TamanojouSprite");
-        Animator anim = transform1.GetComponentInChildren<Animator>();
+        Transform spriteTransform = transform.Find("TamanojouSprite");
+        Animator anim = spriteTransform.GetComponentInChildren<Animator>();
         anim.runtimeAnimatorController = dat.GetAnimatorRun();
         NekoParameter nekoParameter = EquipmentManager.instance.NekoParam;
         //スキル【3段ジャンプ】が有効なら
@@ -397,8 +394,8 @@ public class Neko : MonoBehaviour
             return;
         };
 
-        Transform transform1 = transform.Find("TamanojouSprite");
-        Animator anim = transform1.GetComponentInChildren<Animator>();
+        Transform spriteTransform = transform.Find("TamanojouSprite");
+        Animator anim = spriteTransform.GetComponentInChildren<Animator>();
         anim.runtimeAnimatorController = controller;
     }
     //ねこ個体の更新処理(全状態共通)
@@ -809,10 +806,10 @@ public class Neko : MonoBehaviour
     private bool CheckIsGrounded()
     {
         //疑似体感で使う感じ
-        Vector3 lineEnd = transform.position + new Vector3(-0.8f, -1.0f, 0.0f);
+        Vector3 lineStart1 = transform.position + new Vector3(-0.8f, -1.0f, 0.0f);
         Vector3 lineStart2 = transform.position + new Vector3(0.6f, -1.0f, 0.0f);
 
-        if (Physics2D.Linecast(lineEnd, lineEnd1.transform.position, groundLayer))
+        if (Physics2D.Linecast(lineStart1, lineEnd1.transform.position, groundLayer))
         {
             isGrounded = true;
         }
@@ -903,8 +900,8 @@ public class Neko : MonoBehaviour
         if (!canMove)
         {
             rigidBody.isKinematic = true;
-            Transform transform1 = transform.Find("TamanojouSprite");
-            Animator anim = transform1.GetComponentInChildren<Animator>();
+            Transform spriteTransform = transform.Find("TamanojouSprite");
+            Animator anim = spriteTransform.GetComponentInChildren<Animator>();
             anim.enabled = false;
             nekoEffect.RunDustEffect.SetActive(false);
 
@@ -912,10 +909,10 @@ public class Neko : MonoBehaviour
         if (canMove)
         {
             rigidBody.isKinematic = false;
-            Transform transform1 = transform.Find("TamanojouSprite");
-            for (int i = 0; i < transform1.childCount; i++)
+            Transform spriteTransform = transform.Find("TamanojouSprite");
+            for (int i = 0; i < spriteTransform.childCount; i++)
             {
-                Animator anim = transform1.GetChild(i).GetComponent<Animator>();
+                Animator anim = spriteTransform.GetChild(i).GetComponent<Animator>();
                 anim.enabled = true;
             }
             nekoEffect.RunDustEffect.SetActive(true);
@@ -942,11 +939,11 @@ public class Neko : MonoBehaviour
     public void ObstacleHit()
     {
         //発生値が0じゃなければ
-        int n = (int)EquipmentManager.instance.NekoParam.GetParamValue(NSkillAndParameter.PARAMETER_LIST.PARAM_PERFECT_GUARD);
-        if (n > 0)
+        int guardCount = (int)EquipmentManager.instance.NekoParam.GetParamValue(NSkillAndParameter.PARAMETER_LIST.PARAM_PERFECT_GUARD);
+        if (guardCount > 0)
         {
             //発生値を更新
-            EquipmentManager.instance.NekoParam.SetParamValue(NSkillAndParameter.PARAMETER_LIST.PARAM_PERFECT_GUARD, n - 1);
+            EquipmentManager.instance.NekoParam.SetParamValue(NSkillAndParameter.PARAMETER_LIST.PARAM_PERFECT_GUARD, guardCount - 1);
             AudioManager.instance.PlaySE("09_guard", false);
             nekoEffect.SetEffectUse(nekoEffect.GuardEffect, false);
             nekoEffect.SetEffectUse(nekoEffect.GuardEffect, true);
@@ -1020,11 +1017,11 @@ public class Neko : MonoBehaviour
     private bool SometimesGuardCheck()
     {
         bool result = false;
-        float n = EquipmentManager.instance.NekoParam.GetParamValue(NSkillAndParameter.PARAMETER_LIST.PARAM_PROBABILITY_GUARD);
-        if (n != 0)
+        float guardPercent = EquipmentManager.instance.NekoParam.GetParamValue(NSkillAndParameter.PARAMETER_LIST.PARAM_PROBABILITY_GUARD);
+        if (guardPercent != 0)
         {
-            int r = Random.Range(0, 101);
-            if (r < n)
+            int roll = Random.Range(0, 101);
+            if (roll < guardPercent)
             {
                 result = true;
             }
