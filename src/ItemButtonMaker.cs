@@ -203,21 +203,21 @@ public class ItemButtonMaker : ButtonMaker
     {
         RunReadyManager.Instance.isUse[(int)buttonList[num]] = true;
 
-        var rt = baseObject.GetComponent<RectTransform>();
+        var baseRect = baseObject.GetComponent<RectTransform>();
 
         //１つ目の装備画像を生成し、ボタンにくっつける
         Transform yetIcon = obj.transform.Find("ImageYet");
 
         if (yetIcon == null)
         {
-            GameObject Imageobj = new GameObject("ImageYet");
-            Image image = Imageobj.AddComponent<Image>();
+            GameObject yetIconObject = new GameObject("ImageYet");
+            Image image = yetIconObject.AddComponent<Image>();
             image.sprite = yetSprite;
-            Imageobj.transform.parent = transform;
-            Imageobj.transform.position = obj.transform.position;
-            Imageobj.transform.localScale = obj.transform.localScale;
-            Imageobj.GetComponent<RectTransform>().sizeDelta = new Vector2(rt.sizeDelta.x, rt.sizeDelta.y);
-            Imageobj.transform.parent = obj.transform;
+            yetIconObject.transform.parent = transform;
+            yetIconObject.transform.position = obj.transform.position;
+            yetIconObject.transform.localScale = obj.transform.localScale;
+            yetIconObject.GetComponent<RectTransform>().sizeDelta = new Vector2(baseRect.sizeDelta.x, baseRect.sizeDelta.y);
+            yetIconObject.transform.parent = obj.transform;
             obj.GetComponent<Button>().interactable = false;
             obj.GetComponent<Image>().sprite = itemList[(int)buttonList[num]].GetNormalButtonSprite();
 
@@ -235,10 +235,8 @@ public class ItemButtonMaker : ButtonMaker
     /// </summary>
     public void ItemButtonInitAll()
     {
-        var itemButtonObject = new ItemButton[] { };
-
-        itemButtonObject = FindObjectsOfType(typeof(ItemButton)) as ItemButton[];
-        foreach (ItemButton child in itemButtonObject)
+        var itemButtons = FindObjectsOfType(typeof(ItemButton)) as ItemButton[];
+        foreach (ItemButton child in itemButtons)
         {
             if (child.IsUse)
             {

@@ -7,7 +7,7 @@ public class ItemDataManager : MonoBehaviour {
 	private static ItemDataManager instance = null;
 	bool isSetUp;
 
-	private Dictionary<ItemData.ITEM_KIND,ItemData> dat;
+	private Dictionary<ItemData.ITEM_KIND,ItemData> itemsByKind;
 
 	[SerializeField]
 	private GameObject[] ItemDataObj;
@@ -25,7 +25,7 @@ public class ItemDataManager : MonoBehaviour {
 		}
 
 		instance = this;
-		dat = new Dictionary<ItemData.ITEM_KIND, ItemData>();
+		itemsByKind = new Dictionary<ItemData.ITEM_KIND, ItemData>();
 
 		DontDestroyOnLoad(this.gameObject);
 		
@@ -42,15 +42,15 @@ public class ItemDataManager : MonoBehaviour {
 		if(!isSetUp) {
 
 			for(int i = 0; i < ItemDataObj.Length; i++ ) {
-				ItemData it = ItemDataObj[i].GetComponent<ItemData>();
+				ItemData item = ItemDataObj[i].GetComponent<ItemData>();
 				//saveデータを取得して、アイテム所持数をキャッシュする
-				it.Count = SaveManager.Instance.GetInt( "Item:"+ it.Key , 0 );
+				item.Count = SaveManager.Instance.GetInt( "Item:"+ item.Key , 0 );
 
-				Debug.Log( it.Key.ToString()+it.Count.ToString() );
+				Debug.Log( item.Key.ToString()+item.Count.ToString() );
 
 			
 				//アイテム種別をキーとして格納する
-				dat.Add(it.Kind,it);
+				itemsByKind.Add(item.Kind,item);
 			}
 			isSetUp = true;
 		}
@@ -59,9 +59,7 @@ public class ItemDataManager : MonoBehaviour {
 	//ItemKindを指定して対象のアイテムを取得する
 	public ItemData GetItemData ( ItemData.ITEM_KIND kind ) {
 
-		ItemData it = dat[kind];
-
-		return dat[kind];
+		return itemsByKind[kind];
 	}
     
 	
@@ -69,14 +67,14 @@ public class ItemDataManager : MonoBehaviour {
 	//ItemDataManagerを取得して bagに入れる場合はこちらを使用する
 	public void AddItemData( ItemData.ITEM_KIND kind , int num,bool isSave = false) {
 
-		ItemData it = dat[kind].GetComponent<ItemData>();
+		ItemData item = itemsByKind[kind].GetComponent<ItemData>();
 
 		//アイテム所持数を増加させる
-		it.Count += num;
+		item.Count += num;
 
 		if( isSave ) {
 			//saveデータに格納する
-			SaveManager.Instance.SetInt( "Item:"+ it.Key , it.Count );
+			SaveManager.Instance.SetInt( "Item:"+ item.Key , item.Count );
 			SaveManager.Instance.Save();
 		}
 
@@ -84,7 +82,7 @@ public class ItemDataManager : MonoBehaviour {
 
 	//キャッシュ内容を最新にアップデート
     public void UpdateItemData() {
-        foreach( KeyValuePair<ItemData.ITEM_KIND, ItemData> item in dat ) {
+        foreach( KeyValuePair<ItemData.ITEM_KIND, ItemData> item in itemsByKind ) {
             item.Value.Count = SaveManager.Instance.GetInt( "Item:" + item.Value.Key,0);
         }
     }
@@ -94,9 +92,9 @@ public class ItemDataManager : MonoBehaviour {
 	public void ResetItemUseState() {
 
 		for(int i = 0; i < ItemDataObj.Length; i++ ) {
-				ItemData it = ItemDataObj[i].GetComponent<ItemData>();
+				ItemData item = ItemDataObj[i].GetComponent<ItemData>();
 				//UsedフラグをFalseに
-				it.IsUse = false;
+				item.IsUse = false;
 		}
 	}
 
@@ -104,9 +102,9 @@ public class ItemDataManager : MonoBehaviour {
 	public void BackItems() {
 
 		for(int i = 0; i < ItemDataObj.Length; i++ ) {
-				ItemData it = ItemDataObj[i].GetComponent<ItemData>();
+				ItemData item = ItemDataObj[i].GetComponent<ItemData>();
 				//リザル終了でアイテムを帰す
-				it.BackItem();
+				item.BackItem();
 
 		}
 	}
@@ -118,12 +116,12 @@ public class ItemDataManager : MonoBehaviour {
 		//tutorialが終了した場合のみデータを保存する
 		if(GameManager.instance.tutorialState == GameManager.TUTORIAL_STATE.TUTORIAL_END) {
 			for(int i = 0; i < ItemDataObj.Length; i++ ) {
-					ItemData it = ItemDataObj[i].GetComponent<ItemData>();
+					ItemData item = ItemDataObj[i].GetComponent<ItemData>();
 
 					//使用中のアイテムを戻す
-					it.BackItem();
+					item.BackItem();
 					
-					SaveManager.Instance.SetInt( "Item:"+ it.Key , it.Count );
+					SaveManager.Instance.SetInt( "Item:"+ item.Key , item.Count );
 			}
 
 

@@ -79,7 +79,7 @@ public class ItemTextMaker : ButtonMaker
 
             if (itemList[num].Count != 0)
             {
-                ProcesshasItemPrefab(i, num);
+                ProcessHasItemPrefab(i, num);
             }
             else
             {
@@ -105,7 +105,6 @@ public class ItemTextMaker : ButtonMaker
         {
             var obj = transform.GetChild(i);
             Object.Destroy(obj.gameObject);
-            obj = null;
         }
     }
 
@@ -124,7 +123,7 @@ public class ItemTextMaker : ButtonMaker
 
             if (itemList[num].Count != 0)
             {
-                ProcesshasItemPrefab(i, num);
+                ProcessHasItemPrefab(i, num);
             }
             else
             {
@@ -150,7 +149,7 @@ public class ItemTextMaker : ButtonMaker
     /// <summary>
     /// 購入できるときのprefab生成
     /// </summary>
-    private void ProcesshasItemPrefab(int i, int itemNo)
+    private void ProcessHasItemPrefab(int i, int itemNo)
     {
         var obj = Instantiate(hasItemPrefab);
         obj.transform.parent = transform;
