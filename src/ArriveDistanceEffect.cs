@@ -45,34 +45,34 @@ public class ArriveDistanceEffect :  MakeNumModule,IEffect {
 		
 		for (int i = 0; i < count; i++)
 		{
-			float s = 0;
+			float offset = 0;
 			
 			if (halfNum % 2 == 0)
 			{
-				s = halfNum / 2 - 0.5f;
+				offset = halfNum / 2 - 0.5f;
 			}
 			else
 			{
-				s = halfNum / 2;
+				offset = halfNum / 2;
 			}
 			
-			GameObject num = new GameObject ("number" + i);
-			Image sr = num.AddComponent<Image>();
-			num.transform.SetParent (NumImage.transform);
-			num.transform.localScale = Vector3.one;
-			num.transform.localPosition = new Vector3 (-displayBetweenX * ((i % count) - s), 0.0f);
-			num.GetComponent<RectTransform>().sizeDelta = new Vector2(24, 48);
+			GameObject numberObject = new GameObject ("number" + i);
+			Image image = numberObject.AddComponent<Image>();
+			numberObject.transform.SetParent (NumImage.transform);
+			numberObject.transform.localScale = Vector3.one;
+			numberObject.transform.localPosition = new Vector3 (-displayBetweenX * ((i % count) - offset), 0.0f);
+			numberObject.GetComponent<RectTransform>().sizeDelta = new Vector2(24, 48);
 			
 			if (i != 0)
 			{
-				sr.sprite = numberSprite [scoreValueOneDegit [i-1]];
+				image.sprite = numberSprite [scoreValueOneDegit [i-1]];
 			}
 			else
 			{
-				sr.sprite = numberSprite [10];
+				image.sprite = numberSprite [10];
 			}
 			
-			images.Add(sr);
+			images.Add(image);
 		}
 	}
 

@@ -38,23 +38,23 @@ public class JumpScoreEffect : MakeNumModule,IEffect
 		
 		for (int i = 0; i < count; i++)
 		{
-			float s = 0;
+			float offset = 0;
 			
 			if (halfNum % 2 == 0)
 			{
-				s = halfNum / 2 - 0.5f;
+				offset = halfNum / 2 - 0.5f;
 			}
 			else
 			{
-				s = halfNum / 2;
+				offset = halfNum / 2;
 			}
 			
-			GameObject num = new GameObject ("number" + i);
-			SpriteRenderer sr = num.AddComponent<SpriteRenderer> ();
+			GameObject numberObject = new GameObject ("number" + i);
+			SpriteRenderer sr = numberObject.AddComponent<SpriteRenderer> ();
 			sr.sortingLayerName = "Front";
-			num.transform.SetParent (transform);
-			num.transform.localScale = Vector3.one;
-			num.transform.localPosition = new Vector3 (- displayBetweenX * ((i % count) - s), 0.0f);
+			numberObject.transform.SetParent (transform);
+			numberObject.transform.localScale = Vector3.one;
+			numberObject.transform.localPosition = new Vector3 (- displayBetweenX * ((i % count) - offset), 0.0f);
 			
 			if (i != scoreDigit)
 			{

@@ -74,8 +74,8 @@ public class KawarabanMaker : MonoBehaviour
     void Start()
     {
         // スキルポイント取得
-        NekoParameter parm = EquipmentManager.instance.NekoParam;
-        int probabilityShot = (int)parm.GetParamValue(NSkillAndParameter.PARAMETER_LIST.PARAM_KAWARA_PROBABILITY_SHOT);
+        NekoParameter nekoParam = EquipmentManager.instance.NekoParam;
+        int probabilityShot = (int)nekoParam.GetParamValue(NSkillAndParameter.PARAMETER_LIST.PARAM_KAWARA_PROBABILITY_SHOT);
         //予め設定した確率から確率スキル確率を引く
         if (probabilityShot != 0)
         {
@@ -205,15 +205,15 @@ public class KawarabanMaker : MonoBehaviour
     //生成設定（Position　delay　SE)
     private void ShootObj()
     {
-        foreach (ObjectShooter os in shootList)
+        foreach (ObjectShooter shooter in shootList)
         {
             //各カウントを取る
-            os.delayCount -= Time.deltaTime;
-            if (os.delayCount < beepcount && !os.isBeep)
+            shooter.delayCount -= Time.deltaTime;
+            if (shooter.delayCount < beepcount && !shooter.isBeep)
             {
                 //生成音をならし、判定フラグをオン
                 GameObject warning;
-                if (os.isLuck)
+                if (shooter.isLuck)
                 {
                     Debug.Log("幸运道具警告");
                     warning = (GameObject)AssetBundleManager.instance.LoadAsset("effect", "LuckEffect");
@@ -224,13 +224,13 @@ public class KawarabanMaker : MonoBehaviour
                     warning = (GameObject)AssetBundleManager.instance.LoadAsset("effect", "CoutionEffect");
                 }
                 Instantiate(warning);
-                os.isBeep = true;
+                shooter.isBeep = true;
             }
-            if (os.delayCount < 0)
+            if (shooter.delayCount < 0)
             {
                 Debug.Log("即将发射");
-                Instantiate(os.shootobj, os.shootPos, Quaternion.identity);
-                os.isFinishShot = true;
+                Instantiate(shooter.shootobj, shooter.shootPos, Quaternion.identity);
+                shooter.isFinishShot = true;
                 //生成したなら判定フラグをオン
             }
         }
@@ -258,14 +258,14 @@ public class KawarabanMaker : MonoBehaviour
     //ShooterListに登録するメソッド
     void CreateObjectShooter(GameObject obj,float x,float y,float delay = 0,bool isLuck = false)
     {
-        ObjectShooter SetShooter = new ObjectShooter();
-        SetShooter.shootobj = obj;
-        SetShooter.shootPos = new Vector3(x, y, 0);
-        SetShooter.delayCount = delay;
-        SetShooter.isBeep = false;
-        SetShooter.isLuck = isLuck;
-        SetShooter.isFinishShot = false;
+        ObjectShooter shooter = new ObjectShooter();
+        shooter.shootobj = obj;
+        shooter.shootPos = new Vector3(x, y, 0);
+        shooter.delayCount = delay;
+        shooter.isBeep = false;
+        shooter.isLuck = isLuck;
+        shooter.isFinishShot = false;
 
-        shootList.Add(SetShooter);
+        shootList.Add(shooter);
     }
 }

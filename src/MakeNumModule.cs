@@ -52,9 +52,9 @@ public abstract class MakeNumModule : MonoBehaviour
 		drawScoreValue = score;
 		long rest = drawScoreValue;
 		
-		string scr = drawScoreValue.ToString();
+		string scoreText = drawScoreValue.ToString();
 		
-		scoreDigit = scr.Length;
+		scoreDigit = scoreText.Length;
 		
 		//一位からスコア値を決めて配列に追加
 		scoreValueOneDegit = new int[scoreDigit];

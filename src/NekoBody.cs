@@ -110,28 +110,28 @@ public class NekoBody : MonoBehaviour
 	private void SetfishSearchCollider()
 	{
 		// 猫のパラメータ取得
-		NekoParameter parm = EquipmentManager.instance.NekoParam ;
+		NekoParameter nekoParam = EquipmentManager.instance.NekoParam ;
 
 		// 魚回収のコリジョン取得
-		Vector2 fish = fishSearchCollider.size;
+		Vector2 fishSize = fishSearchCollider.size;
 		float x, y ;
 		x = y = 0.0f ;
 
 		// 魚回収領域補正分
-		x = parm.GetParamValue( NSkillAndParameter.PARAMETER_LIST.PARAM_GET_AREA_WIDTH );
-		y = parm.GetParamValue( NSkillAndParameter.PARAMETER_LIST.PARAM_GET_AREA_HEIGHT );
+		x = nekoParam.GetParamValue( NSkillAndParameter.PARAMETER_LIST.PARAM_GET_AREA_WIDTH );
+		y = nekoParam.GetParamValue( NSkillAndParameter.PARAMETER_LIST.PARAM_GET_AREA_HEIGHT );
 		if (x != 0)
 		{
-			x = fish.x * ( ( x / 100.0f ) - 1.0f ) ;
+			x = fishSize.x * ( ( x / 100.0f ) - 1.0f ) ;
 		}
 		if (y != 0)
 		{
-			y = fish.y * ( ( y / 100.0f ) - 1.0f ) ;
+			y = fishSize.y * ( ( y / 100.0f ) - 1.0f ) ;
 		}
-		fishSearchCollider.size = new Vector2( fish.x + x, fish.y + y );
+		fishSearchCollider.size = new Vector2( fishSize.x + x, fishSize.y + y );
 
         //魚回収範囲拡大
-        if (parm.IsValidSkill(NSkillAndParameter.SKILL_LIST.SKILL_EXTEND_GET_AREA))
+        if (nekoParam.IsValidSkill(NSkillAndParameter.SKILL_LIST.SKILL_EXTEND_GET_AREA))
         {
             float tmpX = fishSearchCollider.size.x;
             float tmpY = fishSearchCollider.size.y;
