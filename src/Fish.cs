@@ -5,8 +5,8 @@ public class Fish : MonoBehaviour {
 	//自身のリジットボディ
 	private Rigidbody2D rigidBody;
 
-	//自身のチャッチトランスフォーム
-	private Transform chachTransform;
+	//自身のキャッシュトランスフォーム
+	private Transform cacheTransform;
 
     //自身のコライダー
     private Collider2D collider;
@@ -35,7 +35,7 @@ public class Fish : MonoBehaviour {
     void Start ()
     {
         rigidBody = GetComponent<Rigidbody2D>();
-        chachTransform = GetComponent<Transform>();
+        cacheTransform = GetComponent<Transform>();
 
         parent = GetComponentInParent<FishParent>();
 
@@ -64,7 +64,7 @@ public class Fish : MonoBehaviour {
         //魚を猫に移動
         if (GameManager.instance.tutorialState != GameManager.TUTORIAL_STATE.TUTORIAL_RUN_GAME)
         {
-            chachTransform.position = Vector3.MoveTowards(chachTransform.position, RunGameManager.instance.neko.transform.position, addX);
+            cacheTransform.position = Vector3.MoveTowards(cacheTransform.position, RunGameManager.instance.neko.transform.position, addX);
         }
     }
 

@@ -45,7 +45,6 @@ public class GameoverLogo : MonoBehaviour {
 
     void DestroyMySelf()
     {
-        Animator anim = GetComponent<Animator>();
         gameObject.SetActive(false);
     }
 

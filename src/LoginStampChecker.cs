@@ -42,7 +42,6 @@ public class LoginStampChecker : MonoBehaviour
     public void SetUp(int countLogin, PresentData[] dats)
     {
 
-        //setup code
         int i = 0;
 
         //既にもらっているもの

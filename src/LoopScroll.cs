@@ -132,7 +132,7 @@ public class LoopScroll : MonoBehaviour {
     {
         if (changePrefab != null)
         {
-            GameObject clone = Instantiate(changePrefab, nextInstancePosition, Quaternion.identity);
+            Instantiate(changePrefab, nextInstancePosition, Quaternion.identity);
             Destroy(gameObject);
         }
     }
