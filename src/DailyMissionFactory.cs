@@ -144,7 +144,7 @@ public class DailyMissionFactory : MonoBehaviour
         for(int i = 0; i<missionCount; i++)
         {
             int missionID = saveM.GetInt("Mission:[" + i + "]MissonID", 0, false);
-            int diff = saveM.GetInt("Mission:[" + i + "]Difficulty", 3, false);
+            int diff = saveM.GetInt("Mission:[" + i + "]Difficulty", (int)DailyMission.DIFFICULTY.DIFFICLUTY_NONE, false);
 
 			// ミッションデーター作成
 			DailyMissionData data = missionData[missionID];
