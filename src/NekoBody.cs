@@ -133,10 +133,10 @@ public class NekoBody : MonoBehaviour
         //魚回収範囲拡大
         if (nekoParam.IsValidSkill(NSkillAndParameter.SKILL_LIST.SKILL_EXTEND_GET_AREA))
         {
-            float tmpX = fishSearchCollider.size.x;
-            float tmpY = fishSearchCollider.size.y;
+            float width = fishSearchCollider.size.x;
+            float height = fishSearchCollider.size.y;
 
-            fishSearchCollider.size = new Vector2(tmpX + fishSurchColliderItemWidth, tmpY + fishSurchColliderItemHeight);
+            fishSearchCollider.size = new Vector2(width + fishSurchColliderItemWidth, height + fishSurchColliderItemHeight);
         }
 
         //初期値保管
