@@ -7,7 +7,6 @@ using UnityEngine;
 
 public class ArrowButton : MonoBehaviour
 {
-	// Token: 0x0600072D RID: 1837 RVA: 0x000465F2 File Offset: 0x000447F2
 	private void Start()
 	{
 	}
@@ -52,29 +51,22 @@ public class ArrowButton : MonoBehaviour
 		}
 	}
 
-	// Token: 0x0400062B RID: 1579
 	[SerializeField]
 	private ArrowButton.TYPE type;
 
-	// Token: 0x0400062C RID: 1580
 	[SerializeField]
 	protected ListIconMaker iconMaker;
 
-	// Token: 0x0400062D RID: 1581
 	[SerializeField]
 	protected ButtonScroll buttonScroll;
 
-	// Token: 0x0400062E RID: 1582
 	[SerializeField]
 	protected ButtonMaker buttonMaker;
 
 	public enum TYPE
 	{
-		// Token: 0x04000631 RID: 1585
 		TYPE_NEKO,
-		// Token: 0x04000632 RID: 1586
 		TYPE_EQUIP,
-		// Token: 0x04000633 RID: 1587
 		TYPE_GALLERY_EQUIP
 	}
 }

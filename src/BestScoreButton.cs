@@ -6,13 +6,11 @@ using UnityEngine;
 
 public class BestScoreButton : MonoBehaviour
 {
-	// Token: 0x06000920 RID: 2336 RVA: 0x0005ABD6 File Offset: 0x00058DD6
 	private void Start()
 	{
 		this.isNewRecord = PlayerDataManager.Instance.isScoreUpdate;
 	}
 
-	// Token: 0x06000921 RID: 2337 RVA: 0x0005ABE8 File Offset: 0x00058DE8
 	private void Update()
 	{
 		// The flag is written every frame, so after LookNewRecord the animator sees false on the
@@ -26,12 +24,10 @@ public class BestScoreButton : MonoBehaviour
 		component.SetBool("IsNewRecord", false);
 	}
 
-	// Token: 0x06000922 RID: 2338 RVA: 0x0005ABD1 File Offset: 0x00058DD1
 	public void LookNewRecord()
 	{
 		this.isNewRecord = false;
 	}
 
-	// Token: 0x040008FF RID: 2303
 	private bool isNewRecord;
 }

@@ -13,7 +13,6 @@ using UnityEngine.UI;
 
 public class EquipButtonMaker : ButtonMaker
 {
-    // Token: 0x0600155B RID: 5467 RVA: 0x000C91F0 File Offset: 0x000C73F0
     private void OnEnable()
     {
         // Order matters: SearchDefault needs the list loaded by SetUp and the iconMaker found
@@ -33,7 +32,6 @@ public class EquipButtonMaker : ButtonMaker
         };
     }
 
-    // Token: 0x0600155F RID: 5471 RVA: 0x000C952C File Offset: 0x000C772C
     public void SetUp()
     {
         // Loads the list for the current character and clears the selection and the page records.
@@ -42,7 +40,6 @@ public class EquipButtonMaker : ButtonMaker
         this.createButtonList.Clear();
     }
 
-    // Token: 0x06001560 RID: 5472 RVA: 0x000C9588 File Offset: 0x000C7788
     public void Destroy()
     {
         // Destroys every child button, then empties the list and lets iconMaker clean up; Unity
@@ -55,7 +52,6 @@ public class EquipButtonMaker : ButtonMaker
         this.iconMaker.Destroy();
     }
 
-    // Token: 0x06001564 RID: 5476 RVA: 0x000C95D8 File Offset: 0x000C77D8
     public override void DestroyOldCreateButton()
     {
         // Create appends pages, so index 0 is the oldest. This throws if no page is recorded.
@@ -67,13 +63,11 @@ public class EquipButtonMaker : ButtonMaker
         this.createButtonList.RemoveAt(0);
     }
 
-    // Token: 0x06001565 RID: 5477 RVA: 0x00005A15 File Offset: 0x00003C15
     public override void UpdateButtonCreate()
     {
         this.Create();
     }
 
-    // Token: 0x06001566 RID: 5478 RVA: 0x000C9624 File Offset: 0x000C7824
     private void SearchDefault()
     {
         // Example: with DrawNumGroup 4, an equipped item at index 9 selects page 2. If nothing
@@ -89,7 +83,6 @@ public class EquipButtonMaker : ButtonMaker
         }
     }
 
-    // Token: 0x06001567 RID: 5479 RVA: 0x000C96B4 File Offset: 0x000C78B4
     private void Create()
     {
         List<EquipButton> list = new List<EquipButton>();
@@ -140,7 +133,6 @@ public class EquipButtonMaker : ButtonMaker
         this.createButtonList.Add(list);
     }
 
-    // Token: 0x06001568 RID: 5480 RVA: 0x000C9830 File Offset: 0x000C7A30
     private void ProcessEquip(GameObject obj, int num)
     {
         // Sprite, id and key come from the entry. ChangeChoiceButton then replaces the sprite if
@@ -151,7 +143,6 @@ public class EquipButtonMaker : ButtonMaker
         this.ChangeChoiceButton(obj);
     }
 
-    // Token: 0x0600156B RID: 5483 RVA: 0x000C98B0 File Offset: 0x000C7AB0
     public void ChangeChoiceButton(GameObject obj)
     {
         // Only the selected item changes. It gets its entry's select sprite, and its Button
@@ -164,7 +155,6 @@ public class EquipButtonMaker : ButtonMaker
         }
     }
 
-    // Token: 0x06001569 RID: 5481 RVA: 0x000C98FB File Offset: 0x000C7AFB
     private void ProcessNeked(GameObject obj)
     {
         obj.GetComponent<Image>().sprite = this.nakedSprite;
@@ -172,7 +162,6 @@ public class EquipButtonMaker : ButtonMaker
         obj.GetComponent<EquipButton>().equipKey = this.list[0].name;
     }
 
-    // Token: 0x0600156A RID: 5482 RVA: 0x000C9938 File Offset: 0x000C7B38
     private void ProcessLock(GameObject obj, int num)
     {
         // The marker is parented without keeping its world position, so it sits at its prefab's
@@ -185,7 +174,6 @@ public class EquipButtonMaker : ButtonMaker
         obj.GetComponent<EquipButton>().equipKey = this.list[num].name;
     }
 
-    // Token: 0x0600156C RID: 5484 RVA: 0x000C98C3 File Offset: 0x000C7AC3
     private void PrcessComingSoon(GameObject obj)
     {
         // Coming soon buttons get no id or key.
@@ -193,7 +181,6 @@ public class EquipButtonMaker : ButtonMaker
         obj.GetComponent<Image>().sprite = this.comingSoonSprite;
     }
 
-    // Token: 0x0600156D RID: 5485 RVA: 0x000C9AA0 File Offset: 0x000C7CA0
     public EquipButton GetEquipButtonAsKey()
     {
         // Searches only the oldest recorded page and returns null if the selected key is not
@@ -209,37 +196,27 @@ public class EquipButtonMaker : ButtonMaker
         return null;
     }
 
-    // Token: 0x04001CE4 RID: 7396
     [SerializeField]
     private int _rowCount;
 
-    // Token: 0x04001CE5 RID: 7397
     private float offsetX;
 
-    // Token: 0x04001CE6 RID: 7398
     [SerializeField]
     private Sprite nakedSprite;
 
-    // Token: 0x04001CE7 RID: 7399
     [SerializeField]
     private GameObject UnknownObject;
 
-    // Token: 0x04001CE8 RID: 7400
     [SerializeField]
     private Sprite comingSoonSprite;
 
-    // Token: 0x04001CE9 RID: 7401
     public GameObject baseObject;
 
-    // Token: 0x04001CEA RID: 7402
     private List<EquipmentData> list;
 
-    // Token: 0x04001CEB RID: 7403
     private ListIconMaker iconMaker;
 
-    // Token: 0x04001CEC RID: 7404
     private List<List<EquipButton>> createButtonList = new List<List<EquipButton>>();
 
-    // Token: 0x04001CED RID: 7405
     public string selectEquipKey = string.Empty;
 }
