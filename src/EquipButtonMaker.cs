@@ -17,139 +17,139 @@ public class EquipButtonMaker : ButtonMaker
     {
         // Order matters: SearchDefault needs the list loaded by SetUp and the iconMaker found
         // here, and it sets nowGroupNum, which Create then reads.
-        this.iconMaker = GameObject.Find("ListIconEquip").GetComponent<ListIconMaker>();
-        this.SetUp();
-        this.SearchDefault();
-        this.iconMaker.Initialize();
-        this.Create();
-        Transform transform = GameObject.Find("ContentEquip").transform;
+        iconMaker = GameObject.Find("ListIconEquip").GetComponent<ListIconMaker>();
+        SetUp();
+        SearchDefault();
+        iconMaker.Initialize();
+        Create();
+        Transform content = GameObject.Find("ContentEquip").transform;
         // Page width is betweenX times DrawNumGroup. Example: betweenX 200, DrawNumGroup 4 and
         // page 2 give x = -2 * 800 - 115 = -1715.
-        float num = this.betweenX * (float)this.iconMaker.DrawNumGroup;
-        transform.localPosition = new Vector3
+        float pageWidth = betweenX * iconMaker.DrawNumGroup;
+        content.localPosition = new Vector3
         {
-            x = -(float)this.iconMaker.nowGroupNum * num - 115f
+            x = -iconMaker.nowGroupNum * pageWidth - 115f
         };
     }
 
     public void SetUp()
     {
         // Loads the list for the current character and clears the selection and the page records.
-        this.list = EquipmentDataManager.Instance.GetEquipmentDataList(PlayerDataManager.Instance.nekoId);
-        this.selectEquipKey = string.Empty;
-        this.createButtonList.Clear();
+        list = EquipmentDataManager.Instance.GetEquipmentDataList(PlayerDataManager.Instance.nekoId);
+        selectEquipKey = string.Empty;
+        createButtonList.Clear();
     }
 
     public void Destroy()
     {
         // Destroys every child button, then empties the list and lets iconMaker clean up; Unity
         // carries out the destruction at the end of the frame.
-        for (int i = 0; i < base.transform.childCount; i++)
+        for (int i = 0; i < transform.childCount; i++)
         {
-            UnityEngine.Object.Destroy(base.transform.GetChild(i).gameObject);
+            Destroy(transform.GetChild(i).gameObject);
         }
-        this.list.Clear();
-        this.iconMaker.Destroy();
+        list.Clear();
+        iconMaker.Destroy();
     }
 
     public override void DestroyOldCreateButton()
     {
         // Create appends pages, so index 0 is the oldest. This throws if no page is recorded.
-        List<EquipButton> list = this.createButtonList[0];
-        for (int i = 0; i < list.Count; i++)
+        List<EquipButton> page = createButtonList[0];
+        for (int i = 0; i < page.Count; i++)
         {
-            UnityEngine.Object.Destroy(list[i].gameObject);
+            Destroy(page[i].gameObject);
         }
-        this.createButtonList.RemoveAt(0);
+        createButtonList.RemoveAt(0);
     }
 
     public override void UpdateButtonCreate()
     {
-        this.Create();
+        Create();
     }
 
     private void SearchDefault()
     {
         // Example: with DrawNumGroup 4, an equipped item at index 9 selects page 2. If nothing
         // matches, selectEquipKey stays empty and nowGroupNum keeps its previous value.
-        int drawNumGroup = this.iconMaker.DrawNumGroup;
-        for (int i = 0; i < this.list.Count; i++)
+        int drawNumGroup = iconMaker.DrawNumGroup;
+        for (int i = 0; i < list.Count; i++)
         {
-            if (this.list[i].name.Equals(PlayerDataManager.Instance.equipKey))
+            if (list[i].name.Equals(PlayerDataManager.Instance.equipKey))
             {
-                this.iconMaker.nowGroupNum = i / drawNumGroup;
-                this.selectEquipKey = this.list[i].name;
+                iconMaker.nowGroupNum = i / drawNumGroup;
+                selectEquipKey = list[i].name;
             }
         }
     }
 
     private void Create()
     {
-        List<EquipButton> list = new List<EquipButton>();
-        for (int i = 0; i < this._rowCount; i++)
+        List<EquipButton> page = new List<EquipButton>();
+        for (int i = 0; i < _rowCount; i++)
         {
             // Slot index is page * _rowCount + i. Example: page 1 with _rowCount 4 gives indices 4
             // to 7.
-            int num = this.iconMaker.nowGroupNum * this._rowCount + i;
-            if (num >= 0)
+            int index = iconMaker.nowGroupNum * _rowCount + i;
+            if (index >= 0)
             {
                 // Indices up to and including list.Count are built. The extra slot at list.Count
                 // becomes the coming soon button.
-                if (this.list.Count >= num)
+                if (list.Count >= index)
                 {
-                    GameObject gameObject = (GameObject)base.ButtonMake(this.baseObject, base.transform.position);
-                    gameObject.transform.SetParent(base.transform);
-                    RectTransform component = gameObject.GetComponent<RectTransform>();
+                    GameObject button = (GameObject)ButtonMake(baseObject, transform.position);
+                    button.transform.SetParent(transform);
+                    RectTransform rectTransform = button.GetComponent<RectTransform>();
                     // Each button sits at betweenX times its absolute index with y fixed at 10, so
                     // pages line up side by side inside the content.
-                    component.localPosition = new Vector2(this.betweenX * (float)num, 10f);
-                    component.localScale = new Vector3(1f, 1f, 1f);
+                    rectTransform.localPosition = new Vector2(betweenX * index, 10f);
+                    rectTransform.localScale = new Vector3(1f, 1f, 1f);
                     // Index 0 is always treated as equippable. Beyond that, an entry whose Count
                     // is 0 is shown as locked.
-                    if (num == 0)
+                    if (index == 0)
                     {
-                        this.ProcessEquip(gameObject, num);
+                        ProcessEquip(button, index);
                     }
-                    else if (num == this.list.Count)
+                    else if (index == list.Count)
                     {
-                        this.PrcessComingSoon(gameObject);
+                        PrcessComingSoon(button);
                     }
-                    else if (this.list[num].Count == 0)
+                    else if (list[index].Count == 0)
                     {
-                        this.ProcessLock(gameObject, num);
+                        ProcessLock(button, index);
                     }
                     else
                     {
-                        this.ProcessEquip(gameObject, num);
+                        ProcessEquip(button, index);
                     }
                     // baseObject must carry an EquipButton, Image and Button, which the styling
                     // methods read.
-                    list.Add(gameObject.GetComponent<EquipButton>());
+                    page.Add(button.GetComponent<EquipButton>());
                 }
             }
         }
         // A page is recorded even when it produced no buttons, so each DestroyOldCreateButton call
         // removes exactly one page.
-        this.createButtonList.Add(list);
+        createButtonList.Add(page);
     }
 
     private void ProcessEquip(GameObject obj, int num)
     {
         // Sprite, id and key come from the entry. ChangeChoiceButton then replaces the sprite if
         // this is the selected item.
-        obj.GetComponent<Image>().sprite = this.list[num].GetNormalButtonSprite();
-        obj.GetComponent<EquipButton>().nekoId = this.list[num].Id;
-        obj.GetComponent<EquipButton>().equipKey = this.list[num].name;
-        this.ChangeChoiceButton(obj);
+        obj.GetComponent<Image>().sprite = list[num].GetNormalButtonSprite();
+        obj.GetComponent<EquipButton>().nekoId = list[num].Id;
+        obj.GetComponent<EquipButton>().equipKey = list[num].name;
+        ChangeChoiceButton(obj);
     }
 
     public void ChangeChoiceButton(GameObject obj)
     {
         // Only the selected item changes. It gets its entry's select sprite, and its Button
         // component is disabled so it cannot be pressed again.
-        if (obj.GetComponent<EquipButton>().equipKey == this.selectEquipKey)
+        if (obj.GetComponent<EquipButton>().equipKey == selectEquipKey)
         {
-            EquipmentData equipmentData = EquipmentDataManager.Instance.GetEquipmentData(this.selectEquipKey);
+            EquipmentData equipmentData = EquipmentDataManager.Instance.GetEquipmentData(selectEquipKey);
             obj.GetComponent<Image>().sprite = equipmentData.GetSelectButtonSprite();
             obj.GetComponent<Button>().enabled = false;
         }
@@ -157,38 +157,38 @@ public class EquipButtonMaker : ButtonMaker
 
     private void ProcessNeked(GameObject obj)
     {
-        obj.GetComponent<Image>().sprite = this.nakedSprite;
+        obj.GetComponent<Image>().sprite = nakedSprite;
         obj.GetComponent<EquipButton>().nekoId = PlayerDataManager.Instance.nekoId;
-        obj.GetComponent<EquipButton>().equipKey = this.list[0].name;
+        obj.GetComponent<EquipButton>().equipKey = list[0].name;
     }
 
     private void ProcessLock(GameObject obj, int num)
     {
         // The marker is parented without keeping its world position, so it sits at its prefab's
         // local offset inside the button. The button stays visible but cannot be pressed.
-        GameObject gameObject = UnityEngine.Object.Instantiate(this.UnknownObject);
-        gameObject.transform.SetParent(obj.transform, false);
+        GameObject unknown = Instantiate(UnknownObject);
+        unknown.transform.SetParent(obj.transform, false);
         obj.GetComponent<Button>().interactable = false;
-        obj.GetComponent<Image>().sprite = this.list[num].GetNormalButtonSprite();
-        obj.GetComponent<EquipButton>().nekoId = this.list[num].Id;
-        obj.GetComponent<EquipButton>().equipKey = this.list[num].name;
+        obj.GetComponent<Image>().sprite = list[num].GetNormalButtonSprite();
+        obj.GetComponent<EquipButton>().nekoId = list[num].Id;
+        obj.GetComponent<EquipButton>().equipKey = list[num].name;
     }
 
     private void PrcessComingSoon(GameObject obj)
     {
         // Coming soon buttons get no id or key.
         obj.GetComponent<Button>().interactable = false;
-        obj.GetComponent<Image>().sprite = this.comingSoonSprite;
+        obj.GetComponent<Image>().sprite = comingSoonSprite;
     }
 
     public EquipButton GetEquipButtonAsKey()
     {
         // Searches only the oldest recorded page and returns null if the selected key is not
         // there.
-        List<EquipButton> list = this.createButtonList[0];
-        foreach (EquipButton equipButton in list)
+        List<EquipButton> page = createButtonList[0];
+        foreach (EquipButton equipButton in page)
         {
-            if (equipButton.equipKey.Equals(this.selectEquipKey))
+            if (equipButton.equipKey.Equals(selectEquipKey))
             {
                 return equipButton;
             }
