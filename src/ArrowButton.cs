@@ -13,41 +13,41 @@ public class ArrowButton : MonoBehaviour
 
 	public virtual void PushNext()
 	{
-		if (this.buttonScroll.isEasing)
+		if (buttonScroll.isEasing)
 		{
 			return;
 		}
-		if (this.iconMaker.CheckCanScrollNext())
+		if (iconMaker.CheckCanScrollNext())
 		{
-			Vector2 vector = new Vector2(0f, 0f);
-			vector.x = this.buttonMaker.betweenX;
-			this.buttonMaker.UpdateButtonCreate();
+			Vector2 between = new Vector2(0f, 0f);
+			between.x = buttonMaker.betweenX;
+			buttonMaker.UpdateButtonCreate();
 			// Example: with rowCount 4 and betweenX 100, the target is x = -400, one page to the
 			// left; PushBack uses +400.
 			Vector2 vecEndPos = new Vector2
 			{
-				x = -(float)this.iconMaker.rowCount * vector.x
+				x = -iconMaker.rowCount * between.x
 			};
-			this.buttonScroll.SetUpScrollPos(vecEndPos, 0.0, this.type);
+			buttonScroll.SetUpScrollPos(vecEndPos, 0.0, type);
 		}
 	}
 
 	public virtual void PushBack()
 	{
-		if (this.buttonScroll.isEasing)
+		if (buttonScroll.isEasing)
 		{
 			return;
 		}
-		if (this.iconMaker.CheckCanScrollBack())
+		if (iconMaker.CheckCanScrollBack())
 		{
-			Vector2 vector = new Vector2(0f, 0f);
-			vector.x = this.buttonMaker.betweenX;
-			this.buttonMaker.UpdateButtonCreate();
+			Vector2 between = new Vector2(0f, 0f);
+			between.x = buttonMaker.betweenX;
+			buttonMaker.UpdateButtonCreate();
 			Vector2 vecEndPos = new Vector2
 			{
-				x = (float)this.iconMaker.rowCount * vector.x
+				x = iconMaker.rowCount * between.x
 			};
-			this.buttonScroll.SetUpScrollPos(vecEndPos, 0.0, this.type);
+			buttonScroll.SetUpScrollPos(vecEndPos, 0.0, type);
 		}
 	}
 

@@ -8,25 +8,25 @@ public class BestScoreButton : MonoBehaviour
 {
 	private void Start()
 	{
-		this.isNewRecord = PlayerDataManager.Instance.isScoreUpdate;
+		isNewRecord = PlayerDataManager.Instance.isScoreUpdate;
 	}
 
 	private void Update()
 	{
 		// The flag is written every frame, so after LookNewRecord the animator sees false on the
 		// next Update.
-		Animator component = base.GetComponent<Animator>();
-		if (this.isNewRecord)
+		Animator animator = GetComponent<Animator>();
+		if (isNewRecord)
 		{
-			component.SetBool("IsNewRecord", true);
+			animator.SetBool("IsNewRecord", true);
 			return;
 		}
-		component.SetBool("IsNewRecord", false);
+		animator.SetBool("IsNewRecord", false);
 	}
 
 	public void LookNewRecord()
 	{
-		this.isNewRecord = false;
+		isNewRecord = false;
 	}
 
 	private bool isNewRecord;
