@@ -342,7 +342,7 @@ public class EquipmentDataManager : MonoBehaviour {
 	}
     
 	//装備ギャラリーの報酬獲得状態のチェック
-	public bool Lyl( string key ) {
+	public bool HasEquipment( string key ) {
 		if( dat.ContainsKey(key) && dat[key] != null )	{
 			if(dat[key].Count > 0) {
 				return true;

@@ -109,7 +109,7 @@ public class WelletecRanking : MonoBehaviour
                                 id = 0;
                                 for (; ll < npcs.Length; ll++)
                                 {
-                                    if (!EquipmentDataManager.Instance.Lyl(npcs[ll]))
+                                    if (!EquipmentDataManager.Instance.HasEquipment(npcs[ll]))
                                     {
                                         break;
                                     }
