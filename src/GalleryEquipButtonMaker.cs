@@ -96,7 +96,7 @@ public class GalleryEquipButtonMaker : ButtonMaker {
                 }
             }
 
-            GameObject equipButton = (GameObject)(object)ButtonMake(baseObject, new Vector3(spaceX + (widthNum * betweenX), spaceY, 0));
+            GameObject equipButton = (GameObject)ButtonMake(baseObject, new Vector3(spaceX + (widthNum * betweenX), spaceY, 0));
             equipButton.transform.SetParent(transform,false);
             if (i == 0) { ProcessEquip(equipButton, i); }
             else if (list[i].Count == 0) { ProcessLock(equipButton, i); }
@@ -120,7 +120,7 @@ public class GalleryEquipButtonMaker : ButtonMaker {
         {
             spaceX = i * 75;
 
-            GameObject equipButton = (GameObject)(object)ButtonMake(baseObject, new Vector3(spaceX, spaceY, 0));
+            GameObject equipButton = (GameObject)ButtonMake(baseObject, new Vector3(spaceX, spaceY, 0));
             equipButton.transform.SetParent(transform,false);
             if (i == 0) { ProcessEquip(equipButton, i); }
             else if (list[i].Count == 0) { ProcessLock(equipButton, i); }

@@ -60,7 +60,7 @@ public class GalleryNekoButtonMaker : ButtonMaker {
                 num = nekoMaxNum / 2;
                 
             }
-            GameObject nekoButton = (GameObject)(object)ButtonMake(baseObject, transform.position);
+            GameObject nekoButton = (GameObject)ButtonMake(baseObject, transform.position);
             nekoButton.transform.SetParent(transform);
             RectTransform getTrans = nekoButton.GetComponent<RectTransform>();
             getTrans.localPosition = new Vector2(betweenX * ((i % nekoMaxNum) - num),0);
