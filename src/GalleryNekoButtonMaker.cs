@@ -53,17 +53,17 @@ public class GalleryNekoButtonMaker : ButtonMaker {
         int nekoMaxNum = nekoList.Count;
         for (int i = 0; i < nekoMaxNum; i++)
         {
-            float num = 0;
+            float offset = 0;
             if(nekoMaxNum % 2 == 0){
-                num = nekoMaxNum / 2 - 0.5f;
+                offset = nekoMaxNum / 2 - 0.5f;
             }else{
-                num = nekoMaxNum / 2;
+                offset = nekoMaxNum / 2;
                 
             }
             GameObject nekoButton = (GameObject)ButtonMake(baseObject, transform.position);
             nekoButton.transform.SetParent(transform);
             RectTransform getTrans = nekoButton.GetComponent<RectTransform>();
-            getTrans.localPosition = new Vector2(betweenX * ((i % nekoMaxNum) - num),0);
+            getTrans.localPosition = new Vector2(betweenX * ((i % nekoMaxNum) - offset),0);
             getTrans.localScale = new Vector3(1, 1, 1);
             if (nekoList[i].CanUse) { ProcessNormalButton(nekoButton, i); }
             else { ProcessLock(nekoButton, i); }
