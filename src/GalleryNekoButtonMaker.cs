@@ -24,7 +24,7 @@ public class GalleryNekoButtonMaker : ButtonMaker {
     public void SetUp()
     {
         //猫データを全てリストにして保存する
-        for (NekoData.NekoId nekoId = NekoData.NekoId.ID_TAMANOJOU; (int)nekoId < 11; nekoId++)
+        for (NekoData.NekoId nekoId = NekoData.NekoId.ID_TAMANOJOU; nekoId < NekoData.NekoId.ID_ALL; nekoId++)
         {
             NekoData nekoData = NekoDataManager.Instance.GetNekoData(nekoId);
             nekoList.Add(nekoData);
