@@ -39,7 +39,7 @@ public class MainButton : MonoBehaviour{
 			nekoParam.RideAnimSub = nekoAnimator;
 		}
 
-		for(int i = 0; i < 6; i++)
+		for(int i = 0; i < (int)ItemData.ITEM_KIND.ITEM_EQUIPMENT_KIND_MAX; i++)
 		{
 			if(!nekoParam.IsValidSkill((NSkillAndParameter.SKILL_LIST)i))
 			{
@@ -48,7 +48,7 @@ public class MainButton : MonoBehaviour{
 		}
 		//レベルアップ装備のは別でやる
 		//パーフェクトガードとレベルアップのところだけ加算させる
-		if(runReadyManager.isUse[6])
+		if(runReadyManager.isUse[(int)ItemData.ITEM_KIND.ITEM_GUARD])
 		{
 			int param = (int)nekoParam.GetParamValue(NSkillAndParameter.PARAMETER_LIST.PARAM_PERFECT_GUARD);
 			nekoParam.SetParamValue(NSkillAndParameter.PARAMETER_LIST.PARAM_PERFECT_GUARD, param + 1);
