@@ -30,12 +30,12 @@ namespace NClothShop
 
         public override void PlaySelectRarityAnimation()
         {
-            manager.SetPanelAnimationFlagOn(1, paramOut);
+            manager.SetPanelAnimationFlagOn((int)PanelType.SELECT_EQUIPMENT, paramOut);
         }
 
         public override void PlaySelectEquipmentAnimation()
         {
-            manager.SetPanelAnimationFlagOn(1, paramIn);
+            manager.SetPanelAnimationFlagOn((int)PanelType.SELECT_EQUIPMENT, paramIn);
             //大ボタンオンにする
             Button rightBottomBigButton = manager.rightBottomBigButton;
             ChangeButton cBtn = rightBottomBigButton.GetComponent<ChangeButton>();
