@@ -13,7 +13,7 @@ public class MainButton : MonoBehaviour{
 		runReadyManager = FindObjectOfType<RunReadyManager>();
 	}
 
-	bool SetFlag (int ItemID)
+	bool IsUseItem (int ItemID)
 	{
 		bool flag = false;
 		if(runReadyManager.isUse[ItemID])
@@ -43,7 +43,7 @@ public class MainButton : MonoBehaviour{
 		{
 			if(!nekoParam.IsValidSkill((NSkillAndParameter.SKILL_LIST)i))
 			{
-				nekoParam.SetValidStateSkill((NSkillAndParameter.SKILL_LIST)i, SetFlag(i));
+				nekoParam.SetValidStateSkill((NSkillAndParameter.SKILL_LIST)i, IsUseItem(i));
 			}
 		}
 		//レベルアップ装備のは別でやる
