@@ -20,16 +20,16 @@ public class CapsuleDataTable : MonoBehaviour {
         var eventTable = transform.Find("EventTable");
 
 
-        var asd = normalTable.GetComponentsInChildren< EquipmentData> ();
-        foreach (var item in asd)
+        var equipments = normalTable.GetComponentsInChildren< EquipmentData> ();
+        foreach (var item in equipments)
         {
             equipmentList.Add(item);
         }
         if (eventTable!=null)
         {
             eventPartition = equipmentList.Count;
-            asd = eventTable.GetComponentsInChildren<EquipmentData>();
-            foreach (var item in asd)
+            equipments = eventTable.GetComponentsInChildren<EquipmentData>();
+            foreach (var item in equipments)
             {
                 equipmentList.Add(item);
             }
