@@ -55,9 +55,9 @@ public class MainUtinekoObject : MainNekoObjectBase, IUtinekoAnimation
 
     private void LoadMainUtinekoSprite(UtinekoData uData, EquipmentData eData)
     {
-        for (int num = 0; num < uData._parts.Count; num++)
+        for (int i = 0; i < uData._parts.Count; i++)
         {
-            this.LoadMainUtinekoAPartSprite(uData._parts[num]);
+            this.LoadMainUtinekoAPartSprite(uData._parts[i]);
         }
         this.LoadMainUtinekoEquipSprite(eData);
     }
