@@ -24,7 +24,7 @@ public class GalleryNekoButtonMaker : ButtonMaker {
     public void SetUp()
     {
         //猫データを全てリストにして保存する
-        for (NekoData.NekoId nekoId = NekoData.NekoId.ID_TAMANOJOU; (int)nekoId < 11; nekoId++)
+        for (NekoData.NekoId nekoId = NekoData.NekoId.ID_TAMANOJOU; nekoId < NekoData.NekoId.ID_ALL; nekoId++)
         {
             NekoData nekoData = NekoDataManager.Instance.GetNekoData(nekoId);
             nekoList.Add(nekoData);
@@ -53,17 +53,17 @@ public class GalleryNekoButtonMaker : ButtonMaker {
         int nekoMaxNum = nekoList.Count;
         for (int i = 0; i < nekoMaxNum; i++)
         {
-            float num = 0;
+            float offset = 0;
             if(nekoMaxNum % 2 == 0){
-                num = nekoMaxNum / 2 - 0.5f;
+                offset = nekoMaxNum / 2 - 0.5f;
             }else{
-                num = nekoMaxNum / 2;
+                offset = nekoMaxNum / 2;
                 
             }
-            GameObject nekoButton = (GameObject)(object)ButtonMake(baseObject, transform.position);
+            GameObject nekoButton = (GameObject)ButtonMake(baseObject, transform.position);
             nekoButton.transform.SetParent(transform);
             RectTransform getTrans = nekoButton.GetComponent<RectTransform>();
-            getTrans.localPosition = new Vector2(betweenX * ((i % nekoMaxNum) - num),0);
+            getTrans.localPosition = new Vector2(betweenX * ((i % nekoMaxNum) - offset),0);
             getTrans.localScale = new Vector3(1, 1, 1);
             if (nekoList[i].CanUse) { ProcessNormalButton(nekoButton, i); }
             else { ProcessLock(nekoButton, i); }

@@ -13,7 +13,7 @@ public class MainButton : MonoBehaviour{
 		runReadyManager = FindObjectOfType<RunReadyManager>();
 	}
 
-	bool SetFlag (int ItemID)
+	bool IsUseItem (int ItemID)
 	{
 		bool flag = false;
 		if(runReadyManager.isUse[ItemID])
@@ -39,16 +39,16 @@ public class MainButton : MonoBehaviour{
 			nekoParam.RideAnimSub = nekoAnimator;
 		}
 
-		for(int i = 0; i < 6; i++)
+		for(int i = 0; i < (int)ItemData.ITEM_KIND.ITEM_EQUIPMENT_KIND_MAX; i++)
 		{
 			if(!nekoParam.IsValidSkill((NSkillAndParameter.SKILL_LIST)i))
 			{
-				nekoParam.SetValidStateSkill((NSkillAndParameter.SKILL_LIST)i, SetFlag(i));
+				nekoParam.SetValidStateSkill((NSkillAndParameter.SKILL_LIST)i, IsUseItem(i));
 			}
 		}
 		//レベルアップ装備のは別でやる
 		//パーフェクトガードとレベルアップのところだけ加算させる
-		if(runReadyManager.isUse[6])
+		if(runReadyManager.isUse[(int)ItemData.ITEM_KIND.ITEM_GUARD])
 		{
 			int param = (int)nekoParam.GetParamValue(NSkillAndParameter.PARAMETER_LIST.PARAM_PERFECT_GUARD);
 			nekoParam.SetParamValue(NSkillAndParameter.PARAMETER_LIST.PARAM_PERFECT_GUARD, param + 1);
