@@ -1,6 +1,6 @@
 // Main シーンの代役 (ホーム画面): 家のネコと友達ネコ, ゲージ, フッターのボタンとモード切替の演出,
 // お店とウチネコの家のパネル, メニュー (設定, プレイデータ, ネコごとのプレイ回数), 終了の確認.
-// パネルは PanelManager がプレハブから作る. ネコの一覧などのパネルの中身はそれぞれの課題で作る.
+// パネルは PanelManager がプレハブから作る. ネコの一覧などのパネルの中身は Main のほかのファイルで作る.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -119,7 +119,7 @@ namespace Scenes
             Tutorial();
         }
 
-        // それぞれの課題の部分 (MainHouse.cs: ウチネコ, MainPresents.cs: プレゼントとお店のパネル, MainTutorial.cs: チュートリアル)
+        // ほかのファイルの部分 (MainHouse.cs: ウチネコ, MainPresents.cs: プレゼントとお店のパネル, MainTutorial.cs: チュートリアル)
         static partial void HousePanels(GameObject canvas, Animator[] panels);
         static partial void Tutorial();
         static partial void PresentPanel(GameObject panel);
