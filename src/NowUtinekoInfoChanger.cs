@@ -46,7 +46,7 @@ public class NowUtinekoInfoChanger : NowEquipmentNekoSpriteChanger {
 		}
 		
 		//服
-		ChangeEquipSprite( 4 );
+		ChangeEquipSprite( (int)NUtinekoImage.IMAGE_LAYER.EQUIIP );
 		
 		ChangeNekoNameText( data );
 

@@ -11,15 +11,15 @@ public class StaminaGauge : MonoBehaviour {
 
     // Update is called once per frame
     void Update() {
-        if(StaminaManager.instance.staminaCount < 5)
+        if(StaminaManager.instance.staminaCount < StaminaManager.STAMINA_MAX)
         {
             float time = 0;
             time = (float)(StaminaManager.instance.recoverTime - System.DateTime.Now).TotalSeconds + 1f;
             text.text    = Utility.FloatToTimeText(time);
         }
-        else if(StaminaManager.instance.staminaCount > 5)
+        else if(StaminaManager.instance.staminaCount > StaminaManager.STAMINA_MAX)
         {
-            int overtime = StaminaManager.instance.staminaCount - 5;
+            int overtime = StaminaManager.instance.staminaCount - StaminaManager.STAMINA_MAX;
             text.text    = "+" + overtime;
         }
         else
@@ -31,7 +31,7 @@ public class StaminaGauge : MonoBehaviour {
     public void CheckStamina()
     {
         Transform parent = this.transform;
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < StaminaManager.STAMINA_MAX; i++)
         {
             //指定回数分繰り返す
             //スタミナの回数以下かを確かめる

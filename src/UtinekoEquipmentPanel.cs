@@ -32,7 +32,7 @@ public class UtinekoEquipmentPanel : MonoBehaviour {
 
 	public void UpdateNekoSprite()
 	{
-		_nekoInfo.ChangeEquipSprite( 4 , _equipButtonMaker.selectEquipKey );
+		_nekoInfo.ChangeEquipSprite( (int)NUtinekoImage.IMAGE_LAYER.EQUIIP , _equipButtonMaker.selectEquipKey );
 		_nekoInfo.ChangeClothNameText( _equipButtonMaker.selectEquipKey );
 	}
     }

@@ -48,7 +48,7 @@ public class UtinekoImage : MonoBehaviour
 		//猫選択ボタンの要素の初期化
         utinekoMakeSceneManager.GetOpenElementChoiceButton();
  
-        for (int i = 0; i < 4; ++i)
+        for (int i = 0; i < (int)NUtinekoImage.IMAGE_LAYER.NEKO_PART_ALL; ++i)
         {
             UtinekoPartsData data = UtinekoDataManager.Instance.GetUtinekoSpriteData(defaultSprite[i]);
             // The layer shows the part's Sit01Sprite and the button shows its IconSprite, both

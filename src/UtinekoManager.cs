@@ -135,7 +135,7 @@ public class UtinekoManager : MonoBehaviour
 
         // The four layers build keys such as "utinekoEye" + 1 = "utinekoEye1". A missing key reads
         // as empty, the lookup returns null, and that null is stored in the part list.
-        for (int i = 0; i < 4; ++i)
+        for (int i = 0; i < (int)NUtinekoImage.IMAGE_LAYER.NEKO_PART_ALL; ++i)
         {
             string key = GetUtinekoElementKey((NUtinekoImage.IMAGE_LAYER)i) + loadNo;
             string loadPartsName = PlayerPrefs.GetString(key, string.Empty);
@@ -270,7 +270,7 @@ public class UtinekoManager : MonoBehaviour
         // The last slot is always the one removed. For example, with 3 cats slot 2 is deleted.
         int num = GetUtinekoCount() - 1;
 
-        for (int i = 0; i < 4; ++i)
+        for (int i = 0; i < (int)NUtinekoImage.IMAGE_LAYER.NEKO_PART_ALL; ++i)
         {
             string key = GetUtinekoElementKey((NUtinekoImage.IMAGE_LAYER)i) + num;
             PlayerPrefs.DeleteKey(key);
