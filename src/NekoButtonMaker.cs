@@ -237,7 +237,7 @@ public class NekoButtonMaker : ButtonMaker
     {
         //元々選んでいた猫を戻す
         //nekoNoボタンにしている間は-1してやる
-        if ((int)nowChoiceButton.GetComponent<NekoButton>().nekoId > (int)NekoData.NekoId.NEKO_09)
+        if ((int)nowChoiceButton.GetComponent<NekoButton>().nekoId > (int)NekoData.NekoId.ID_UTINEKO)
         {
             nowChoiceButton.GetComponent<Image>().sprite = nekoSprite[(int)nowChoiceButton.GetComponent<NekoButton>().nekoId - 1];
         }
@@ -248,7 +248,7 @@ public class NekoButtonMaker : ButtonMaker
 
         //選択された猫を指定のスプライトに変更する
         //nekoNoボタンにしている間は-1してやる
-        if ((int)obj.GetComponent<NekoButton>().nekoId > (int)NekoData.NekoId.NEKO_09)
+        if ((int)obj.GetComponent<NekoButton>().nekoId > (int)NekoData.NekoId.ID_UTINEKO)
         {
             obj.GetComponent<Image>().sprite = nekoChoiceSprite[(int)obj.GetComponent<NekoButton>().nekoId - 1];
         }

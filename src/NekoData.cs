@@ -121,8 +121,7 @@ public class NekoData : MonoBehaviour {
 	    ID_BURURUBERURU,
 		ID_HOIPPU,
 
-		ID_ALL,
-		NEKO_09 = ID_UTINEKO,	//ネコの一覧に出ないネコ (ここから先はボタンの番号が 1 つずれる)
+		ID_ALL
 	}
 
 }// NekoData終わり
