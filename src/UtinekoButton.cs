@@ -4,7 +4,7 @@ public class UtinekoButton : MonoBehaviour {
     public int _utunekoNo;
     [SerializeField]
     string _nametextObjPoint;
-    GameObject obj;
+    GameObject renameButton;
    
     public void PushButton()
     {
@@ -16,9 +16,9 @@ public class UtinekoButton : MonoBehaviour {
         NowUtinekoInfoChanger nowUtinekoInfo = GameObject.FindObjectOfType<NowUtinekoInfoChanger>();
         nowUtinekoInfo.ChangeSprite();
         nowUtinekoInfo.ChangeClothNameText(string.Empty);
-        obj = GameObject.Find(_nametextObjPoint);
+        renameButton = GameObject.Find(_nametextObjPoint);
         //着せ替えの間に選び直したときはもう隠れている
-        if (obj != null) obj.SetActive(false);
+        if (renameButton != null) renameButton.SetActive(false);
     }
 
     private void SetUtinekoNo()

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class UtinekoEquipButton : MonoBehaviour {
     public string equipKey;
-    ChangeButton cButton;
+    ChangeButton changeButton;
     UtinekoEquipButtonMaker maker;
 
     public bool CheckSelectButton()
@@ -17,7 +17,7 @@ public class UtinekoEquipButton : MonoBehaviour {
     public void PushButton()
     {
         MainSceneManager main = GameObject.FindObjectOfType<MainSceneManager>();
-        cButton = main._rightBottomBigButton.GetComponent<ChangeButton>();
+        changeButton = main._rightBottomBigButton.GetComponent<ChangeButton>();
         SetButtonID();
         EquipmentData data = EquipmentDataManager.Instance.GetEquipmentData(equipKey);    
         this.GetComponent<Button>().enabled = false;
@@ -26,10 +26,10 @@ public class UtinekoEquipButton : MonoBehaviour {
         this.BeforeButtonInit();
         this.gameObject.GetComponent<Image>().sprite = data.GetSelectButtonSprite();
 
-        UtinekoEquipmentPanel utieq = GameObject.FindObjectOfType<UtinekoEquipmentPanel>();
-        utieq.nowEquipmentObject = this.gameObject;
+        UtinekoEquipmentPanel equipmentPanel = GameObject.FindObjectOfType<UtinekoEquipmentPanel>();
+        equipmentPanel.nowEquipmentObject = this.gameObject;
         maker.selectEquipKey = data.name;
-        utieq.UpdateNekoSprite();
+        equipmentPanel.UpdateNekoSprite();
     }
 
     public void BeforeButtonInit()
@@ -48,6 +48,6 @@ public class UtinekoEquipButton : MonoBehaviour {
     }
     public void SetButtonID()
     {
-        cButton.SetSelectUtinekoEquipKey(equipKey);
+        changeButton.SetSelectUtinekoEquipKey(equipKey);
     }
 }

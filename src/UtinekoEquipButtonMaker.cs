@@ -58,8 +58,8 @@ public class UtinekoEquipButtonMaker : ButtonMaker
 
         scroll.localPosition = newPosition;
 
-        var eqm = FindObjectOfType<UtinekoEquipmentPanel>();
-        eqm.UpdateNekoSprite();
+        var equipmentPanel = FindObjectOfType<UtinekoEquipmentPanel>();
+        equipmentPanel.UpdateNekoSprite();
     }
 
     public void SetUp()
@@ -113,7 +113,7 @@ public class UtinekoEquipButtonMaker : ButtonMaker
     /// </summary>
     private void Create()
     {
-        List<UtinekoEquipButton> buttongo = new List<UtinekoEquipButton>();
+        List<UtinekoEquipButton> buttons = new List<UtinekoEquipButton>();
 
         int number = _rowCount * _columnCount;
         for (int i = 0; i < number; i++)
@@ -149,9 +149,9 @@ public class UtinekoEquipButtonMaker : ButtonMaker
             {
                 ProcessEquip(obj, num);
             }
-            buttongo.Add(obj.GetComponent<UtinekoEquipButton>());
+            buttons.Add(obj.GetComponent<UtinekoEquipButton>());
         }
-        createButtonList.Add(buttongo);
+        createButtonList.Add(buttons);
     }
 
     private void ProcessEquip(GameObject obj, int num)
@@ -163,11 +163,11 @@ public class UtinekoEquipButtonMaker : ButtonMaker
 
     public void ChangeChoiceButton(GameObject obj)
     {
-        var buttonNo = obj.GetComponent<UtinekoEquipButton>().equipKey;
-        if (buttonNo == selectEquipKey)
+        var buttonKey = obj.GetComponent<UtinekoEquipButton>().equipKey;
+        if (buttonKey == selectEquipKey)
         {
-            var weapon = EquipmentDataManager.Instance.GetEquipmentData(selectEquipKey);
-            obj.GetComponent<Image>().sprite = weapon.GetSelectButtonSprite();
+            var equipData = EquipmentDataManager.Instance.GetEquipmentData(selectEquipKey);
+            obj.GetComponent<Image>().sprite = equipData.GetSelectButtonSprite();
             obj.GetComponent<Button>().enabled = false;
         }
     }
@@ -186,13 +186,13 @@ public class UtinekoEquipButtonMaker : ButtonMaker
 
     public UtinekoEquipButton GetEquipButtonAsKey()
     {
-        List<UtinekoEquipButton> buttongo = createButtonList[0];
+        List<UtinekoEquipButton> buttons = createButtonList[0];
 
-        foreach (var go in buttongo)
+        foreach (var button in buttons)
         {
-            if (go.equipKey.Equals(selectEquipKey))
+            if (button.equipKey.Equals(selectEquipKey))
             {
-                return go;
+                return button;
             }
         }
 
