@@ -113,7 +113,7 @@ public class UtinekoKindButtonMaker : ButtonMaker
         bool _isAdd = false;
         int _createCount = 0;
         int _createWidth = 0;
-        int _createNameCheck = 0;
+        int _createBlock = 0;
         for (int i = 0; i < list.Count; i++)
         {
             UtinekoPartsData data = list[i];
@@ -139,7 +139,7 @@ public class UtinekoKindButtonMaker : ButtonMaker
                     _isAdd = FlagChange(_isAdd);
                     if (_createCount != 0 && _createCount % 6 == 0)
                     {
-                        _createNameCheck++;
+                        _createBlock++;
                     }
                 }
 
@@ -147,8 +147,8 @@ public class UtinekoKindButtonMaker : ButtonMaker
                 {
                     y += betweenY;
                 }
-                float _betweenNameCheck = x * _rowCount * _createNameCheck;
-                generateButtonRt.localPosition = new Vector2(x * _createWidth + _betweenNameCheck, y);
+                float _betweenBlock = x * _rowCount * _createBlock;
+                generateButtonRt.localPosition = new Vector2(x * _createWidth + _betweenBlock, y);
                 generateButtonRt.localScale = new Vector3(1, 1, 1);
                 ProcessSprite(generateButtonObj, i);
                 generateButtonObj.GetComponent<UtinekoStatusButton>().number = _createCount;
@@ -187,8 +187,8 @@ public class UtinekoKindButtonMaker : ButtonMaker
             // Buttons fill _rowCount across and _columnCount down, then a new page begins
             // _rowCount widths to the right. With _rowCount 4 and _columnCount 2, i = 9 gives x =
             // betweenX * (1 + 4) and y = (9 / 4) % 2 = 0.
-            int _columnCheck = _rowCount * _columnCount;
-            float x = betweenX * ((i % _rowCount) + (_rowCount * (i / (_columnCheck))));
+            int _pageButtonCount = _rowCount * _columnCount;
+            float x = betweenX * ((i % _rowCount) + (_rowCount * (i / (_pageButtonCount))));
             int y = (i / _rowCount) % _columnCount;
             generateButtonRt.localPosition = new Vector2(x, betweenY * y);
             generateButtonRt.localScale = new Vector3(1, 1, 1);

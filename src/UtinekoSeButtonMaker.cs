@@ -84,10 +84,10 @@ public class UtinekoSeButtonMaker : ButtonMaker
 	{
 		choicePanel = FindObjectOfType<ChoiceElementPanel>();
 		//盤面の表示に関する制御用変数
-		bool flag = false;
+		bool isNextRow = false;
 		int count = 0;
-		int vertical = 0;
-		int large = 0;
+		int column = 0;
+		int block = 0;
 		int keyCount = 0;
 
 		for(int i = 0; i < seDictionary.Count; i++)
@@ -101,22 +101,22 @@ public class UtinekoSeButtonMaker : ButtonMaker
 
 			if((count != 0) && (count % 3) == 0)
 			{
-				vertical = 0;
-				flag = FlagChange(flag);
+				column = 0;
+				isNextRow = FlagChange(isNextRow);
 				if((count != 0) && (count % 6) == 0)
 				{
-					large++;
+					block++;
 				}
 			}
 
-			if(flag)
+			if(isNextRow)
 			{
 				y += betweenY;
 			}
 
-			float large_x = x * _rowCount * large;
+			float block_x = x * _rowCount * block;
 
-			objRect.localPosition = new Vector2(x * vertical + large_x, y);
+			objRect.localPosition = new Vector2(x * column + block_x, y);
 			objRect.localScale = new Vector3( 1f, 1f, 1f );
 
 			//10 番目のボタン (mew10) から 0 を付けない
@@ -139,7 +139,7 @@ public class UtinekoSeButtonMaker : ButtonMaker
 			}
 
 			count++;
-			vertical++;
+			column++;
 			
 			createCount = count;
 		}
