@@ -13,8 +13,7 @@ public class StaminaGauge : MonoBehaviour {
     void Update() {
         if(StaminaManager.instance.staminaCount < StaminaManager.STAMINA_MAX)
         {
-            float time = 0;
-            time = (float)(StaminaManager.instance.recoverTime - System.DateTime.Now).TotalSeconds + 1f;
+            float time = (float)(StaminaManager.instance.recoverTime - System.DateTime.Now).TotalSeconds + 1f;
             text.text    = Utility.FloatToTimeText(time);
         }
         else if(StaminaManager.instance.staminaCount > StaminaManager.STAMINA_MAX)
@@ -35,9 +34,9 @@ public class StaminaGauge : MonoBehaviour {
         {
             //指定回数分繰り返す
             //スタミナの回数以下かを確かめる
-            bool flag = (i < StaminaManager.instance.staminaCount) ? true : false;
+            bool isActive = i < StaminaManager.instance.staminaCount;
             //子要素分true,falseを繰り返す
-            parent.GetChild(i).gameObject.SetActive(flag);
+            parent.GetChild(i).gameObject.SetActive(isActive);
         }
     }
 }

@@ -157,8 +157,7 @@ public class UtinekoDataManager : MonoBehaviour
     //猫ボイス名から持っているデータを返す
     public UtinekoVoiceData GetUtinekoVoiceData(string key)
     {
-        bool test = _utinekoMewSoundDic.ContainsKey(key);
-        if (test)
+        if (_utinekoMewSoundDic.ContainsKey(key))
         {
             return _utinekoMewSoundDic[key];
         }
@@ -171,8 +170,7 @@ public class UtinekoDataManager : MonoBehaviour
     {
        // A copy is returned so callers can reorder or trim it without changing the cached list. A
        // layer that SetUp never filled throws KeyNotFoundException.
-       List <UtinekoPartsData>  list = new List<UtinekoPartsData>(utinekoSpriteAsImageLayer[layer]);
-        return list;
+        return new List<UtinekoPartsData>(utinekoSpriteAsImageLayer[layer]);
     }
 
     //猫ボイスデータを返す

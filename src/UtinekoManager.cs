@@ -299,9 +299,7 @@ public class UtinekoManager : MonoBehaviour
     //引数の名前のキーを作る
     private string MakeUtinekoSaveKey(string elemnt, string num)
     {
-        string saveKeyName = string.Empty;
-        saveKeyName = elemnt + num;
-        return saveKeyName;
+        return elemnt + num;
     }
 
 
