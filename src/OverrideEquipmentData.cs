@@ -16,14 +16,14 @@ public class OverrideEquipmentData : EquipmentData {
 			}
 
 			//対象のネコの情報を取得
-			int key = SaveManager.Instance.GetInt("Neko[" + (int)id + "]" + localKey , -1);
+			int savedValue = SaveManager.Instance.GetInt("Neko[" + (int)id + "]" + localKey , -1);
 
 			//state : remove
-			if( key != -1 ) {	//何かのデータが保存されている状態
+			if( savedValue != -1 ) {	//何かのデータが保存されている状態
 
 				//state : move
 				//値はそのままで保存キーを入れ替える
-				SaveManager.Instance.SetInt ( "Neko[" +  (int)id + "]" + overrideLocalKey,key);
+				SaveManager.Instance.SetInt ( "Neko[" +  (int)id + "]" + overrideLocalKey,savedValue);
 				SaveManager.Instance.DeleteKey( "Neko[" +  (int)id + "]" + localKey );
 
 				string strID = NekoDataManager.Instance.GetNekoData( id ).strNekoId;

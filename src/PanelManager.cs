@@ -247,8 +247,8 @@ public class PanelManager : MonoBehaviour
         yield return new WaitForSeconds(0.1f);
 
         Debug.Log("菜单键Interactable[ON]");
-        Button chachButton = rightTopButton.GetComponent<Button>();
-        chachButton.interactable = true;
+        Button button = rightTopButton.GetComponent<Button>();
+        button.interactable = true;
     }
 
     //魚なくても日替わりクーポン特別スペシャル☆グッド☆リラックス…を買うときに出せる奴

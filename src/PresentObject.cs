@@ -151,7 +151,7 @@ public class PresentObject : MonoBehaviour
     {
         PresentStock.instance.DestroyPresent(this.presentNum);
 
-        var MakerObj = GameObject.FindObjectOfType<PresentObjectMaker>();
-        MakerObj.ListUpdate();
+        var maker = GameObject.FindObjectOfType<PresentObjectMaker>();
+        maker.ListUpdate();
     }
 }

@@ -27,17 +27,17 @@ public class TradeItemPanel : MonoBehaviour {
 	void Start () {
         panelManager = Object.FindObjectOfType<PanelManager>();
         
-		Transform[] obj = new Transform[content.childCount];
+		Transform[] items = new Transform[content.childCount];
 		data = new TradeData[content.childCount];
 
 		for (int i = 0; i < content.childCount; i++)
 		{
 			data[i] = ItemTrader.Instance.SearchTradeItem( productName[i] );
 
-			obj [i] = content.GetChild (i);
+			items [i] = content.GetChild (i);
 
-			Text tradeCountText = obj [i].Find ("Text/TradeCountText").GetComponent<Text> ();
-			Text requireDonyaText = obj [i].Find ("Text/RequireDonyaText").GetComponent<Text> ();
+			Text tradeCountText = items [i].Find ("Text/TradeCountText").GetComponent<Text> ();
+			Text requireDonyaText = items [i].Find ("Text/RequireDonyaText").GetComponent<Text> ();
 
 
 			tradeCountText.text = "× " + data [i].giveItemNum.ToString ();
