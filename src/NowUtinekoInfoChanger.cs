@@ -113,24 +113,24 @@ public class NowUtinekoInfoChanger : NowEquipmentNekoSpriteChanger {
 		}
 	}
 
-	public void ChangeClothNameText( string name = "")
+	public void ChangeClothNameText( string equipKey = "")
 	{
 		if( UtinekoNameText == null )
 		{
 			return ;
 		}
 
-		//name = 服のEquipmentDataの持っているkey
+		//equipKey = 服のEquipmentDataの持っているkey
 
 		EquipmentData dat = null;
 
-		if( name == string.Empty)
+		if( equipKey == string.Empty)
 		{
 			dat = EquipmentDataManager.Instance.GetNowUtinekoEquipmentData();
 		}
 		else
 		{
-			dat = EquipmentDataManager.Instance.GetEquipmentData( name );
+			dat = EquipmentDataManager.Instance.GetEquipmentData( equipKey );
 		}
 
 		UtinekoNameText.text = dat.EquipName;

@@ -128,11 +128,11 @@ public class UtinekoSeButtonMaker : ButtonMaker
 			obj.GetComponent<UtinekoVoiceButton>().number = count;
 
 			string key = MakeKey(keyCount, count);
-			var profileButton = obj.GetComponent<UtinekoVoiceButton>();
-			profileButton.key = key;
+			var voiceButton = obj.GetComponent<UtinekoVoiceButton>();
+			voiceButton.key = key;
 			ProcessSprite( obj, key );
 
-			if(profileButton.key == choicePanel.selectVoiceKey)
+			if(voiceButton.key == choicePanel.selectVoiceKey)
 			{
 				choicePanel.ButtonFrameUpdate(obj.transform);
 				iconMaker.nowGroupNum = count / iconMaker.DrawNumGroup;
@@ -185,7 +185,7 @@ public class UtinekoSeButtonMaker : ButtonMaker
 		obj.transform.GetChild(0).GetComponent<Image>().sprite 
 		= utinekoDataManager.GetSpriteAsset(data.LoadAssetBundleName, data.ButtonSprite);
 
-		UtinekoVoiceButton profileButton = obj.GetComponent<UtinekoVoiceButton>();
+		UtinekoVoiceButton voiceButton = obj.GetComponent<UtinekoVoiceButton>();
 		if(key == choicePanel.selectVoiceKey)
 		{
 			choicePanel.ButtonFrameUpdate(obj.transform);
