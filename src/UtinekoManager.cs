@@ -73,7 +73,7 @@ public class UtinekoManager : MonoBehaviour
     /// The list position is meant to equal the slot number, since LoadUtinekoPartsData inserts at
     /// the slot index.
     /// </summary>
-    private System.Collections.Generic.List<UtinekoData> hasUtinekoData = new List<UtinekoData>();       //持ち猫のデータ
+    private List<UtinekoData> hasUtinekoData = new List<UtinekoData>();       //持ち猫のデータ
 
     private string sceneName;                                  //現在のシーンを知る
 
@@ -131,7 +131,7 @@ public class UtinekoManager : MonoBehaviour
     void LoadUtinekoPartsData(int loadNo)
     {
         sceneName = SceneManager.GetActiveScene().name;
-        List<UtinekoPartsData> utinekoPartsDataList = new System.Collections.Generic.List<UtinekoPartsData>();//持っている猫のパーツデータ
+        List<UtinekoPartsData> utinekoPartsDataList = new List<UtinekoPartsData>();//持っている猫のパーツデータ
 
         // The four layers build keys such as "utinekoEye" + 1 = "utinekoEye1". A missing key reads
         // as empty, the lookup returns null, and that null is stored in the part list.
