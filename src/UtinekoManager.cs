@@ -73,7 +73,7 @@ public class UtinekoManager : MonoBehaviour
     /// The list position is meant to equal the slot number, since LoadUtinekoPartsData inserts at
     /// the slot index.
     /// </summary>
-    private System.Collections.Generic.List<UtinekoData> hasUtinekoData = new List<UtinekoData>();       //持ち猫のデータ
+    private List<UtinekoData> hasUtinekoData = new List<UtinekoData>();       //持ち猫のデータ
 
     private string sceneName;                                  //現在のシーンを知る
 
@@ -131,11 +131,11 @@ public class UtinekoManager : MonoBehaviour
     void LoadUtinekoPartsData(int loadNo)
     {
         sceneName = SceneManager.GetActiveScene().name;
-        List<UtinekoPartsData> utinekoPartsDataList = new System.Collections.Generic.List<UtinekoPartsData>();//持っている猫のパーツデータ
+        List<UtinekoPartsData> utinekoPartsDataList = new List<UtinekoPartsData>();//持っている猫のパーツデータ
 
         // The four layers build keys such as "utinekoEye" + 1 = "utinekoEye1". A missing key reads
         // as empty, the lookup returns null, and that null is stored in the part list.
-        for (int i = 0; i < 4; ++i)
+        for (int i = 0; i < (int)NUtinekoImage.IMAGE_LAYER.NEKO_PART_ALL; ++i)
         {
             string key = GetUtinekoElementKey((NUtinekoImage.IMAGE_LAYER)i) + loadNo;
             string loadPartsName = PlayerPrefs.GetString(key, string.Empty);
@@ -270,7 +270,7 @@ public class UtinekoManager : MonoBehaviour
         // The last slot is always the one removed. For example, with 3 cats slot 2 is deleted.
         int num = GetUtinekoCount() - 1;
 
-        for (int i = 0; i < 4; ++i)
+        for (int i = 0; i < (int)NUtinekoImage.IMAGE_LAYER.NEKO_PART_ALL; ++i)
         {
             string key = GetUtinekoElementKey((NUtinekoImage.IMAGE_LAYER)i) + num;
             PlayerPrefs.DeleteKey(key);
@@ -299,9 +299,7 @@ public class UtinekoManager : MonoBehaviour
     //引数の名前のキーを作る
     private string MakeUtinekoSaveKey(string elemnt, string num)
     {
-        string saveKeyName = string.Empty;
-        saveKeyName = elemnt + num;
-        return saveKeyName;
+        return elemnt + num;
     }
 
 
