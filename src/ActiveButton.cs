@@ -7,7 +7,6 @@ using UnityEngine;
 
 public class ActiveButton : MonoBehaviour
 {
-	// Token: 0x060001A0 RID: 416 RVA: 0x000076D8 File Offset: 0x000058D8
 	public void OpenButton()
 	{
 		this.PlayButtonSe();
@@ -15,7 +14,6 @@ public class ActiveButton : MonoBehaviour
 		this.menuObject.SetActive(true);
 	}
 
-	// Token: 0x060001A1 RID: 417 RVA: 0x000076FA File Offset: 0x000058FA
 	public void OpenButton(bool CanBanner)
 	{
 		this.PlayButtonSe();
@@ -33,7 +31,6 @@ public class ActiveButton : MonoBehaviour
 		AdfurikunManager.instance.HideBannerAd(0);
 	}
 
-	// Token: 0x060001A2 RID: 418 RVA: 0x0000774D File Offset: 0x0000594D
 	public void CloseButton()
 	{
 		this.PlayButtonSe();
@@ -70,7 +67,6 @@ public class ActiveButton : MonoBehaviour
 		AdfurikunManager.instance.HideBannerAd(0);
 	}
 
-	// Token: 0x060001A3 RID: 419 RVA: 0x000077D9 File Offset: 0x000059D9
 	public void AnimationOn()
 	{
 		Debug.Log(this.OnAnimetionFlag + "将开启");
@@ -79,14 +75,12 @@ public class ActiveButton : MonoBehaviour
 		this.cachiAnimator.SetBool(this.OnAnimetionFlag, true);
 	}
 
-	// Token: 0x060001A4 RID: 420 RVA: 0x00007803 File Offset: 0x00005A03
 	public void AnimationOff()
 	{
 		Debug.Log(this.OffAnimetionFlag + "将关闭");
 		this.cachiAnimator.SetBool(this.OffAnimetionFlag, false);
 	}
 
-	// Token: 0x060001A5 RID: 421 RVA: 0x0000782C File Offset: 0x00005A2C
 	private void PlayButtonSe()
 	{
 		// NONE plays nothing. The checks are separate, but only one value can match.
@@ -104,35 +98,24 @@ public class ActiveButton : MonoBehaviour
 		}
 	}
 
-	// Token: 0x04000196 RID: 406
 	public GameObject menuObject;
 
-	// Token: 0x04000197 RID: 407
 	public GameObject closeObject;
 
-	// Token: 0x04000198 RID: 408
 	private Animator cachiAnimator;
 
-	// Token: 0x04000199 RID: 409
 	public string OnAnimetionFlag;
 
-	// Token: 0x0400019A RID: 410
 	public string OffAnimetionFlag;
 
-	// Token: 0x0400019B RID: 411
 	[SerializeField]
 	private ActiveButton.SE_KIND seKind;
 
-	// Token: 0x020000C9 RID: 201
 	private enum SE_KIND
 	{
-		// Token: 0x040003E1 RID: 993
 		DECIDE,
-		// Token: 0x040003E2 RID: 994
 		DECIDE_2,
-		// Token: 0x040003E3 RID: 995
 		CHANCEL,
-		// Token: 0x040003E4 RID: 996
 		NONE
 	}
 }

@@ -6,10 +6,8 @@
 using System;
 using UnityEngine;
 
-// Token: 0x02000005 RID: 5
 public class AssetBundleLoadAssetRequest : AssetBundleLoadRequestBase
 {
-	// Token: 0x06000026 RID: 38 RVA: 0x00002B1A File Offset: 0x00000D1A
 	public AssetBundleLoadAssetRequest(string bundleName, string assetName, Type type)
 	{
 		this.bundleName = bundleName;
@@ -17,7 +15,6 @@ public class AssetBundleLoadAssetRequest : AssetBundleLoadRequestBase
 		this.type = type;
 	}
 
-	// Token: 0x06000027 RID: 39 RVA: 0x00002B37 File Offset: 0x00000D37
 	public override T GetAsset<T>()
 	{
 		// Returns the default until the async load finishes. The as-cast also gives null when the
@@ -29,7 +26,6 @@ public class AssetBundleLoadAssetRequest : AssetBundleLoadRequestBase
 		return default(T);
 	}
 
-	// Token: 0x06000028 RID: 40 RVA: 0x00002B64 File Offset: 0x00000D64
 	public override bool LoadRequest()
 	{
 		// Returning false removes the request from the manager's queue, which happens once the
@@ -48,7 +44,6 @@ public class AssetBundleLoadAssetRequest : AssetBundleLoadRequestBase
 		return true;
 	}
 
-	// Token: 0x06000029 RID: 41 RVA: 0x00002BBD File Offset: 0x00000DBD
 	public override bool IsDone()
 	{
 		// A failed download counts as done, so a coroutine waiting on this request stops instead
@@ -61,18 +56,13 @@ public class AssetBundleLoadAssetRequest : AssetBundleLoadRequestBase
 		return this.request != null && this.request.isDone;
 	}
 
-	// Token: 0x0400000B RID: 11
 	protected string bundleName = string.Empty;
 
-	// Token: 0x0400000C RID: 12
 	protected string assetName = string.Empty;
 
-	// Token: 0x0400000D RID: 13
 	protected AssetBundleRequest request;
 
-	// Token: 0x0400000E RID: 14
 	protected string downloadError = string.Empty;
 
-	// Token: 0x0400000F RID: 15
 	protected Type type;
 }

@@ -12,7 +12,6 @@ public class AssetBundleLoadManifestRequest : AssetBundleLoadAssetRequest
     {
     }
 
-    // Token: 0x0600002C RID: 44 RVA: 0x00002C68 File Offset: 0x00000E68
     public override bool LoadRequest()
     {
         // Unlike the base class, this returns true and keeps polling until the load completes,

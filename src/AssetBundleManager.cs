@@ -12,7 +12,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-// Token: 0x02000002 RID: 2
 public class AssetBundleManager : MonoBehaviour
 {
 	/// <summary>
@@ -65,7 +64,6 @@ public class AssetBundleManager : MonoBehaviour
 		}
 	}
 
-	// Token: 0x06000005 RID: 5 RVA: 0x000020B1 File Offset: 0x000002B1
 	private void Awake()
 	{
 		// The first instance becomes the singleton and survives scene loads. A later copy destroys
@@ -84,7 +82,6 @@ public class AssetBundleManager : MonoBehaviour
 		UnityEngine.Object.Destroy(base.gameObject);
 	}
 
-	// Token: 0x06000006 RID: 6 RVA: 0x00002149 File Offset: 0x00000349
 	public void DeleteManager()
 	{
 		// Clearing the static reference lets a manager in a later scene become the singleton in
@@ -93,7 +90,6 @@ public class AssetBundleManager : MonoBehaviour
 		AssetBundleManager._instance = null;
 	}
 
-	// Token: 0x06000007 RID: 7 RVA: 0x000021AC File Offset: 0x000003AC
 	public AssetBundleLoadManifestRequest DownloadManifest(string url)
 	{
 		// The manifest bundle is requested under the fixed name "Android", so url must point at
@@ -109,7 +105,6 @@ public class AssetBundleManager : MonoBehaviour
 		return assetBundleLoadManifestRequest;
 	}
 
-	// Token: 0x06000008 RID: 8 RVA: 0x00002228 File Offset: 0x00000428
 	public AssetBundleLoadRequestBase LoadAssetFromAssetBundleAsync(string url, string assetBundleName, string assetName, Type type)
 	{
 		AssetBundleLoadRequestBase assetBundleLoadRequestBase = null;
@@ -122,7 +117,6 @@ public class AssetBundleManager : MonoBehaviour
 		return assetBundleLoadRequestBase;
 	}
 
-	// Token: 0x06000009 RID: 9 RVA: 0x0000225C File Offset: 0x0000045C
 	public UnityEngine.Object LoadAsset(string assetBundleName, string assetName)
 	{
 		// Synchronous counterpart. It returns null while the bundle is still downloading or after
@@ -136,7 +130,6 @@ public class AssetBundleManager : MonoBehaviour
 		return downloadedAssetBundle.assetBundle.LoadAsset(assetName);
 	}
 
-	// Token: 0x0600000A RID: 10 RVA: 0x00002280 File Offset: 0x00000480
 	public DownloadedAssetBundle GetDownloadedAssetBundle(string assetBundleName, out string error)
 	{
 		//failed WWWインスタンスからエラーを取ってきている
@@ -183,7 +176,6 @@ public class AssetBundleManager : MonoBehaviour
 		return result;
 	}
 
-	// Token: 0x0600000B RID: 11 RVA: 0x00002338 File Offset: 0x00000538
 	private bool DownloadAssetBundleOrManifest(string url, string assetBundleName, bool isDonwloadingAssetBundleManifest)
 	{
 		// An already-downloaded name only gains a reference and returns true, which makes
@@ -243,7 +235,6 @@ public class AssetBundleManager : MonoBehaviour
 		return false;
 	}
 
-	// Token: 0x0600000C RID: 12 RVA: 0x00002449 File Offset: 0x00000649
 	public void DownloadAssetBundle(string url, string assetBundleName)
 	{
 		// False means a new download was started, so its dependencies are fetched too. True
@@ -254,7 +245,6 @@ public class AssetBundleManager : MonoBehaviour
 		}
 	}
 
-	// Token: 0x0600000D RID: 13 RVA: 0x000024E4 File Offset: 0x000006E4
 	private void DownloadDependencies(string url, string assetBundleName)
 	{
 		if (this.assetBundleManifest == null)
@@ -284,7 +274,6 @@ public class AssetBundleManager : MonoBehaviour
 		}
 	}
 
-	// Token: 0x0600000E RID: 14 RVA: 0x00002550 File Offset: 0x00000750
 	private void UnloadAssetBundle(string assetBundleName)
 	{
 		string text = string.Empty;
@@ -310,7 +299,6 @@ public class AssetBundleManager : MonoBehaviour
 		}
 	}
 
-	// Token: 0x0600000F RID: 15 RVA: 0x000025C4 File Offset: 0x000007C4
 	public void UnloadAllAssetBundle()
 	{
 		List<string> list = new List<string>();
@@ -341,7 +329,6 @@ public class AssetBundleManager : MonoBehaviour
 		}
 	}
 
-	// Token: 0x06000010 RID: 16 RVA: 0x000026FD File Offset: 0x000008FD
 	public void UnloadAssetBundleAndDependence(string assetBundleName)
 	{
 		// Releases one reference on the bundle. Once the bundle itself is unloaded, it releases one
@@ -354,7 +341,6 @@ public class AssetBundleManager : MonoBehaviour
 		}
 	}
 
-	// Token: 0x06000011 RID: 17 RVA: 0x00002710 File Offset: 0x00000910
 	private void UnloadDependencies(string assetBundleName)
 	{
 		string[] array = null;
@@ -371,7 +357,6 @@ public class AssetBundleManager : MonoBehaviour
 		this.dependencies.Remove(assetBundleName);
 	}
 
-	// Token: 0x06000012 RID: 18 RVA: 0x0000275E File Offset: 0x0000095E
 	private void Update()
 	{
 		//ダウンロード状態確認
@@ -381,7 +366,6 @@ public class AssetBundleManager : MonoBehaviour
 		this.CheckLoading();
 	}
 
-	// Token: 0x06000013 RID: 19 RVA: 0x0000276C File Offset: 0x0000096C
 	private void CheckDownloading()
 	{
 		// Settled keys are collected here and removed after the loop, because the dictionary
@@ -417,7 +401,6 @@ public class AssetBundleManager : MonoBehaviour
 		}
 	}
 
-	// Token: 0x06000014 RID: 20 RVA: 0x00002968 File Offset: 0x00000B68
 	private void CheckLoading()
 	{
 		List<int> list = new List<int>();
@@ -442,7 +425,6 @@ public class AssetBundleManager : MonoBehaviour
 		}
 	}
 
-	// Token: 0x06000015 RID: 21 RVA: 0x00002A18 File Offset: 0x00000C18
 	public bool IsDownloaded(string bundleName)
 	{
 		string text;
@@ -451,27 +433,19 @@ public class AssetBundleManager : MonoBehaviour
 		return !(this.GetDownloadedAssetBundle(bundleName, out text) == null);
 	}
 
-	// Token: 0x04000001 RID: 1
 	private static AssetBundleManager _instance = null;
 
-	// Token: 0x04000004 RID: 4
 	private Dictionary<string, DownloadedAssetBundle> downloadedAssetBundleDic;
 
-	// Token: 0x04000005 RID: 5
 	private Dictionary<string, WWW> downloadingWWWDic;
 
-	// Token: 0x04000006 RID: 6
 	private Dictionary<string, string> downloadingErrorDic;
 
-	// Token: 0x04000007 RID: 7
 	private Dictionary<string, string[]> dependencies;
 
-	// Token: 0x04000008 RID: 8
 	private List<AssetBundleLoadRequestBase> inProgressList;
 
-	// Token: 0x04000009 RID: 9
 	private int progressListMax;
 
-	// Token: 0x0400000A RID: 10
 	private int downloadingWWWMax;
 }

@@ -4,10 +4,8 @@
  */
 using UnityEngine;
 
-// Token: 0x0200000D RID: 13
 public class BlackTexture : MonoBehaviour
 {
-	// Token: 0x0600004E RID: 78 RVA: 0x00002F84 File Offset: 0x00001184
 	private void Awake()
 	{
 		//テクスチャ作成
