@@ -95,12 +95,11 @@ public class AssetBundleManager : MonoBehaviour
 		// The manifest bundle is requested under the fixed name "Android", so url must point at
 		// the folder that holds it. The request then loads the asset named AssetBundleManifest
 		// from that bundle.
-		string text = string.Empty;
-		text = "Android";
+		string manifestBundleName = "Android";
 		// Passing true fetches the bundle with a plain WWW and no cache hash, since no manifest
 		// exists yet to supply one.
-		this.DownloadAssetBundleOrManifest(url, text, true);
-		AssetBundleLoadManifestRequest assetBundleLoadManifestRequest = new AssetBundleLoadManifestRequest(text, "AssetBundleManifest", typeof(AssetBundleManifest));
+		this.DownloadAssetBundleOrManifest(url, manifestBundleName, true);
+		AssetBundleLoadManifestRequest assetBundleLoadManifestRequest = new AssetBundleLoadManifestRequest(manifestBundleName, "AssetBundleManifest", typeof(AssetBundleManifest));
 		this.inProgressList.Add(assetBundleLoadManifestRequest);
 		return assetBundleLoadManifestRequest;
 	}
@@ -121,8 +120,8 @@ public class AssetBundleManager : MonoBehaviour
 	{
 		// Synchronous counterpart. It returns null while the bundle is still downloading or after
 		// a recorded error, and it never changes the reference count.
-		string text;
-		DownloadedAssetBundle downloadedAssetBundle = this.GetDownloadedAssetBundle(assetBundleName, out text);
+		string error;
+		DownloadedAssetBundle downloadedAssetBundle = this.GetDownloadedAssetBundle(assetBundleName, out error);
 		if (downloadedAssetBundle == null)
 		{
 			return null;
@@ -149,12 +148,12 @@ public class AssetBundleManager : MonoBehaviour
 		// here. The loop logs a failed dependency and stops early at the first missing one, and
 		// the bundle found above is still what comes back, unless that dependency is still
 		// downloading: then null comes back, as for a pending bundle.
-		string[] array = null;
-		if (!this.dependencies.TryGetValue(assetBundleName, out array))
+		string[] dependencyNames = null;
+		if (!this.dependencies.TryGetValue(assetBundleName, out dependencyNames))
 		{
 			return result;
 		}
-		foreach (string key in array)
+		foreach (string key in dependencyNames)
 		{
 			if (this.downloadingErrorDic.TryGetValue(key, out error))
 			{
@@ -263,22 +262,21 @@ public class AssetBundleManager : MonoBehaviour
 		}
 		//依存関係を登録 破棄する時のためにString[]で持つ
 		this.dependencies.Add(assetBundleName, allDependencies);
-		string[] array = allDependencies;
 		//依存ファイルをダウンロードする
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < allDependencies.Length; i++)
 		{
 			// Each dependency takes the same path, so a dependency that is already loaded gains
 			// one reference per dependent bundle. UnloadDependencies releases one per dependent in
 			// the same way.
-			this.DownloadAssetBundleOrManifest(url, array[i], false);
+			this.DownloadAssetBundleOrManifest(url, allDependencies[i], false);
 		}
 	}
 
 	private void UnloadAssetBundle(string assetBundleName)
 	{
-		string text = string.Empty;
+		string error = string.Empty;
 		//ここでアンロード
-		DownloadedAssetBundle downloadedAssetBundle = this.GetDownloadedAssetBundle(assetBundleName, out text);
+		DownloadedAssetBundle downloadedAssetBundle = this.GetDownloadedAssetBundle(assetBundleName, out error);
 		// Because this goes through GetDownloadedAssetBundle, a bundle that is pending or has a
 		// recorded error is only logged and left alone.
 		if (downloadedAssetBundle == null)
@@ -286,12 +284,11 @@ public class AssetBundleManager : MonoBehaviour
 			UnityEngine.Debug.Log(assetBundleName + "还未被下载");
 			return;
 		}
-		int num;
 		// Example: a bundle downloaded once (count 1) and requested again (count 2) is unloaded
 		// only on the second release. Unload(false) frees the bundle but leaves assets already
 		// loaded from it in memory.
-		downloadedAssetBundle.refCount = (num = downloadedAssetBundle.refCount - 1);
-		if (num == 0)
+		downloadedAssetBundle.refCount--;
+		if (downloadedAssetBundle.refCount == 0)
 		{
 			UnityEngine.Debug.Log(assetBundleName + "将下载");
 			downloadedAssetBundle.assetBundle.Unload(false);
@@ -301,29 +298,28 @@ public class AssetBundleManager : MonoBehaviour
 
 	public void UnloadAllAssetBundle()
 	{
-		List<string> list = new List<string>();
+		List<string> ownerNames = new List<string>();
 		// The keys are copied first, because entries are removed inside the loop and a dictionary
 		// cannot change while it is being enumerated.
-		List<string> list2 = new List<string>(this.downloadedAssetBundleDic.Keys);
-		foreach (string text in list2)
+		List<string> bundleNames = new List<string>(this.downloadedAssetBundleDic.Keys);
+		foreach (string bundleName in bundleNames)
 		{
-			DownloadedAssetBundle downloadedAssetBundle = this.downloadedAssetBundleDic[text];
-			int num;
-			downloadedAssetBundle.refCount = (num = downloadedAssetBundle.refCount - 1);
-			if (num == 0)
+			DownloadedAssetBundle downloadedAssetBundle = this.downloadedAssetBundleDic[bundleName];
+			downloadedAssetBundle.refCount--;
+			if (downloadedAssetBundle.refCount == 0)
 			{
-				UnityEngine.Debug.Log(text + "将下载");
+				UnityEngine.Debug.Log(bundleName + "将下载");
 				downloadedAssetBundle.assetBundle.Unload(false);
-				this.downloadedAssetBundleDic.Remove(text);
+				this.downloadedAssetBundleDic.Remove(bundleName);
 			}
 		}
 		// Owner names are collected into a separate list, because UnloadDependencies removes
 		// entries from this dictionary during the next loop.
 		foreach (KeyValuePair<string, string[]> keyValuePair in this.dependencies)
 		{
-			list.Add(keyValuePair.Key);
+			ownerNames.Add(keyValuePair.Key);
 		}
-		foreach (string assetBundleName in list)
+		foreach (string assetBundleName in ownerNames)
 		{
 			this.UnloadAssetBundleAndDependence(assetBundleName);
 		}
@@ -343,14 +339,14 @@ public class AssetBundleManager : MonoBehaviour
 
 	private void UnloadDependencies(string assetBundleName)
 	{
-		string[] array = null;
-		if (!this.dependencies.TryGetValue(assetBundleName, out array))
+		string[] dependencyNames = null;
+		if (!this.dependencies.TryGetValue(assetBundleName, out dependencyNames))
 		{
 			return;
 		}
-		foreach (string assetBundleName2 in array)
+		foreach (string dependencyName in dependencyNames)
 		{
-			this.UnloadAssetBundle(assetBundleName2);
+			this.UnloadAssetBundle(dependencyName);
 		}
 		// With the entry gone, a later call for the same name releases only the bundle itself, not
 		// its dependencies again.
@@ -370,29 +366,29 @@ public class AssetBundleManager : MonoBehaviour
 	{
 		// Settled keys are collected here and removed after the loop, because the dictionary
 		// cannot change while it is being enumerated.
-		List<string> list = new List<string>();
+		List<string> settledKeys = new List<string>();
 		foreach (KeyValuePair<string, WWW> keyValuePair in this.downloadingWWWDic)
 		{	//assetbundleのwww
-			WWW value = keyValuePair.Value;
-			if (!string.IsNullOrEmpty(value.error))
+			WWW www = keyValuePair.Value;
+			if (!string.IsNullOrEmpty(www.error))
 			{
-				UnityEngine.Debug.LogError(value.url + "下载失败");
-				UnityEngine.Debug.LogError("error : " + value.error);
+				UnityEngine.Debug.LogError(www.url + "下载失败");
+				UnityEngine.Debug.LogError("error : " + www.error);
 				UnityEngine.Object.Instantiate(Resources.Load<GameObject>("ErrorCanvas"));
-				this.downloadingErrorDic.Add(keyValuePair.Key, value.error);
-				list.Add(keyValuePair.Key);
+				this.downloadingErrorDic.Add(keyValuePair.Key, www.error);
+				settledKeys.Add(keyValuePair.Key);
 			}
-			else if (value.isDone)
+			else if (www.isDone)
 			{
-				UnityEngine.Debug.Log(value.url + "下载成功");
+				UnityEngine.Debug.Log(www.url + "下载成功");
 				// The wrapper starts with a count of 1, which stands for the download that created
 				// it.
-				DownloadedAssetBundle value2 = new DownloadedAssetBundle(value.assetBundle);
-				this.downloadedAssetBundleDic.Add(keyValuePair.Key, value2);
-				list.Add(keyValuePair.Key);
+				DownloadedAssetBundle downloadedAssetBundle = new DownloadedAssetBundle(www.assetBundle);
+				this.downloadedAssetBundleDic.Add(keyValuePair.Key, downloadedAssetBundle);
+				settledKeys.Add(keyValuePair.Key);
 			}
 		}
-		foreach (string key in list)
+		foreach (string key in settledKeys)
 		{	
 			WWW www = this.downloadingWWWDic[key];
 			this.downloadingWWWDic.Remove(key);
@@ -403,7 +399,7 @@ public class AssetBundleManager : MonoBehaviour
 
 	private void CheckLoading()
 	{
-		List<int> list = new List<int>();
+		List<int> finishedIndices = new List<int>();
 		if (this.progressListMax < this.inProgressList.Count)
 		{
 			this.progressListMax = this.inProgressList.Count;
@@ -414,23 +410,23 @@ public class AssetBundleManager : MonoBehaviour
 		{
 			if (!this.inProgressList[i].LoadRequest())
 			{
-				list.Add(i);
+				finishedIndices.Add(i);
 			}
 		}
 		// Indices are removed from the highest down so that earlier removals don't shift later
 		// ones. Example: marked indices 1 and 3 are removed as 3, then 1.
-		for (int j = list.Count - 1; j >= 0; j--)
+		for (int j = finishedIndices.Count - 1; j >= 0; j--)
 		{
-			this.inProgressList.RemoveAt(list[j]);
+			this.inProgressList.RemoveAt(finishedIndices[j]);
 		}
 	}
 
 	public bool IsDownloaded(string bundleName)
 	{
-		string text;
+		string error;
 		// True only when the bundle is cached and has no recorded error; a pending download counts
 		// as not downloaded.
-		return !(this.GetDownloadedAssetBundle(bundleName, out text) == null);
+		return !(this.GetDownloadedAssetBundle(bundleName, out error) == null);
 	}
 
 	private static AssetBundleManager _instance = null;
