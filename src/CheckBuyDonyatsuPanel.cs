@@ -11,7 +11,7 @@ public class CheckBuyDonyatsuPanel : MonoBehaviour
 
     private string PurchaseKey = string.Empty;
 
-    public static Welletec8MapData lyl = null;
+    public static Welletec8MapData priceTable = null;
     public void SetUpPanel(int donyatsuCount, int requireYen, string purchaseKey)
     {
         PurchaseKey = purchaseKey;
@@ -19,9 +19,9 @@ public class CheckBuyDonyatsuPanel : MonoBehaviour
         DonyatsuCountText.text = donyatsuCount.ToString();
         RequireYenText.text = "￥" + requireYen.ToString();
 
-        if (lyl != null && lyl.maplist != null)
+        if (priceTable != null && priceTable.maplist != null)
         {
-            foreach (Welletec8MapData.PairData data in lyl.maplist)
+            foreach (Welletec8MapData.PairData data in priceTable.maplist)
             {
                 if (data.key == purchaseKey)
                 {

@@ -27,7 +27,7 @@ public class PurchasableCurrencyManager : MonoBehaviour
         if (_instance == null)
         {
             SingletonMono<Welletec8PayAndroidBridge>.Instance.GetPriceTable(null,delegate(Welletec8MapData obj) {
-                CheckBuyDonyatsuPanel.lyl = obj;
+                CheckBuyDonyatsuPanel.priceTable = obj;
             });
             _instance = this;
             DontDestroyOnLoad(gameObject);

@@ -8,20 +8,20 @@ public class WelletecPrice : MonoBehaviour
     public List<string> kk;
 
     //価格表は CheckBuyDonyatsuPanel が受け取ったもの
-    static Welletec8MapData lyl { get { return CheckBuyDonyatsuPanel.lyl; } }
+    static Welletec8MapData priceTable { get { return CheckBuyDonyatsuPanel.priceTable; } }
 
     // Use this for initialization
     void Start()
     {
-        if (lyl != null && lyl.maplist != null)
+        if (priceTable != null && priceTable.maplist != null)
         {
             for (int i = 0; i < kk.Count; i++)
             {
-                foreach (Welletec8MapData.PairData xx in lyl.maplist)
+                foreach (Welletec8MapData.PairData pair in priceTable.maplist)
                 {
-                    if (xx.key == kk[i])
+                    if (pair.key == kk[i])
                     {
-                        ll[i].text = "￥" + xx.value;
+                        ll[i].text = "￥" + pair.value;
                         break;
                     }
                 }

@@ -200,7 +200,7 @@ public class MainPresentsTests
     [Fact]
     public void PriceLabelsShowThePriceTableOrFallBackToYen()
     {
-        CheckBuyDonyatsuPanel.lyl = null;
+        CheckBuyDonyatsuPanel.priceTable = null;
         try
         {
             using (var play = Play.ToMain(NoScenePresents))
@@ -224,7 +224,7 @@ public class MainPresentsTests
                 Assert.Equal("￥360", Text("NoticeCanvas/CheckBuyDonyatsuPanel(Clone)/Yen"));
             }
         }
-        finally { CheckBuyDonyatsuPanel.lyl = null; }
+        finally { CheckBuyDonyatsuPanel.priceTable = null; }
     }
 
     [Fact]
