@@ -30,31 +30,31 @@ public class WelletecRanking : MonoBehaviour
 
     void Start()
     {
-        SingletonMono<Welletec8Sever>.Instance.LoadData(delegate (string o)
+        SingletonMono<Welletec8Sever>.Instance.LoadData(delegate (string json)
         {
             // 通信に失敗したときは JSON でなく "fail" が来る
-            if (o == "fail")
+            if (json == "fail")
             {
                 return;
             }
-            RankingDataP r = JsonUtility.FromJson<RankingDataP>(o);
-            if(r == null)
+            RankingDataP ranking = JsonUtility.FromJson<RankingDataP>(json);
+            if(ranking == null)
             {
                 return;
             }
-            catran = r;
+            catran = ranking;
             // 答えが来てから順位の行を埋める
             GetComponent<WelletecRankingC>().SetRanking();
-            List<string> list = r.data;
+            List<string> list = ranking.data;
             if (list != null && list.Count >= 1)
             {
-                SNS.CatData cdd = JsonUtility.FromJson<SNS.CatData>(list[0]);
-                score.text = (cdd.score + " 分");
+                SNS.CatData topCat = JsonUtility.FromJson<SNS.CatData>(list[0]);
+                score.text = (topCat.score + " 分");
             }
 
             int numday = -7;
-            DayOfWeek w = DateTime.Now.DayOfWeek;
-            switch (w)
+            DayOfWeek dayOfWeek = DateTime.Now.DayOfWeek;
+            switch (dayOfWeek)
             {
                 case DayOfWeek.Monday:
                     numday = 0;
@@ -85,19 +85,19 @@ public class WelletecRanking : MonoBehaviour
             enddate.text = dt.ToString("MM/dd") + " 00:00";
 
 
-            if (r.present != null)
+            if (ranking.present != null)
             {
-                for (int i = 0; i < r.present.Count; i++)
+                for (int i = 0; i < ranking.present.Count; i++)
                 {
-                    string ss = r.present[i];
-                    RankingData cd = JsonUtility.FromJson<RankingData>(ss);
+                    string presentJson = ranking.present[i];
+                    RankingData rankData = JsonUtility.FromJson<RankingData>(presentJson);
                     PresentData data = new PresentData();
                     data.category = PresentData.CATEGORY.PRESENT_DONYATSU;
                     data.equipDictionaryKey = string.Empty;
 
-                    if (cd != null && cd.rank > 0)
+                    if (rankData != null && rankData.rank > 0)
                     {
-                        if (cd.rank == 1)
+                        if (rankData.rank == 1)
                         {
                             string[] npcs = { "tama499", "miko499", "lucy499", "tora499" };
                             data.presentNum = 150;
@@ -105,51 +105,51 @@ public class WelletecRanking : MonoBehaviour
                             id++;
                             if (id >= 3)
                             {
-                                int ll = 0;
+                                int npcIndex = 0;
                                 id = 0;
-                                for (; ll < npcs.Length; ll++)
+                                for (; npcIndex < npcs.Length; npcIndex++)
                                 {
-                                    if (!EquipmentDataManager.Instance.Lyl(npcs[ll]))
+                                    if (!EquipmentDataManager.Instance.Lyl(npcs[npcIndex]))
                                     {
                                         break;
                                     }
                                 }
-                                Debug.Log("welletec 499  " + ll);
-                                if (ll != npcs.Length)
+                                Debug.Log("welletec 499  " + npcIndex);
+                                if (npcIndex != npcs.Length)
                                 {
-                                    data.equipDictionaryKey = npcs[ll];
-                                    Debug.Log("welletec 499  " + npcs[ll]);
+                                    data.equipDictionaryKey = npcs[npcIndex];
+                                    Debug.Log("welletec 499  " + npcs[npcIndex]);
                                     data.presentNum = 1;
                                     data.category = PresentData.CATEGORY.PRESENT_EQUIPMENT;
                                 }
                             }
                             PlayerPrefs.SetInt("welletec8rankid", id);
                         }
-                        else if (cd.rank == 2)
+                        else if (rankData.rank == 2)
                         {
                             data.presentNum = 120;
                         }
-                        else if (cd.rank == 3)
+                        else if (rankData.rank == 3)
                         {
                             data.presentNum = 90;
                         }
-                        else if (cd.rank == 4)
+                        else if (rankData.rank == 4)
                         {
                             data.presentNum = 60;
                         }
-                        else if (cd.rank == 5)
+                        else if (rankData.rank == 5)
                         {
                             data.presentNum = 40;
                         }
-                        else if (cd.rank <= 10)
+                        else if (rankData.rank <= 10)
                         {
                             data.presentNum = 30;
                         }
-                        else if (cd.rank <= 15)
+                        else if (rankData.rank <= 15)
                         {
                             data.presentNum = 20;
                         }
-                        else if (cd.rank <= 20)
+                        else if (rankData.rank <= 20)
                         {
                             data.presentNum = 10;
                         }
@@ -158,7 +158,7 @@ public class WelletecRanking : MonoBehaviour
                             // 21 位からはプレゼント無し
                             continue;
                         }
-                        data.elseReasonText = "恭喜您在" + cd.sec.Substring(0, 11) + "比赛中获得" + cd.rank + "名次";
+                        data.elseReasonText = "恭喜您在" + rankData.sec.Substring(0, 11) + "比赛中获得" + rankData.rank + "名次";
                         PresentStock.instance.AddPresent(data);
                     }
                 }

@@ -18,19 +18,19 @@ public class WelletecRankingC : MonoBehaviour
             List<string> list = WelletecRanking.catran.data;
             if (list != null && i < WelletecRanking.catran.data.Count)
             {
-                SNS.CatData cdd = JsonUtility.FromJson<SNS.CatData>(list[i]);
-                if (cdd.name == null)
+                SNS.CatData catData = JsonUtility.FromJson<SNS.CatData>(list[i]);
+                if (catData.name == null)
                 {
-                    cdd.name = string.Empty;
+                    catData.name = string.Empty;
                 }
-                int n = cdd.name.Length;
-                if(n > 10)
+                int nameLength = catData.name.Length;
+                if(nameLength > 10)
                 {
-                    n = 10;
+                    nameLength = 10;
                 }
-                name.GetComponent<Text>().text = cdd.name.Substring(0, n);
-                score.GetComponent<Text>().text = cdd.score +" 分";
-                sprite.GetComponent<Image>().sprite = EquipmentDataManager.Instance.GetEquipmentData(cdd.EquipDat).GetRunSprite();
+                name.GetComponent<Text>().text = catData.name.Substring(0, nameLength);
+                score.GetComponent<Text>().text = catData.score +" 分";
+                sprite.GetComponent<Image>().sprite = EquipmentDataManager.Instance.GetEquipmentData(catData.EquipDat).GetRunSprite();
                 sprite.GetComponent<Image>().color = new Color(1, 1, 1, 1);
             }
             else
@@ -49,18 +49,18 @@ public class WelletecRankingC : MonoBehaviour
             List<string> list = WelletecRanking.catran.data;
             if (list != null && i < WelletecRanking.catran.data.Count)
             {
-                SNS.CatData cdd = JsonUtility.FromJson<SNS.CatData>(list[i]);
-                if (cdd.name == null)
+                SNS.CatData catData = JsonUtility.FromJson<SNS.CatData>(list[i]);
+                if (catData.name == null)
                 {
-                    cdd.name = string.Empty;
+                    catData.name = string.Empty;
                 }
-                int n = cdd.name.Length;
-                if (n > 10)
+                int nameLength = catData.name.Length;
+                if (nameLength > 10)
                 {
-                    n = 10;
+                    nameLength = 10;
                 }
-                name.GetComponent<Text>().text = cdd.name.Substring(0, n);
-                score.GetComponent<Text>().text = cdd.score + " 分";
+                name.GetComponent<Text>().text = catData.name.Substring(0, nameLength);
+                score.GetComponent<Text>().text = catData.score + " 分";
             }
             else
             {
