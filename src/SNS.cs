@@ -70,8 +70,8 @@ public class SNS : MonoBehaviour
         AdfurikunManager.instance.HideBannerAd(0);
         AdfurikunManager.instance.canShowBanner = false;
         
-        var a = FindObjectOfType<ResultManager>();
-        StartCoroutine(ShareWithScreenShot(a.score));
+        var resultManager = FindObjectOfType<ResultManager>();
+        StartCoroutine(ShareWithScreenShot(resultManager.score));
     }
 
 
@@ -79,7 +79,7 @@ public class SNS : MonoBehaviour
 
     // スクリーンショット
 
-    IEnumerator ShareWithScreenShot(long hh)
+    IEnumerator ShareWithScreenShot(long score)
     {
         isSharing = true;
         //前回保存したファイルがある場合は削除
@@ -143,30 +143,30 @@ public class SNS : MonoBehaviour
 
         text += "奔跑的猫:" + NekoDat.Name
         + "\r\n" + EquipDat.EquipName + "、服装等级"
-        + level  + "#玉之丞分数\r\n#" + hh;
+        + level  + "#玉之丞分数\r\n#" + score;
 
         CatData cat = new CatData()
         {
             EquipDat = PlayerDataManager.Instance.equipKey,
             level = EquipDat.Count.ToString() + "/" + EquipmentDataManager.Instance.GetEquipmentMaxLevel(EquipDat),
             name = input.text,
-            score = hh,
+            score = score,
             pujiaid = Welletec8CoreModel.getUserId(),
         };
 
         PlayerPrefs.SetString("welletec8name", cat.name);
         PlayerPrefs.Save();
         Debug.Log("welletec8   " + JsonUtility.ToJson(cat));
-        Welletec8Sever.Instance.SaveData(Welletec8CoreModel.getUserId(), hh, JsonUtility.ToJson(cat), null, null);
+        Welletec8Sever.Instance.SaveData(Welletec8CoreModel.getUserId(), score, JsonUtility.ToJson(cat), null, null);
         System.IO.FileStream fileStream = new System.IO.FileStream(Application.persistentDataPath + "/" + fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
         fileStream.Seek(0L, System.IO.SeekOrigin.Begin);
-        byte[] array = new byte[fileStream.Length];
-        fileStream.Read(array, 0, (int)fileStream.Length);
+        byte[] imageBytes = new byte[fileStream.Length];
+        fileStream.Read(imageBytes, 0, (int)fileStream.Length);
         fileStream.Close();
         fileStream.Dispose();
         fileStream = null;
         Texture2D image = new Texture2D(100, 100);
-        image.LoadImage(array);
+        image.LoadImage(imageBytes);
         Welletec8CoreModel.ShareApplication(text, url, image);
 
         isSharing = false;
@@ -179,8 +179,8 @@ public class SNS : MonoBehaviour
         }
         FindObjectOfType<ResultManager>().CheckGetSNSBonus();
 
-        var m = FindObjectOfType<PanelManager>();
-        m.destroyPanel();
+        var panelManager = FindObjectOfType<PanelManager>();
+        panelManager.destroyPanel();
     }
 
     // ファイルネーム作成
