@@ -16,7 +16,7 @@ public class Welletec8ADS : SingletonMono<Welletec8ADS> {
     private bool bannerShow = true;
     private Texture2D texture;
 
-    private float y, x, w, h, record;
+    private float y, x, w, h, reloadTimer;
 
     private void Start(){
         name = "welletec8androidtounityads";
@@ -79,7 +79,7 @@ public class Welletec8ADS : SingletonMono<Welletec8ADS> {
             print("dornerex banner show "+show);
             string data = BannerData();
             if(data==null){
-                this.record = 10;
+                this.reloadTimer = 10;
                 return;
             }
             byte[] fileData = File.ReadAllBytes(data);
@@ -91,14 +91,14 @@ public class Welletec8ADS : SingletonMono<Welletec8ADS> {
                 this.texture = tex;
                 }else{
                     Destroy(tex);
-                    this.record = 10;
+                    this.reloadTimer = 10;
                     return;
                 }
             }else{
-                this.record = 10;
+                this.reloadTimer = 10;
                 return;
             }
-            this.record = 300;
+            this.reloadTimer = 300;
             AndroidJavaClass UnityPlayer1 = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject currentActivity1 = UnityPlayer1.GetStatic<AndroidJavaObject>("currentActivity");
             currentActivity1.Call("bannerShow");
@@ -111,15 +111,15 @@ public class Welletec8ADS : SingletonMono<Welletec8ADS> {
     {
         if (!this.bannerShow)
             return;
-        if (this.record < 0)
+        if (this.reloadTimer < 0)
         {
-            this.record = 10;
+            this.reloadTimer = 10;
             BannerShow(true);
             return;
         }
         //OnGUIは1フレームに何度も呼ばれるので, 描画の時だけ数える
         if (Event.current.type == EventType.Repaint)
-            this.record -= Time.deltaTime;
+            this.reloadTimer -= Time.deltaTime;
         if (this.texture != null)
         {
             if (GUI.Button(new Rect(0.0f, this.y, this.w, this.h), string.Empty, GUIStyle.none))
@@ -129,19 +129,19 @@ public class Welletec8ADS : SingletonMono<Welletec8ADS> {
                 string str = currentActivity.Call<string>("bannerClick");
                 print("dornerex    call  " + str);
             }
-            GUI.DrawTexture(new Rect(0.0f, this.y, this.w, this.h), (Texture) this.texture);
+            GUI.DrawTexture(new Rect(0.0f, this.y, this.w, this.h), this.texture);
         }
     }
 
 
     public void BannerReady()
     {
-        this.h = (float) Screen.height - (float) Screen.width * 5f / 4f;
-        if ((double) this.h < 0.0 || (double) this.h > (double) Screen.width * 5f / 32f)
-            this.h = (float) Screen.width * 5f / 32f;
+        this.h = Screen.height - Screen.width * 5f / 4f;
+        if (this.h < 0.0 || this.h > Screen.width * 5f / 32f)
+            this.h = Screen.width * 5f / 32f;
         this.w = this.h * 32f / 5f;
-        this.y = (float) Screen.height - this.h;
-        this.x = ((float) Screen.width - this.w) * 0.5f;
+        this.y = Screen.height - this.h;
+        this.x = (Screen.width - this.w) * 0.5f;
 
         AndroidJavaClass UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject currentActivity = UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
@@ -151,8 +151,7 @@ public class Welletec8ADS : SingletonMono<Welletec8ADS> {
     public string BannerData(){
         AndroidJavaClass UnityPlayer = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
         AndroidJavaObject currentActivity = UnityPlayer.GetStatic<AndroidJavaObject> ("currentActivity");
-        string re = currentActivity.Call<string> ("bannerData");
-        return re;
+        return currentActivity.Call<string> ("bannerData");
     }
 
 	public bool IntersAdShow(bool show, Action<string> interstitialCallBack = null)
