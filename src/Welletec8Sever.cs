@@ -36,7 +36,7 @@ public class Welletec8Sever : Welletec.Singleton.SingletonMono<Welletec8Sever>
         return Convert.ToBase64String(encode);
     }
 
-    internal void SaveData(string name, long score, string json, Action<string> p, string url = null)
+    internal void SaveData(string name, long score, string json, Action<string> callback, string url = null)
     {
         if(url == null)
         {
@@ -47,11 +47,11 @@ public class Welletec8Sever : Welletec.Singleton.SingletonMono<Welletec8Sever>
         data.AddField("name", name);
         data.AddField("score", score.ToString());
         data.AddField("mjson", json);
-        StartCoroutine(SendData(url, data, p));
+        StartCoroutine(SendData(url, data, callback));
     }
 
 
-    public void LoadData(Action<string> p, string url = null)
+    public void LoadData(Action<string> callback, string url = null)
     {
         if (url == null)
         {
@@ -60,26 +60,26 @@ public class Welletec8Sever : Welletec.Singleton.SingletonMono<Welletec8Sever>
         Debug.Log("welletec8 load data  ");
         WWWForm data = new WWWForm();
         data.AddField("uid", Welletec8CoreModel.getUserId());
-        StartCoroutine(SendData(url, data, p));
+        StartCoroutine(SendData(url, data, callback));
     }
 
-    private IEnumerator SendData(string url, WWWForm _wForm, Action<string> p)
+    private IEnumerator SendData(string url, WWWForm form, Action<string> callback)
     {
-        WWW postData = new WWW(url, _wForm);
+        WWW postData = new WWW(url, form);
         yield return postData;
 
         if (postData.error != null)
         {
-           if(p != null)
+           if(callback != null)
             {
-                p("fail");
+                callback("fail");
             }
         }
         else
         {
-            if(p != null)
+            if(callback != null)
             {
-                p(postData.text);
+                callback(postData.text);
             }
         }
     }
