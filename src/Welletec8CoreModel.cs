@@ -31,9 +31,9 @@ public class Welletec8CoreModel
                     AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
                     AndroidJavaObject jo = jc.
                             GetStatic<AndroidJavaObject>("currentActivity");
-                    string ss = jo.Call<string>("getWelletec8Info");
-                    Debug.Log("welletec8 oninit " + ss);
-                    mData = JsonUtility.FromJson<Welletec8CoreModel>(ss);
+                    string infoJson = jo.Call<string>("getWelletec8Info");
+                    Debug.Log("welletec8 oninit " + infoJson);
+                    mData = JsonUtility.FromJson<Welletec8CoreModel>(infoJson);
                 }
                 return mData;
             }
