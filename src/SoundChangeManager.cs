@@ -106,14 +106,14 @@ public class SoundChangeManager : MonoBehaviour {
 		oldSceneName = sceneName;
 	}
 
-	public void ChangeBGM(BGM_KIND bgmKind, bool isBool = true){
+	public void ChangeBGM(BGM_KIND bgmKind, bool isLoop = true){
 		// Asking for the track that is already playing does nothing, so a scene with the same
 		// music does not restart it; bgmName must follow BGM_KIND order.
 		if (nowPlayBGM != bgmKind) {
 			if (nowPlayBGM != BGM_KIND.NONE) {
 				audioManager.Stop (bgmName[(int)nowPlayBGM]);
 			}
-			audioManager.PlayBGM (bgmName[(int)bgmKind], isBool);
+			audioManager.PlayBGM (bgmName[(int)bgmKind], isLoop);
 
 			nowPlayBGM = bgmKind;
 		}
