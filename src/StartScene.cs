@@ -114,10 +114,10 @@ public class StartScene : MonoBehaviour
 
     private void ProcessDownLoadedAssetBundleMusicManager(ref GameObject aManager, ref GameObject scManager)
     {
-        string path = string.Empty;
+        string error = string.Empty;
         
         // assetBundleがダウンロードされているか
-        DownloadedAssetBundle dAssetBundle = AssetBundleManager.instance.GetDownloadedAssetBundle(strMusicAssetBundleName, out path);
+        DownloadedAssetBundle dAssetBundle = AssetBundleManager.instance.GetDownloadedAssetBundle(strMusicAssetBundleName, out error);
 
         // ダウンロードされているのであれば
         if (dAssetBundle != null)
