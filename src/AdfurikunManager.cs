@@ -109,9 +109,9 @@ public class AdfurikunManager : MonoBehaviour
 
     public bool ShowIntersAd(int index)
     {
-        return SingletonMono<Welletec8ADS>.Instance.IntersAdShow(true, delegate(string obj)
+        return SingletonMono<Welletec8ADS>.Instance.IntersAdShow(true, delegate(string result)
         {
-            if(obj == Welletec8ADS.InterstitialDismissScreen)
+            if(result == Welletec8ADS.InterstitialDismissScreen)
             {
                 AdfurikunIntersAdClose();
             }

@@ -69,10 +69,10 @@ public class AdvertisementMovieManager : MonoBehaviour
     // スキップも可能な場合、オブジェクトの名前を変えたほうがいいかなぁ。
     public void ShowAdvertisementMovie(bool canSkip)
     {
-        SingletonMono<Welletec8ADS>.Instance.ReadyVideoAdShow(true, delegate(string ss)
+        SingletonMono<Welletec8ADS>.Instance.ReadyVideoAdShow(true, delegate(string result)
         {
-            Debug.Log("ready   " + ss);
-            if (ss == Welletec8ADS.VideoAdCanSendReward)
+            Debug.Log("ready   " + result);
+            if (result == Welletec8ADS.VideoAdCanSendReward)
             {
                 OnFinishAd("", 1, false, "");
             }
