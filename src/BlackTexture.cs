@@ -11,7 +11,7 @@ public class BlackTexture : MonoBehaviour
 		//テクスチャ作成
 		Texture2D texture = new Texture2D(32, 32, TextureFormat.RGBA32, false);
 		//Spriteレンダラ取ってくる
-		SpriteRenderer spriteRenderer = base.GetComponent<SpriteRenderer>();
+		SpriteRenderer spriteRenderer = GetComponent<SpriteRenderer>();
 		// The rect covers the whole texture, and the 0.5, 0.5 pivot centres the sprite on the
 		// object.
 		spriteRenderer.sprite = Sprite.Create(texture, new Rect(0f, 0f, 32f, 32f), new Vector2(0.5f, 0.5f));

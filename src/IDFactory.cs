@@ -29,8 +29,6 @@ public class IDFactory {
 		}
 
 		// バイト値を整数に変換
-		uint seedIndex = BitConverter.ToUInt32(randomByte, 0);
-		
-		return seedIndex;
+		return BitConverter.ToUInt32(randomByte, 0);
 	}
 }
