@@ -160,7 +160,6 @@ public class AudioManager : MonoBehaviour
 	/// <param name="name">背景音乐名称</param>  
 	public bool IsPlayingBGM (string name)  
 	{  
-		bool isPlaying = false;
 		AudioSource audioSource = null;
 		audioDicBGM.TryGetValue (name, out audioSource);
 		if(audioSource == null){
@@ -168,8 +167,7 @@ public class AudioManager : MonoBehaviour
 			return false;
 		}
 
-		isPlaying = audioSource.isPlaying;  
-		return isPlaying;
+		return audioSource.isPlaying;  
 	}  
 
 	/// <summary>
