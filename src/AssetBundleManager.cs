@@ -12,7 +12,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-// Token: 0x02000002 RID: 2
 public class AssetBundleManager : MonoBehaviour
 {
 	/// <summary>
@@ -65,7 +64,6 @@ public class AssetBundleManager : MonoBehaviour
 		}
 	}
 
-	// Token: 0x06000005 RID: 5 RVA: 0x000020B1 File Offset: 0x000002B1
 	private void Awake()
 	{
 		// The first instance becomes the singleton and survives scene loads. A later copy destroys
@@ -84,7 +82,6 @@ public class AssetBundleManager : MonoBehaviour
 		UnityEngine.Object.Destroy(base.gameObject);
 	}
 
-	// Token: 0x06000006 RID: 6 RVA: 0x00002149 File Offset: 0x00000349
 	public void DeleteManager()
 	{
 		// Clearing the static reference lets a manager in a later scene become the singleton in
@@ -93,23 +90,20 @@ public class AssetBundleManager : MonoBehaviour
 		AssetBundleManager._instance = null;
 	}
 
-	// Token: 0x06000007 RID: 7 RVA: 0x000021AC File Offset: 0x000003AC
 	public AssetBundleLoadManifestRequest DownloadManifest(string url)
 	{
 		// The manifest bundle is requested under the fixed name "Android", so url must point at
 		// the folder that holds it. The request then loads the asset named AssetBundleManifest
 		// from that bundle.
-		string text = string.Empty;
-		text = "Android";
+		string manifestBundleName = "Android";
 		// Passing true fetches the bundle with a plain WWW and no cache hash, since no manifest
 		// exists yet to supply one.
-		this.DownloadAssetBundleOrManifest(url, text, true);
-		AssetBundleLoadManifestRequest assetBundleLoadManifestRequest = new AssetBundleLoadManifestRequest(text, "AssetBundleManifest", typeof(AssetBundleManifest));
+		this.DownloadAssetBundleOrManifest(url, manifestBundleName, true);
+		AssetBundleLoadManifestRequest assetBundleLoadManifestRequest = new AssetBundleLoadManifestRequest(manifestBundleName, "AssetBundleManifest", typeof(AssetBundleManifest));
 		this.inProgressList.Add(assetBundleLoadManifestRequest);
 		return assetBundleLoadManifestRequest;
 	}
 
-	// Token: 0x06000008 RID: 8 RVA: 0x00002228 File Offset: 0x00000428
 	public AssetBundleLoadRequestBase LoadAssetFromAssetBundleAsync(string url, string assetBundleName, string assetName, Type type)
 	{
 		AssetBundleLoadRequestBase assetBundleLoadRequestBase = null;
@@ -122,13 +116,12 @@ public class AssetBundleManager : MonoBehaviour
 		return assetBundleLoadRequestBase;
 	}
 
-	// Token: 0x06000009 RID: 9 RVA: 0x0000225C File Offset: 0x0000045C
 	public UnityEngine.Object LoadAsset(string assetBundleName, string assetName)
 	{
 		// Synchronous counterpart. It returns null while the bundle is still downloading or after
 		// a recorded error, and it never changes the reference count.
-		string text;
-		DownloadedAssetBundle downloadedAssetBundle = this.GetDownloadedAssetBundle(assetBundleName, out text);
+		string error;
+		DownloadedAssetBundle downloadedAssetBundle = this.GetDownloadedAssetBundle(assetBundleName, out error);
 		if (downloadedAssetBundle == null)
 		{
 			return null;
@@ -136,7 +129,6 @@ public class AssetBundleManager : MonoBehaviour
 		return downloadedAssetBundle.assetBundle.LoadAsset(assetName);
 	}
 
-	// Token: 0x0600000A RID: 10 RVA: 0x00002280 File Offset: 0x00000480
 	public DownloadedAssetBundle GetDownloadedAssetBundle(string assetBundleName, out string error)
 	{
 		//failed WWWインスタンスからエラーを取ってきている
@@ -156,12 +148,12 @@ public class AssetBundleManager : MonoBehaviour
 		// here. The loop logs a failed dependency and stops early at the first missing one, and
 		// the bundle found above is still what comes back, unless that dependency is still
 		// downloading: then null comes back, as for a pending bundle.
-		string[] array = null;
-		if (!this.dependencies.TryGetValue(assetBundleName, out array))
+		string[] dependencyNames = null;
+		if (!this.dependencies.TryGetValue(assetBundleName, out dependencyNames))
 		{
 			return result;
 		}
-		foreach (string key in array)
+		foreach (string key in dependencyNames)
 		{
 			if (this.downloadingErrorDic.TryGetValue(key, out error))
 			{
@@ -183,7 +175,6 @@ public class AssetBundleManager : MonoBehaviour
 		return result;
 	}
 
-	// Token: 0x0600000B RID: 11 RVA: 0x00002338 File Offset: 0x00000538
 	private bool DownloadAssetBundleOrManifest(string url, string assetBundleName, bool isDonwloadingAssetBundleManifest)
 	{
 		// An already-downloaded name only gains a reference and returns true, which makes
@@ -243,7 +234,6 @@ public class AssetBundleManager : MonoBehaviour
 		return false;
 	}
 
-	// Token: 0x0600000C RID: 12 RVA: 0x00002449 File Offset: 0x00000649
 	public void DownloadAssetBundle(string url, string assetBundleName)
 	{
 		// False means a new download was started, so its dependencies are fetched too. True
@@ -254,7 +244,6 @@ public class AssetBundleManager : MonoBehaviour
 		}
 	}
 
-	// Token: 0x0600000D RID: 13 RVA: 0x000024E4 File Offset: 0x000006E4
 	private void DownloadDependencies(string url, string assetBundleName)
 	{
 		if (this.assetBundleManifest == null)
@@ -273,23 +262,21 @@ public class AssetBundleManager : MonoBehaviour
 		}
 		//依存関係を登録 破棄する時のためにString[]で持つ
 		this.dependencies.Add(assetBundleName, allDependencies);
-		string[] array = allDependencies;
 		//依存ファイルをダウンロードする
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < allDependencies.Length; i++)
 		{
 			// Each dependency takes the same path, so a dependency that is already loaded gains
 			// one reference per dependent bundle. UnloadDependencies releases one per dependent in
 			// the same way.
-			this.DownloadAssetBundleOrManifest(url, array[i], false);
+			this.DownloadAssetBundleOrManifest(url, allDependencies[i], false);
 		}
 	}
 
-	// Token: 0x0600000E RID: 14 RVA: 0x00002550 File Offset: 0x00000750
 	private void UnloadAssetBundle(string assetBundleName)
 	{
-		string text = string.Empty;
+		string error = string.Empty;
 		//ここでアンロード
-		DownloadedAssetBundle downloadedAssetBundle = this.GetDownloadedAssetBundle(assetBundleName, out text);
+		DownloadedAssetBundle downloadedAssetBundle = this.GetDownloadedAssetBundle(assetBundleName, out error);
 		// Because this goes through GetDownloadedAssetBundle, a bundle that is pending or has a
 		// recorded error is only logged and left alone.
 		if (downloadedAssetBundle == null)
@@ -297,12 +284,11 @@ public class AssetBundleManager : MonoBehaviour
 			UnityEngine.Debug.Log(assetBundleName + "还未被下载");
 			return;
 		}
-		int num;
 		// Example: a bundle downloaded once (count 1) and requested again (count 2) is unloaded
 		// only on the second release. Unload(false) frees the bundle but leaves assets already
 		// loaded from it in memory.
-		downloadedAssetBundle.refCount = (num = downloadedAssetBundle.refCount - 1);
-		if (num == 0)
+		downloadedAssetBundle.refCount--;
+		if (downloadedAssetBundle.refCount == 0)
 		{
 			UnityEngine.Debug.Log(assetBundleName + "将下载");
 			downloadedAssetBundle.assetBundle.Unload(false);
@@ -310,38 +296,35 @@ public class AssetBundleManager : MonoBehaviour
 		}
 	}
 
-	// Token: 0x0600000F RID: 15 RVA: 0x000025C4 File Offset: 0x000007C4
 	public void UnloadAllAssetBundle()
 	{
-		List<string> list = new List<string>();
+		List<string> ownerNames = new List<string>();
 		// The keys are copied first, because entries are removed inside the loop and a dictionary
 		// cannot change while it is being enumerated.
-		List<string> list2 = new List<string>(this.downloadedAssetBundleDic.Keys);
-		foreach (string text in list2)
+		List<string> bundleNames = new List<string>(this.downloadedAssetBundleDic.Keys);
+		foreach (string bundleName in bundleNames)
 		{
-			DownloadedAssetBundle downloadedAssetBundle = this.downloadedAssetBundleDic[text];
-			int num;
-			downloadedAssetBundle.refCount = (num = downloadedAssetBundle.refCount - 1);
-			if (num == 0)
+			DownloadedAssetBundle downloadedAssetBundle = this.downloadedAssetBundleDic[bundleName];
+			downloadedAssetBundle.refCount--;
+			if (downloadedAssetBundle.refCount == 0)
 			{
-				UnityEngine.Debug.Log(text + "将下载");
+				UnityEngine.Debug.Log(bundleName + "将下载");
 				downloadedAssetBundle.assetBundle.Unload(false);
-				this.downloadedAssetBundleDic.Remove(text);
+				this.downloadedAssetBundleDic.Remove(bundleName);
 			}
 		}
 		// Owner names are collected into a separate list, because UnloadDependencies removes
 		// entries from this dictionary during the next loop.
 		foreach (KeyValuePair<string, string[]> keyValuePair in this.dependencies)
 		{
-			list.Add(keyValuePair.Key);
+			ownerNames.Add(keyValuePair.Key);
 		}
-		foreach (string assetBundleName in list)
+		foreach (string assetBundleName in ownerNames)
 		{
 			this.UnloadAssetBundleAndDependence(assetBundleName);
 		}
 	}
 
-	// Token: 0x06000010 RID: 16 RVA: 0x000026FD File Offset: 0x000008FD
 	public void UnloadAssetBundleAndDependence(string assetBundleName)
 	{
 		// Releases one reference on the bundle. Once the bundle itself is unloaded, it releases one
@@ -354,24 +337,22 @@ public class AssetBundleManager : MonoBehaviour
 		}
 	}
 
-	// Token: 0x06000011 RID: 17 RVA: 0x00002710 File Offset: 0x00000910
 	private void UnloadDependencies(string assetBundleName)
 	{
-		string[] array = null;
-		if (!this.dependencies.TryGetValue(assetBundleName, out array))
+		string[] dependencyNames = null;
+		if (!this.dependencies.TryGetValue(assetBundleName, out dependencyNames))
 		{
 			return;
 		}
-		foreach (string assetBundleName2 in array)
+		foreach (string dependencyName in dependencyNames)
 		{
-			this.UnloadAssetBundle(assetBundleName2);
+			this.UnloadAssetBundle(dependencyName);
 		}
 		// With the entry gone, a later call for the same name releases only the bundle itself, not
 		// its dependencies again.
 		this.dependencies.Remove(assetBundleName);
 	}
 
-	// Token: 0x06000012 RID: 18 RVA: 0x0000275E File Offset: 0x0000095E
 	private void Update()
 	{
 		//ダウンロード状態確認
@@ -381,34 +362,33 @@ public class AssetBundleManager : MonoBehaviour
 		this.CheckLoading();
 	}
 
-	// Token: 0x06000013 RID: 19 RVA: 0x0000276C File Offset: 0x0000096C
 	private void CheckDownloading()
 	{
 		// Settled keys are collected here and removed after the loop, because the dictionary
 		// cannot change while it is being enumerated.
-		List<string> list = new List<string>();
+		List<string> settledKeys = new List<string>();
 		foreach (KeyValuePair<string, WWW> keyValuePair in this.downloadingWWWDic)
 		{	//assetbundleのwww
-			WWW value = keyValuePair.Value;
-			if (!string.IsNullOrEmpty(value.error))
+			WWW www = keyValuePair.Value;
+			if (!string.IsNullOrEmpty(www.error))
 			{
-				UnityEngine.Debug.LogError(value.url + "下载失败");
-				UnityEngine.Debug.LogError("error : " + value.error);
+				UnityEngine.Debug.LogError(www.url + "下载失败");
+				UnityEngine.Debug.LogError("error : " + www.error);
 				UnityEngine.Object.Instantiate(Resources.Load<GameObject>("ErrorCanvas"));
-				this.downloadingErrorDic.Add(keyValuePair.Key, value.error);
-				list.Add(keyValuePair.Key);
+				this.downloadingErrorDic.Add(keyValuePair.Key, www.error);
+				settledKeys.Add(keyValuePair.Key);
 			}
-			else if (value.isDone)
+			else if (www.isDone)
 			{
-				UnityEngine.Debug.Log(value.url + "下载成功");
+				UnityEngine.Debug.Log(www.url + "下载成功");
 				// The wrapper starts with a count of 1, which stands for the download that created
 				// it.
-				DownloadedAssetBundle value2 = new DownloadedAssetBundle(value.assetBundle);
-				this.downloadedAssetBundleDic.Add(keyValuePair.Key, value2);
-				list.Add(keyValuePair.Key);
+				DownloadedAssetBundle downloadedAssetBundle = new DownloadedAssetBundle(www.assetBundle);
+				this.downloadedAssetBundleDic.Add(keyValuePair.Key, downloadedAssetBundle);
+				settledKeys.Add(keyValuePair.Key);
 			}
 		}
-		foreach (string key in list)
+		foreach (string key in settledKeys)
 		{	
 			WWW www = this.downloadingWWWDic[key];
 			this.downloadingWWWDic.Remove(key);
@@ -417,10 +397,9 @@ public class AssetBundleManager : MonoBehaviour
 		}
 	}
 
-	// Token: 0x06000014 RID: 20 RVA: 0x00002968 File Offset: 0x00000B68
 	private void CheckLoading()
 	{
-		List<int> list = new List<int>();
+		List<int> finishedIndices = new List<int>();
 		if (this.progressListMax < this.inProgressList.Count)
 		{
 			this.progressListMax = this.inProgressList.Count;
@@ -431,47 +410,38 @@ public class AssetBundleManager : MonoBehaviour
 		{
 			if (!this.inProgressList[i].LoadRequest())
 			{
-				list.Add(i);
+				finishedIndices.Add(i);
 			}
 		}
 		// Indices are removed from the highest down so that earlier removals don't shift later
 		// ones. Example: marked indices 1 and 3 are removed as 3, then 1.
-		for (int j = list.Count - 1; j >= 0; j--)
+		for (int j = finishedIndices.Count - 1; j >= 0; j--)
 		{
-			this.inProgressList.RemoveAt(list[j]);
+			this.inProgressList.RemoveAt(finishedIndices[j]);
 		}
 	}
 
-	// Token: 0x06000015 RID: 21 RVA: 0x00002A18 File Offset: 0x00000C18
 	public bool IsDownloaded(string bundleName)
 	{
-		string text;
+		string error;
 		// True only when the bundle is cached and has no recorded error; a pending download counts
 		// as not downloaded.
-		return !(this.GetDownloadedAssetBundle(bundleName, out text) == null);
+		return !(this.GetDownloadedAssetBundle(bundleName, out error) == null);
 	}
 
-	// Token: 0x04000001 RID: 1
 	private static AssetBundleManager _instance = null;
 
-	// Token: 0x04000004 RID: 4
 	private Dictionary<string, DownloadedAssetBundle> downloadedAssetBundleDic;
 
-	// Token: 0x04000005 RID: 5
 	private Dictionary<string, WWW> downloadingWWWDic;
 
-	// Token: 0x04000006 RID: 6
 	private Dictionary<string, string> downloadingErrorDic;
 
-	// Token: 0x04000007 RID: 7
 	private Dictionary<string, string[]> dependencies;
 
-	// Token: 0x04000008 RID: 8
 	private List<AssetBundleLoadRequestBase> inProgressList;
 
-	// Token: 0x04000009 RID: 9
 	private int progressListMax;
 
-	// Token: 0x0400000A RID: 10
 	private int downloadingWWWMax;
 }
